@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class AccountData
+{
+    public string account;
+    public string password;
+}

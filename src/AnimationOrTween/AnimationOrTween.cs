@@ -1,0 +1,47 @@
+/*
+ * Declares tween playback options for UI: direction, when to disable afterwards, how to treat a
+ * disabled target and which input or state change triggers playback. As integers,
+ * DisableAfterReverse and DisableAfterForward equal Direction.Reverse (-1) and Direction.Forward
+ * (1).
+ */
+namespace AnimationOrTween
+{
+    public enum Direction : int
+    {
+        Reverse = -1,
+        Toggle = 0,
+        Forward = 1,
+    }
+
+    public enum DisableCondition : int
+    {
+        DisableAfterReverse = -1,
+        DoNotDisable = 0,
+        DisableAfterForward = 1,
+    }
+
+    public enum EnableCondition : int
+    {
+        DoNothing = 0,
+        EnableThenPlay = 1,
+        IgnoreDisabledState = 2,
+    }
+
+    public enum Trigger : int
+    {
+        OnClick = 0,
+        OnHover = 1,
+        OnPress = 2,
+        OnHoverTrue = 3,
+        OnHoverFalse = 4,
+        OnPressTrue = 5,
+        OnPressFalse = 6,
+        OnActivate = 7,
+        OnActivateTrue = 8,
+        OnActivateFalse = 9,
+        OnDoubleClick = 10,
+        OnSelect = 11,
+        OnSelectTrue = 12,
+        OnSelectFalse = 13,
+    }
+}

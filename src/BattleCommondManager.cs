@@ -1,0 +1,6 @@
+public class BattleCommondManager:Singleton<BattleCommondManager>
+{
+    public BattleCommondManager()
+    {
+    }
+}

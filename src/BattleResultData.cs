@@ -1,0 +1,9 @@
+using cfg;
+
+public class BattleResultData
+{
+    public string Icon;
+    public SexType heroSex;
+    public bool Win;
+    public RewardDefine Rewards;
+}

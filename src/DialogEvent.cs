@@ -1,0 +1,8 @@
+public class DialogEvent : BaseEvent
+{
+    public int id;
+    public DialogEvent(string type, int id) : base(type)
+    {
+       this.id = id;
+    }
+}

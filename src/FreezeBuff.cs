@@ -1,0 +1,21 @@
+using pellanix;
+using UnityEngine;
+
+public class FreezeBuff : Buff
+{
+    public FreezeBuff(int buffID, BuffSystem sys) : base(buffID, sys)
+    {
+    }
+
+    public override void Stop()
+    {
+        base.Stop();
+        _attachSystem.SubAttr(cfg.PropTag.S_BingDong, ValueType.Num, 1);
+    }
+
+    protected override void ExcuteOnce()
+    {
+        base.ExcuteOnce();
+        _attachSystem.AddAttr(cfg.PropTag.S_BingDong, ValueType.Num, 1);
+    }
+}

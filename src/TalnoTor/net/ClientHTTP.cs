@@ -1,0 +1,154 @@
+using System.Timers;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using TalnoTor;
+using TalnoTor.Utility;
+using UnityEngine;
+
+namespace TalnoTor.net {
+    public class ClientHTTP
+    {
+ 		public ClientHTTP() 
+        {
+    	}
+
+        public IEnumerator Post(string url, Dictionary<string, string> val = null, Action<string> callback = null)
+        {
+            WWW www = PostPrivate(url, val);    
+            yield return www;
+            if (www.error != null)
+            {
+                Debug.LogError("ClientHTTP Post 失败!!!");
+                yield break;
+            } 
+            if(null != callback)
+            {
+                callback(www.text);
+            }
+        }
+  
+        public IEnumerator Post(string url, Dictionary<string, string> val = null, Action<byte[]> callback = null)
+        {
+            WWW www = PostPrivate(url, val);    
+            yield return www;
+            if (www.error != null)
+            {
+                Debug.LogError("ClientHTTP Post 失败!!!");
+                yield break;
+            } 
+            if(null != callback)
+            {
+                callback(www.bytes);
+            }
+        }
+
+        public IEnumerator Post(string url, Dictionary<string, string> val = null, Action callback = null)
+        {
+            WWW www = PostPrivate(url, val);    
+            yield return www;
+            if (www.error != null)
+            {
+                Debug.LogError("ClientHTTP Post 失败!!!");
+                yield break;
+            } 
+            if(null != callback)
+            {
+                callback();
+            }
+        }
+        private WWW PostPrivate(string url, Dictionary<string, string> val = null)
+        {  
+            WWW www = null;
+            if(null != val)
+            {
+                WWWForm form = new WWWForm ();    
+                foreach (KeyValuePair<string, string> kvp in val) { 
+                    form.AddField(kvp.Key, kvp.Value);
+                }  
+                www = new WWW(url, form);      
+            }else
+            {
+                www = new WWW(url);
+            }
+
+            return www;
+        }
+
+		public IEnumerator Get(string url, Dictionary<string, string> val = null, Action callback=null)
+        {
+            WWW www = GetPrivate(url, val);    
+            yield return www;
+            if (www.error != null)
+            {
+                Debug.LogError("ClientHTTP Get 失败!!!");
+                yield break;
+            } 
+            if(null != callback)
+            {
+                callback();
+            }
+        }
+
+        public IEnumerator Get(string url, Dictionary<string, string> val = null, Action<string> callback=null)
+        {
+            WWW www = GetPrivate(url, val);    
+            yield return www;
+            if (www.error != null)
+            {
+                Debug.LogError("ClientHTTP Get 失败!!!");
+                yield break;
+            } 
+            if(null != callback)
+            {
+                callback(www.text);
+            }
+        }
+
+        public IEnumerator Get(string url, Dictionary<string, string> val = null, Action<byte[]> callback=null)
+        {
+            WWW www = GetPrivate(url, val);    
+            yield return www;
+            if (www.error != null)
+            {
+                Debug.LogError("ClientHTTP Get 失败!!!");
+                yield break;
+            } 
+            if(null != callback)
+            {
+                callback(www.bytes);
+            }
+        }
+
+        private WWW GetPrivate(string url, Dictionary<string, string> val = null)
+        {
+            string urlExt = string.Empty;
+            bool isFirst = false;
+            if(null != val && val.Count > 0)
+            {
+                isFirst = true;
+                urlExt = "?";
+                foreach (KeyValuePair<string, string> kvp in val) 
+                {
+                    if(isFirst)
+                    {
+                        isFirst = false;
+                    }else
+                    {
+                        urlExt += '&';
+                    }
+                    urlExt += kvp.Key;
+                    urlExt += '=';
+                    urlExt += kvp.Value;
+                }
+
+            }
+
+            WWW www = new WWW(url + urlExt);    
+            return www;
+        }
+
+
+    }
+
+}

@@ -1,0 +1,48 @@
+using System;
+using SimpleJSON;
+using Game.Data;
+using LitJson;
+
+namespace cfg
+{
+    [Serializable]
+    public class GestPhaseLevDefine
+    {
+        AttributeList addAttributeList;
+
+        public int ID;
+        public int GestType;
+        public int Lev;
+        public string AttrValue_1 = string.Empty;
+        public string AttrValue_2 = string.Empty;
+        public string AttrValue_3 = string.Empty;
+        public int NeedLingWu;
+        public int OnceCostLingWu;
+
+        public GestPhaseLevDefine()
+        {
+
+        }
+
+        public AttributeList GetAddAttributeList()
+        {
+            if (addAttributeList == null)
+            {
+                addAttributeList = new AttributeList();
+                if (!string.IsNullOrEmpty(AttrValue_1))
+                {
+                    addAttributeList.AddAttribute(ConfigTools.ResolutionAttribute(AttrValue_1));
+                }
+                if (!string.IsNullOrEmpty(AttrValue_2))
+                {
+                    addAttributeList.AddAttribute(ConfigTools.ResolutionAttribute(AttrValue_2));
+                }
+                if (!string.IsNullOrEmpty(AttrValue_3))
+                {
+                    addAttributeList.AddAttribute(ConfigTools.ResolutionAttribute(AttrValue_3));
+                }
+            }
+            return addAttributeList;
+        }
+    }
+}
