@@ -4,7 +4,6 @@
  */
 using UnityEngine;
 using UnityEngine.UI;
-using UISettings;
 using pellanix;
 using DG.Tweening;
 

@@ -8,7 +8,6 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using UISettings;
 using pellanix;
 using System.Collections.Generic;
 

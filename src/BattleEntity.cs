@@ -154,14 +154,6 @@ public class BattleEntity : Entity {
 
 }
 
-public enum SexType
-{
-    NULL=-1,
-    Men = 1,    //男
-    Women = 2,  //女
-
-}
-
 public enum BattleComtDef
 {
     None,

@@ -172,6 +172,8 @@ public enum SkillFromFlag : int
 {
     Actor = 0,
     Exercise = 1,
+    Gest = Actor,
+    Normal = Actor,
 }
 
 public enum StateTriggerCheckTag : int

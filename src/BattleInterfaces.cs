@@ -20,7 +20,6 @@ internal interface IBattleProcess
     void BattleProcessEnd();
 }
 
-internal delegate void OnSaveSkillsHandle(System.Collections.Generic.List<Game.Data.PetData> pets, System.Collections.Generic.List<Game.Data.GestData> gests);
 
 public struct MultipleHpInfo
 {

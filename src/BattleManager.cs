@@ -11,7 +11,7 @@ using BattleDebug;
 using pellanix.ui;
 using Debug = BattleDebug.Debug;
 
-public class BattleManager : MonoSingleton<BattleManager>
+public class BattleManager : pellanix.MonoSingleton<BattleManager>
 {
     private BattleScene _battleScene;
 

@@ -10,14 +10,14 @@ public class DizzinessBuff : Buff
     public override void Stop()
     {
         base.Stop();
-        _attachSystem.SubAttr(cfg.PropTag.S_XuanYun, ValueType.Num, 1);
+        _attachSystem.SubAttr(PropTag.S_XuanYun, ValueType.Num, 1);
         sj.EventDispatcher.TriggerEvent<BattleEntity, bool>("EntityPauseGestCD", _attachSystem.AttachEntity as BattleEntity, false);
     }
 
     protected override void ExcuteOnce()
     {
         base.ExcuteOnce();
-        _attachSystem.AddAttr(cfg.PropTag.S_XuanYun, ValueType.Num, 1);
+        _attachSystem.AddAttr(PropTag.S_XuanYun, ValueType.Num, 1);
         sj.EventDispatcher.TriggerEvent<BattleEntity, bool>("EntityPauseGestCD", _attachSystem.AttachEntity as BattleEntity, true);
     }
 }

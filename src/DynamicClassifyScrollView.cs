@@ -14,13 +14,6 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 using pellanix;
 
-/// <summary>
-/// Entries with equal keys share one header.
-/// </summary>
-public interface IClassifyData
-{
-    string Classify { get; }
-}
 
 
 public class DynamicClassifyScrollView : MonoBehaviour

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using pellanix.assets;
-using GameLog;
+using static GameLog;
 public class EffectComponent:MonoBehaviour
 {
     private Dictionary<string, GameObject> _effectDic = new Dictionary<string, GameObject>();

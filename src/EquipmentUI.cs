@@ -3,8 +3,7 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using UnityEngine.Events;
 using cfg;
-using pellanix.Singleton;
-using pellanix.ui.UISettings;
+using static pellanix.ui.UISettings;
 using pellanix.ui.windows;
 
 public class EquipmentUI : IBaseView

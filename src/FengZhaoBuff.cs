@@ -14,9 +14,9 @@ public class FengZhaoBuff : Buff
     public override void Stop()
     {
         base.Stop();
-        int flag = _attachSystem.GetAttr(cfg.PropTag.S_FengZhao, ValueType.Num);
+        int flag = _attachSystem.GetAttr(PropTag.S_FengZhao, ValueType.Num);
         flag ^= (int)_tag;
-        _attachSystem.SetAttr(cfg.PropTag.S_FengZhao, ValueType.Num, flag);
+        _attachSystem.SetAttr(PropTag.S_FengZhao, ValueType.Num, flag);
         Debug.LogFormat("封招buff结束 : flag={0}", flag);
         sj.EventDispatcher.TriggerEvent<BattleEntity, int>("RefreshFengZhaoFlag", _attachSystem.AttachEntity as BattleEntity, flag);
     }
@@ -24,9 +24,9 @@ public class FengZhaoBuff : Buff
     protected override void ExcuteOnce()
     {
         base.ExcuteOnce();
-        int flag = _attachSystem.GetAttr(cfg.PropTag.S_FengZhao, ValueType.Num);
+        int flag = _attachSystem.GetAttr(PropTag.S_FengZhao, ValueType.Num);
         flag |= (int)_tag;
-        _attachSystem.SetAttr(cfg.PropTag.S_FengZhao, ValueType.Num, flag);
+        _attachSystem.SetAttr(PropTag.S_FengZhao, ValueType.Num, flag);
         Debug.LogFormat("封招buff : flag={0}", flag);
         sj.EventDispatcher.TriggerEvent<BattleEntity, int>("RefreshFengZhaoFlag", _attachSystem.AttachEntity as BattleEntity, flag);
     }

@@ -10,12 +10,12 @@ public class FreezeBuff : Buff
     public override void Stop()
     {
         base.Stop();
-        _attachSystem.SubAttr(cfg.PropTag.S_BingDong, ValueType.Num, 1);
+        _attachSystem.SubAttr(PropTag.S_BingDong, ValueType.Num, 1);
     }
 
     protected override void ExcuteOnce()
     {
         base.ExcuteOnce();
-        _attachSystem.AddAttr(cfg.PropTag.S_BingDong, ValueType.Num, 1);
+        _attachSystem.AddAttr(PropTag.S_BingDong, ValueType.Num, 1);
     }
 }

@@ -7,6 +7,8 @@ using UnityEngine.U2D;
 
 public class GameMainManager : pellanix.Singleton<GameMainManager>
 {
+	public static GameMainManager Instance { get { return instance; } }
+
 	#region Value
 
 	// 基础数据
@@ -182,7 +184,7 @@ public class GameMainManager : pellanix.Singleton<GameMainManager>
 				DialogData data = this.gameInfo.DialogInfo.GetUnSelectedDialog();
 				if (data != null)
 				{
-					EventDispatcher.instance.DispatchEvent<DialogEvent>(new DialogEvent(Events.NOT_SELECTED_DIALOG, data.id));
+					EventDispatcher.instance.DispatchEvent<DialogEvent>(new DialogEvent(EventEnum.NOT_SELECTED_DIALOG, data.id));
 				}
 			});
 	}
@@ -329,32 +331,32 @@ public class GameMainManager : pellanix.Singleton<GameMainManager>
 		SpriteAtlasManager.atlasRequested += new SpriteAtlasManager.RequestAtlasCallback(this.OnLoadAtlas);
 
 		// 网络错误返回
-		EventDispatcher.instance.AddEventListener<NetErrorEvent>(Events.NET_ERROR, OnNetErrorHandle);
+		EventDispatcher.instance.AddEventListener<NetErrorEvent>(EventEnum.NET_ERROR, OnNetErrorHandle);
 		// 连接错误返回
-		EventDispatcher.instance.AddEventListener<ConnectEvent>(Events.CONNECT_ERROR, OnConnectEvtHandle);
+		EventDispatcher.instance.AddEventListener<ConnectEvent>(EventEnum.CONNECT_ERROR, OnConnectEvtHandle);
 		// tips事件
-		EventDispatcher.instance.AddEventListener<string>(Events.SHOW_TIPS, OnShowTips);
+		EventDispatcher.instance.AddEventListener<string>(EventEnum.SHOW_TIPS, OnShowTips);
 
 		//dialog事件
-		EventDispatcher.instance.AddEventListener<DialogEvent>(Events.SHOWING_DIALOG, OnShowDialog);
-		EventDispatcher.instance.AddEventListener<DialogEvent>(Events.NOT_SELECTED_DIALOG, OnNotSelectedDialog);
+		EventDispatcher.instance.AddEventListener<DialogEvent>(EventEnum.SHOWING_DIALOG, OnShowDialog);
+		EventDispatcher.instance.AddEventListener<DialogEvent>(EventEnum.NOT_SELECTED_DIALOG, OnNotSelectedDialog);
 
 		// item tips 事件
-		EventDispatcher.instance.AddEventListener<ItemTipsData>(Events.SHOW_ITEM_TIPS, OnShowItemTips);
+		EventDispatcher.instance.AddEventListener<ItemTipsData>(EventEnum.SHOW_ITEM_TIPS, OnShowItemTips);
 
 		// 踢下线
 		EventDispatcher.instance.AddEventListener<string>("ACCOUNT_REMOTE_LOGIN", OnKicOut);
 
 		// 银币或金币更新的时候，强制更新一遍任务管理，防止赏金通知一直不刷新
-		EventDispatcher.instance.AddEventListener<int>(Events.UPDATE_SILVER, OnUpdateSilver);
-		EventDispatcher.instance.AddEventListener<int>(Events.UPDATE_DIAMOND, OnUpdateSilver);
+		EventDispatcher.instance.AddEventListener<int>(EventEnum.UPDATE_SILVER, OnUpdateSilver);
+		EventDispatcher.instance.AddEventListener<int>(EventEnum.UPDATE_DIAMOND, OnUpdateSilver);
 
 		// 条件变化时,强制更新一次可接任务
-		EventDispatcher.instance.AddEventListener(Events.UPDATE_LV, OnConditionChangedHandle);
-		EventDispatcher.instance.AddEventListener(Events.UPDATE_GEST_PHASE, OnConditionChangedHandle);
-		EventDispatcher.instance.AddEventListener(Events.UPDATE_INSTANCE_STAGE_INFO, OnConditionChangedHandle);
-		EventDispatcher.instance.AddEventListener(Events.QUEST_COMPLATE, OnConditionChangedHandle);
-		EventDispatcher.instance.AddEventListener(Events.UPDATE_USE_ZONES_ITEM_INFO, OnConditionChangedHandle);
+		EventDispatcher.instance.AddEventListener(EventEnum.UPDATE_LV, OnConditionChangedHandle);
+		EventDispatcher.instance.AddEventListener(EventEnum.UPDATE_GEST_PHASE, OnConditionChangedHandle);
+		EventDispatcher.instance.AddEventListener(EventEnum.UPDATE_INSTANCE_STAGE_INFO, OnConditionChangedHandle);
+		EventDispatcher.instance.AddEventListener(EventEnum.QUEST_COMPLATE, OnConditionChangedHandle);
+		EventDispatcher.instance.AddEventListener(EventEnum.UPDATE_USE_ZONES_ITEM_INFO, OnConditionChangedHandle);
 	}
 
 	private void OnConditionChangedHandle()
@@ -395,7 +397,7 @@ public class GameMainManager : pellanix.Singleton<GameMainManager>
 		Debug.Log("[事件] Condition 条件发生变化");
 		yield return new WaitForEndOfFrame();
 		conditionChanged = false;
-		EventDispatcher.instance.DispatchEvent(Events.CONDITION_CHANGED);
+		EventDispatcher.instance.DispatchEvent(EventEnum.CONDITION_CHANGED);
 		this.gameInfo.QuestInfo.UpdateAcceptableQuests(false);
 	}
 

@@ -100,7 +100,7 @@ public class GameStarter : MonoBehaviour
 		NetReceiveMgr.getInstance().registerMsg();
 
 		// 更新资源版本完成
-		EventDispatcher.instance.DispatchEvent(Events.UPDATE_ASSETS_COMPLATE);
+		EventDispatcher.instance.DispatchEvent(EventEnum.UPDATE_ASSETS_COMPLATE);
 	}
 
 	

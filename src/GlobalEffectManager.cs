@@ -6,7 +6,7 @@ using UnityEngine;
 /// <summary>
 /// 全局特效管理
 /// </summary>
-public class GlobalEffectManager : MonoSingleton<GlobalEffectManager>
+public class GlobalEffectManager : pellanix.MonoSingleton<GlobalEffectManager>
 {
     Transform root;
 

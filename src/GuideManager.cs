@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using cfg;
 using Game.Data;
 using pellanix.events;
-using pellanix.ui.UISettings;
+using static pellanix.ui.UISettings;
 using UnityEngine;
 
 public class GuideManager : pellanix.MonoSingleton<GuideManager>

@@ -6,7 +6,7 @@ using pellanix;
 using UnityEngine;
 using UnityEngine.Networking;
 
-public class HttpProxy : MonoSingleton<HttpProxy> {
+public class HttpProxy : pellanix.MonoSingleton<HttpProxy> {
     public float MaxInterval;
     private string LastUrl = string.Empty;
     private DateTime LastTime = DateTime.MinValue;

@@ -11,19 +11,6 @@ public enum HUDType
     StatusTip,
 }
 
-public struct HudInfo
-{
-    public HUDType HudType;
-    public DmgTextType DmgType; 
-
-    //bufftip hud
-    public Color FontColor;
-
-    public string Content;
-
-    public string HudStatePic;
-}
-
 public class HudController : EasyObjectPool
 {
     private SpriteAtlas atlas;

@@ -13,7 +13,7 @@ public class HurtToZQAbility : Ability
     public override void OffSet(BattleEntity  e)
     {
         if (ownerEntity != null) {
-            ownerEntity.GestSys.SubAttr (PropTag.S_HurtToZQ, Gest.ValueType.Num, 1); 
+            ownerEntity.GestSys.SubAttr (PropTag.S_HurtToZQ, ValueType.Num, 1); 
             ownerEntity.ExtraSys.Hurt2ZQPer -= this._per; 
             ownerEntity.ExtraSys.Hurt2ZQNum -= this._num;  
         }
@@ -23,7 +23,7 @@ public class HurtToZQAbility : Ability
     {
 
         base.OnSet (e);
-        ownerEntity.GestSys.AddAttr (PropTag.S_HurtToZQ,  Gest.ValueType.Num, 1);
+        ownerEntity.GestSys.AddAttr (PropTag.S_HurtToZQ,  ValueType.Num, 1);
         ownerEntity.ExtraSys.Hurt2ZQPer += this._per;
         ownerEntity.ExtraSys.Hurt2ZQNum += this._num;  
     }

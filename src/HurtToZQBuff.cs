@@ -17,7 +17,7 @@ public class HurtToZQBuff : Buff
     public override void Stop()
     {
         base.Stop();
-        _attachSystem.SubAttr(cfg.PropTag.S_HurtToZQ, ValueType.Num, 1);
+        _attachSystem.SubAttr(PropTag.S_HurtToZQ, ValueType.Num, 1);
         var ower = _attachSystem.AttachEntity as BattleEntity;
         ower.ExtraSys.Hurt2ZQPer -= _per;
         ower.ExtraSys.Hurt2ZQNum -= _num;
@@ -26,7 +26,7 @@ public class HurtToZQBuff : Buff
     protected override void ExcuteOnce()
     {
         base.ExcuteOnce();
-        _attachSystem.AddAttr(cfg.PropTag.S_HurtToZQ, ValueType.Num, 1);
+        _attachSystem.AddAttr(PropTag.S_HurtToZQ, ValueType.Num, 1);
         var ower = _attachSystem.AttachEntity as BattleEntity;
         ower.ExtraSys.Hurt2ZQPer += _per;
         ower.ExtraSys.Hurt2ZQNum += _num;

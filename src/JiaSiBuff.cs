@@ -10,12 +10,12 @@ public class JiaSiBuff : Buff
     public override void Stop()
     {
         base.Stop();
-        _attachSystem.SubAttr(cfg.PropTag.S_JiaSi, ValueType.Num, 1);
+        _attachSystem.SubAttr(PropTag.S_JiaSi, ValueType.Num, 1);
     }
 
     protected override void ExcuteOnce()
     {
         base.ExcuteOnce();
-        _attachSystem.AddAttr(cfg.PropTag.S_JiaSi, ValueType.Num, 1);
+        _attachSystem.AddAttr(PropTag.S_JiaSi, ValueType.Num, 1);
     }
 }

@@ -1,7 +1,5 @@
 using UnityEngine;
 using sj;
-using static psc.Config;
-using static psc.EventEnum;
 
 public class LengthenCDAbility : Ability
 {

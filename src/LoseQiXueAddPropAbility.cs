@@ -53,14 +53,14 @@ public class LoseQiXueAddPropAbility:Ability
 			Debug.LogFormat ("LoseQiXueAddPropAbility curQx={0},maxQx={1},curPer={2},triggerQxPer={3}",curQx,maxQx,curQxPer,triggerQiXuePer);
 			if (curQxPer * 10000  <= triggerQiXuePer) {
 				Debug.LogFormat ("LoseQiXueAddPropAbility :触发 增加属性: tag={0} , per={1} , num = {2} numPer = {3}",propTag,per,num,numPer);
-				ownerEntity.ExtraSys.SetAttr (propTag, Gest.ValueType.Num, num); 
-				ownerEntity.ExtraSys.SetAttr (propTag, Gest.ValueType.NumPer, numPer);
-				ownerEntity.ExtraSys.SetAttr (propTag, Gest.ValueType.Per, per); 
+				ownerEntity.ExtraSys.SetAttr (propTag, ValueType.Num, num); 
+				ownerEntity.ExtraSys.SetAttr (propTag, ValueType.NumPer, numPer);
+				ownerEntity.ExtraSys.SetAttr (propTag, ValueType.Per, per); 
 			} else {
 				Debug.LogFormat ("LoseQiXueAddPropAbility :取消触发 增加属性: tag={0} , per={1} , num = {2} numPer = {3}",propTag,per,num,numPer);
-				ownerEntity.ExtraSys.SetAttr (propTag, Gest.ValueType.Num, 0); 
-				ownerEntity.ExtraSys.SetAttr (propTag, Gest.ValueType.NumPer, 0);
-				ownerEntity.ExtraSys.SetAttr (propTag, Gest.ValueType.Per, 0); 
+				ownerEntity.ExtraSys.SetAttr (propTag, ValueType.Num, 0); 
+				ownerEntity.ExtraSys.SetAttr (propTag, ValueType.NumPer, 0);
+				ownerEntity.ExtraSys.SetAttr (propTag, ValueType.Per, 0); 
 			} 
 		}
 	}

@@ -12,16 +12,16 @@ public class MainYiAbility : Ability
 	public override void OffSet(BattleEntity  e)
 	{
 		if (ownerEntity != null) {
-			int oldVal = ownerEntity.ExtraSys.GetAttr (PropTag.S_MianYiBuff, Gest.ValueType.Num); 
-			ownerEntity.ExtraSys.SetAttr (PropTag.S_MianYiBuff, Gest.ValueType.Num, oldVal ^ (int)this.groupFlag); 
+			int oldVal = ownerEntity.ExtraSys.GetAttr (PropTag.S_MianYiBuff, ValueType.Num); 
+			ownerEntity.ExtraSys.SetAttr (PropTag.S_MianYiBuff, ValueType.Num, oldVal ^ (int)this.groupFlag); 
 		}
 		base.OffSet (e);
 	}
 	public override void OnSet(BattleEntity  e)
 	{
 		base.OnSet (e);
-		int oldVal = ownerEntity.ExtraSys.GetAttr (PropTag.S_MianYiBuff, Gest.ValueType.Num); 
-		ownerEntity.ExtraSys.SetAttr (PropTag.S_MianYiBuff, Gest.ValueType.Num, oldVal | (int)this.groupFlag); 
+		int oldVal = ownerEntity.ExtraSys.GetAttr (PropTag.S_MianYiBuff, ValueType.Num); 
+		ownerEntity.ExtraSys.SetAttr (PropTag.S_MianYiBuff, ValueType.Num, oldVal | (int)this.groupFlag); 
 		ownerEntity.BuffSys.RemoveBuffGroup (this.groupFlag); 
 	}
 }

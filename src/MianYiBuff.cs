@@ -16,8 +16,8 @@ public class MianYiBuff : Buff
     {
         base.Stop();
         //移除标记
-        int flag = _attachSystem.GetAttr(cfg.PropTag.S_MianYiBuff, ValueType.Num);
-        _attachSystem.SetAttr(cfg.PropTag.S_MianYiBuff, ValueType.Num, flag ^ ((int)_groupflag));
+        int flag = _attachSystem.GetAttr(PropTag.S_MianYiBuff, ValueType.Num);
+        _attachSystem.SetAttr(PropTag.S_MianYiBuff, ValueType.Num, flag ^ ((int)_groupflag));
     }
 
     protected override void ExcuteOnce()
@@ -27,8 +27,8 @@ public class MianYiBuff : Buff
           *1.免疫buffgroup
           *2.打上标记
           */
-        int flag = _attachSystem.GetAttr(cfg.PropTag.S_MianYiBuff, ValueType.Num);
-        _attachSystem.SetAttr(cfg.PropTag.S_MianYiBuff, ValueType.Num, flag | ((int)_groupflag));
+        int flag = _attachSystem.GetAttr(PropTag.S_MianYiBuff, ValueType.Num);
+        _attachSystem.SetAttr(PropTag.S_MianYiBuff, ValueType.Num, flag | ((int)_groupflag));
         _attachSystem.RemoveBuffGroup(_groupflag);
     }
 }

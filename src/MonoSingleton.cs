@@ -10,6 +10,9 @@ public abstract class MonoSingleton<T> : MonoBehaviour where T : MonoBehaviour
 {
     private static T _inst;
 
+    // Types built on the pellanix MonoSingleton keep their instance there.
+    public static T instance { get { return typeof(pellanix.MonoSingleton<T>).IsAssignableFrom(typeof(T)) ? pellanix.MonoSingleton<T>.instance : GetInstance(); } }
+
     public static T GetInstance()
     {
         if (_inst == null)

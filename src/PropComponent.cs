@@ -19,9 +19,6 @@ public class Prop
 /// 道具属性单位包括加算还是乘算
 /// </summary>
 
-public enum ValueType {
-    Num, Per , PerMill
-}
 
 public class PropComponent : BaseComponent
 {

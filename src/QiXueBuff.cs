@@ -55,7 +55,7 @@ public class QiXueBuff : Buff
                 break;
         }
 
-        if (exePlayer.BuffSys.GetAttr(cfg.PropTag.S_WuDi, ValueType.Num) > 0 && GetGoodOrBadFlag() == 2)
+        if (exePlayer.BuffSys.GetAttr(PropTag.S_WuDi, ValueType.Num) > 0 && GetGoodOrBadFlag() == 2)
         {
             Debug.Log("目标无敌，QiXueBuff 失效");
             var hud = new HudInfo(HUDType.StatusTip, string.Empty, VFXPos.Other);

@@ -15,7 +15,7 @@ public class QiXueMaxBuff : Buff
     public override void Stop()
     {
         base.Stop();
-        _attachSystem.SubAttr(cfg.PropTag.QiXue, ValueType.Num, _num);
+        _attachSystem.SubAttr(PropTag.QiXue, ValueType.Num, _num);
         _attachSystem.SubAttr(PropTag.QiXue, ValueType.Per, _per);
         var ower = _attachSystem.AttachEntity as BattleEntity;
         var gs = ower.GSSys;
@@ -26,8 +26,8 @@ public class QiXueMaxBuff : Buff
     protected override void ExcuteOnce()
     {
         base.ExcuteOnce();
-        _attachSystem.AddAttr(cfg.PropTag.QiXue, ValueType.Num, _num);
-        _attachSystem.AddAttr(cfg.PropTag.QiXue, ValueType.Per, _per);
+        _attachSystem.AddAttr(PropTag.QiXue, ValueType.Num, _num);
+        _attachSystem.AddAttr(PropTag.QiXue, ValueType.Per, _per);
         var ower = _attachSystem.AttachEntity as BattleEntity;
         var gs = ower.GSSys;
         gs.QiXue = gs.QiXue;

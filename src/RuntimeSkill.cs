@@ -1,15 +1,6 @@
 using UnityEngine;
 
 /// <summary>
-/// 技能来源Flag
-/// </summary>
-public enum SkillFromFlag
-{
-    Exercise,
-    ZhaoShi
-}
-
-/// <summary>
 /// 战斗中的技能，包括长技、功法技能
 /// </summary>
 public class RuntimeSkill

@@ -1,21 +1,17 @@
 /*
- * Gives each class with a parameterless constructor one shared instance, created when the generic
- * type first initialises.
+ * Gives each class with a parameterless constructor one shared instance, created on first use in
+ * the store that pellanix.Singleton keeps, so both spellings reach the same object.
  */
 using System;
 public class Singleton<T> where T : class, new()
 
 {
 
-	private static T _Instance = Activator.CreateInstance<T>();
+	public static T instance { get { return GetInstance(); } }
 
 	public static T GetInstance()
 	{
-		if (_Instance == null)
-		{
-			_Instance = Activator.CreateInstance<T>();
-		}
-
-		return _Instance;
+		// One store for both spellings: the pellanix Singleton holds the instance.
+		return pellanix.Singleton<T>.instance;
 	}
 }

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using cfg;
 using Game.Data;
 using pellanix;
-using GameLog;
+using static GameLog;
 using pellanix.assets;
 using DG.Tweening;
 using UnityEngine.U2D;

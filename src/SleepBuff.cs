@@ -12,14 +12,14 @@ public class SleepBuff : Buff
     {
         base.Stop();
         sj.EventDispatcher.RemoveEventListener<BattleEntity, BattleEntity>("AttackEvt", onTriggerAttacked);
-        _attachSystem.SubAttr(cfg.PropTag.S_ShuiMian, ValueType.Num, 1);
+        _attachSystem.SubAttr(PropTag.S_ShuiMian, ValueType.Num, 1);
         sj.EventDispatcher.TriggerEvent<BattleEntity, bool>("EntityPauseGestCD", _attachSystem.AttachEntity as BattleEntity, false);
     }
 
     protected override void ExcuteOnce()
     {
         base.ExcuteOnce();
-        _attachSystem.AddAttr(cfg.PropTag.S_ShuiMian, ValueType.Num, 1);
+        _attachSystem.AddAttr(PropTag.S_ShuiMian, ValueType.Num, 1);
         sj.EventDispatcher.TriggerEvent<BattleEntity, bool>("EntityPauseGestCD", _attachSystem.AttachEntity as BattleEntity, true);
     }
 

@@ -17,7 +17,7 @@ using Fungus;
 /// <summary>
 /// 剧情播放管理
 /// </summary>
-public class StoryManager : MonoSingleton<StoryManager>
+public class StoryManager : pellanix.MonoSingleton<StoryManager>
 {
     BattleBaseData battleData;
 

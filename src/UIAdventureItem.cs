@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using Game.Data.HomeLandData;
+using static Game.Data.HomeLandData;
 using Game.Data;
 
 public class UIAdventureItem : MonoBehaviour 

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Game.Data.HomeLandData;
+using static Game.Data.HomeLandData;
 using Game.Data;
 public class UIAdventureLvUpItem : MonoBehaviour 
 {

@@ -1,6 +1,6 @@
 using Game;
 using Game.Data;
-using Game.Data.HomeLandData;
+using static Game.Data.HomeLandData;
 using GameProto;
 using pellanix;
 using pellanix.ui;

@@ -1,3 +1,4 @@
+using cfg;
 using System.Collections.Generic;
 using Game.Data;
 using pellanix;

@@ -1,3 +1,4 @@
+using Game.Data;
 using cfg;
 using Google.Protobuf;
 using Google.Protobuf.Protocol;

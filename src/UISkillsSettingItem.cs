@@ -62,7 +62,7 @@ public class UISkillsSettingItem : BaseItemView, IPointerClickHandler
         return _data;
     }
 
-    private void SetTagImg(cfg.ZhaoShiTag zhaoshi)
+    private void SetTagImg(ZhaoShiTag zhaoshi)
     {
         string name = GameDef.ZhaoShiTagToSkillIcon(zhaoshi);
         if (tagImg.sprite == null || tagImg.sprite.name != name)

@@ -1,3 +1,4 @@
+using Game.Data;
 using cfg;
 using UnityEngine;
 using UnityEngine.U2D;

@@ -1,7 +1,7 @@
 using cfg;
 using pellanix.events;
 using pellanix.ui;
-using pellanix.ui.UISettings;
+using static pellanix.ui.UISettings;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -77,15 +77,15 @@ public class UIZonesSceneViewCtr : UIBaseViewCtr
 	protected override void EndShowWindow()
 	{
 		base.EndShowWindow();
-		EventDispatcher.instance.AddEventListener(Events.CONDITION_CHANGED, OnUpdateZonesObjectsHandle);
-		EventDispatcher.instance.AddEventListener(Events.UPDATE_QUEST, OnUpdateZonesObjectsHandle);
+		EventDispatcher.instance.AddEventListener(EventEnum.CONDITION_CHANGED, OnUpdateZonesObjectsHandle);
+		EventDispatcher.instance.AddEventListener(EventEnum.UPDATE_QUEST, OnUpdateZonesObjectsHandle);
 	}
 
 	protected override void EndHideWindow()
 	{
 		base.EndHideWindow();
-		EventDispatcher.instance.RemoveEventListener(Events.CONDITION_CHANGED, OnUpdateZonesObjectsHandle);
-		EventDispatcher.instance.RemoveEventListener(Events.UPDATE_QUEST, OnUpdateZonesObjectsHandle);
+		EventDispatcher.instance.RemoveEventListener(EventEnum.CONDITION_CHANGED, OnUpdateZonesObjectsHandle);
+		EventDispatcher.instance.RemoveEventListener(EventEnum.UPDATE_QUEST, OnUpdateZonesObjectsHandle);
 	}
 
 	public void OnClickPlaceItem(UIZonesPlaceItem item)

@@ -1,7 +1,7 @@
 using cfg;
 using pellanix.events;
 using pellanix.ui;
-using pellanix.ui.UISettings;
+using static pellanix.ui.UISettings;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -44,7 +44,7 @@ public class UIZonesWorldViewCtr : UIBaseViewCtr
 	protected override void StartShowWindow(object[] data)
 	{
 		UpdateUI();
-		EventDispatcher.instance.AddEventListener(Events.CONDITION_CHANGED, OnUpdateCondition);
+		EventDispatcher.instance.AddEventListener(EventEnum.CONDITION_CHANGED, OnUpdateCondition);
 		GameMainManager.instance.uiManager.OpenWindow(UIViewID.UIZonesTrackView);
 		GameMainManager.instance.uiManager.OpenWindow(UIViewID.UIMainView);
 	}
@@ -62,7 +62,7 @@ public class UIZonesWorldViewCtr : UIBaseViewCtr
 		Vector2 pos = this.mapRtf.anchoredPosition;
 		LocalDatasManager.WorldMapPos = new Vector2Int((int)pos.x, (int)this.mapRtf.anchoredPosition.y);
 
-		EventDispatcher.instance.RemoveEventListener(Events.CONDITION_CHANGED, OnUpdateCondition);
+		EventDispatcher.instance.RemoveEventListener(EventEnum.CONDITION_CHANGED, OnUpdateCondition);
 	}
 
 	public void OnClickIconBtn(UIZonesMapItem item)

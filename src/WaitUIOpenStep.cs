@@ -1,5 +1,5 @@
 using pellanix;
-using pellanix.ui.UISettings;
+using static pellanix.ui.UISettings;
 
 public class WaitUIOpenStep : BaseStep
 {

@@ -10,13 +10,13 @@ public class WuDiBuff : Buff
     public override void Stop()
     {
         base.Stop();
-        _attachSystem.SubAttr(cfg.PropTag.S_WuDi, ValueType.Num, 1);
+        _attachSystem.SubAttr(PropTag.S_WuDi, ValueType.Num, 1);
     }
 
     protected override void ExcuteOnce()
     {
         base.ExcuteOnce();
-        _attachSystem.AddAttr(cfg.PropTag.S_WuDi, ValueType.Num, 1);
+        _attachSystem.AddAttr(PropTag.S_WuDi, ValueType.Num, 1);
     }
 
     protected override void ExcuteTrigger(params object[] args)

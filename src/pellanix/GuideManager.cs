@@ -48,7 +48,7 @@ namespace pellanix
             GuideCmd cmd;
             // A row with no OpenUI becomes a dialog step; any other value becomes a UI-opening
             // step.
-            if (data.OpenUI == UISettings.UIViewID.None)
+            if (data.OpenUI == UISettings.UIViewID.Nune)
             {
                 cmd = new DialogCmd();
             }
@@ -201,7 +201,7 @@ namespace pellanix
         /// trigger code (0 enter, 1 win, 2 loss). These start empty or zero, so a battle condition
         /// fails until an event arrives.
         /// </summary>
-        private Game.BattleBaseData battleData;
+        private BattleBaseData battleData;
         private int battleParam;
         private int battleTrigger;
 
@@ -419,7 +419,7 @@ namespace pellanix
             // only after a won battle of that type is quit.
             if ((data.UIId != 0 && (UIManager.Instance.curWindow == null || data.UIId != UIManager.Instance.curWindow.viewData.id)) ||
                 (data.CurLv > 0 && data.CurLv != userData.defaultHero.Lev) ||
-                (data.CurQuest > 0 && gameInfo.QuestInfo.GetQuest(data.CurQuest).State != Game.Data.QuestState.Accepted) ||
+                (data.CurQuest > 0 && gameInfo.QuestInfo.GetQuest(data.CurQuest).State != QuestState.Accepted) ||
                 (data.BattleType > 0 && (battleData == null || data.BattleType != (int)battleData.BattleType ||
                 (data.BattleParam > 0 && data.BattleParam != battleParam || data.BattleTrigger != battleTrigger))))
             {
@@ -436,28 +436,28 @@ namespace pellanix
                 // Battle types not listed here keep battleParam from the previous event.
                 switch (battleData.BattleType)
                 {
-                    case pellanix.Game.BattleType.InstanceZones:
+                    case BattleType.InstanceZones:
                         battleParam = battleData.StageID;
                         break;
-                    case pellanix.Game.BattleType.Contest:
+                    case BattleType.Contest:
                         battleParam = battleData.NpcID;
                         break;
-                    case pellanix.Game.BattleType.ResourcePointBoss:
+                    case BattleType.ResourcePointBoss:
                         battleParam = battleData.ResourcePointID;
                         break;
-                    case pellanix.Game.BattleType.FavorBoss:
+                    case BattleType.FavorBoss:
                         battleParam = battleData.FavorID;
                         break;
-                    case pellanix.Game.BattleType.Arena:
+                    case BattleType.Arena:
                         battleParam = battleData.ArenaID;
                         break;
-                    case pellanix.Game.BattleType.ClimbTowner:
+                    case BattleType.ClimbTowner:
                         battleParam = battleData.Floor;
                         break;
-                    case pellanix.Game.BattleType.Wanted:
+                    case BattleType.Wanted:
                         battleParam = battleData.WantedID;
                         break;
-                    case pellanix.Game.BattleType.PublicPit:
+                    case BattleType.PublicPit:
                         battleParam = battleData.PitID;
                         break;
                 }

@@ -76,7 +76,7 @@ namespace Game.Data {
         public void Clear() {
             this.InstanceID = 0;
             this.TypeID = 0;
-            this.GoodsType = global::GoodsType.Props;
+            this.GoodsType = ET.GoodsType.Props;
             StartTimeStemp = 0;
             EndTimeStemp = 0;
             IsLock = true;

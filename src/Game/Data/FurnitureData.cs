@@ -87,7 +87,7 @@ namespace Game.Data
             /// The bonus type is stored in the attribute tag field, which is why Name casts Type
             /// back.
             /// </summary>
-            public FurnitureAddition(FurnitureAdditionType additionType, cfg.ValueType valueType, int value)
+            public FurnitureAddition(FurnitureAdditionType additionType, ValueType valueType, int value)
                      : base((PropTag)additionType, valueType, value)
             {
             }

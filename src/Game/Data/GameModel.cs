@@ -2126,10 +2126,10 @@ namespace Game.Data
 
             hero.Exp = msg.Exp;
             hero.Lev = msg.Lev;
-            hero.RewardAttribute.AddAttribute(new AttributeData(PropTag.LiDao, pellanix.data.ValueType.Num, msg.LiDao));
-            hero.RewardAttribute.AddAttribute(new AttributeData(PropTag.NeiJin, pellanix.data.ValueType.Num, msg.NeiJin));
-            hero.RewardAttribute.AddAttribute(new AttributeData(PropTag.GenGu, pellanix.data.ValueType.Num, msg.GenGu));
-            hero.RewardAttribute.AddAttribute(new AttributeData(PropTag.ShenFa, pellanix.data.ValueType.Num, msg.ShenFa));
+            hero.RewardAttribute.AddAttribute(new AttributeData(PropTag.LiDao, ValueType.Num, msg.LiDao));
+            hero.RewardAttribute.AddAttribute(new AttributeData(PropTag.NeiJin, ValueType.Num, msg.NeiJin));
+            hero.RewardAttribute.AddAttribute(new AttributeData(PropTag.GenGu, ValueType.Num, msg.GenGu));
+            hero.RewardAttribute.AddAttribute(new AttributeData(PropTag.ShenFa, ValueType.Num, msg.ShenFa));
 
             hero.UpdateData();
 
@@ -2274,7 +2274,7 @@ namespace Game.Data
         public void OnXiSuiRet(int heroID, PropTag type, int value, int count)
         {
             HeroData hero = user.GetHero(heroID);
-            hero.XiSuiAttribute.AddAttribute(new AttributeData(type, pellanix.data.ValueType.Num, value));
+            hero.XiSuiAttribute.AddAttribute(new AttributeData(type, ValueType.Num, value));
             switch (type)
             {
                 case PropTag.LiDao:

@@ -15,7 +15,7 @@ using cfg;
 using pellanix;
 
 using UnityEngine;
-using ValueType = cfg.ValueType;
+using ValueType = global::ValueType;
 
 namespace Game.Data
 {

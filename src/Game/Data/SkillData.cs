@@ -10,7 +10,7 @@ using cfg;
 
 using pellanix;
 
-using ValueType = cfg.ValueType;
+using ValueType = global::ValueType;
 
 namespace Game.Data
 {

@@ -14,7 +14,7 @@ using pellanix;
 
 using BaseTalentData = cfg.TalentDefine;
 using BaseTalentPointData = cfg.TalentPointDefine;
-using TalentPointType = cfg.TalentPointType;
+using TalentPointType = global::TalentPointType;
 using Vector2Int = UnityEngine.Vector2Int;
 
 namespace Game.Data

@@ -162,7 +162,7 @@ namespace Game.Data
             hero.UpdateData();
             IAnalytics analytic = GameMainManager.instance.Analytics;
             analytic.SetLevel(hero.Lev);
-            analytic.SetGender(hero.Sex == SexType.Man ? Gender.MALE : Gender.FEMALE);
+            analytic.SetGender(hero.Sex == SexType.Man ? Analytics.Gender.MALE : Analytics.Gender.FEMALE);
         }
 
         public HeroData GetHero(int heroID)
