@@ -388,7 +388,7 @@ public class NetSendMgr
         return SendMsg(MsgDef.C2GSUseSceneItemMsg_ID, data);
     }
 
-    public bool C2GSReqStageInfoMsg(int stageID)
+    public bool C2GSReqStageInfoMsg(int stageID = 0)
     {
         var data = new Pb.C2GSReqStageInfoMsg
         {
