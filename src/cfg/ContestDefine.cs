@@ -28,7 +28,7 @@ namespace cfg
         /// <summary>
         /// 奇门的属性类型，根据NPC的数据计算出来，在NPC数据变更后重新计算。
         /// </summary>
-        public pellanix.ZhaoShiTag GestTag { get; set; }
+        public ZhaoShiTag GestTag { get; set; }
         /// <summary>
         /// 棋艺的类型
         /// </summary>

@@ -1,10 +1,7 @@
 namespace cfg
 {
-public class DataConfig
+public partial class DataConfig
 {
-    public System.Collections.Generic.List<ItemDefine> Item;
-    public System.Collections.Generic.List<RewardDefine> Reward;
-    public System.Collections.Generic.List<FurnitureDefine> Furniture;
 
     public static void Deserialize(TalentPointDefine ins, tabtoy.DataReader reader)
     {
