@@ -221,6 +221,7 @@ public enum ValueType : int
     Num = 1,
     NumPer = 2,
     Per = 3,
+    IntPer = 4,
 }
 
 public enum ZhaoShiTag : int

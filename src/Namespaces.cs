@@ -9,7 +9,6 @@ namespace Game.Manage { }
 namespace Game.Model { }
 namespace Game.UI { }
 namespace GameProto { }
-namespace Language.Lang { }
 namespace Net { }
 namespace NetBasic { }
 namespace Quest { }
