@@ -14,7 +14,7 @@ namespace UnityEngine
     {
         /// <summary>What a scene holds: called when the scene named by the key loads (objects made then belong to it).</summary>
         public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
-        /// <summary>Loads an asset by path for Resources.Load and AssetBundle.LoadAsset (path, type) -> object or null.</summary>
+        /// <summary>Optional asset source asked first by Resources.Load ("Resources/PATH") and AssetBundle.LoadAsset (entry name): (path, type) -> object or null.</summary>
         public static Func<string, Type, Object> AssetLoader;
         /// <summary>Folder that Application.dataPath, persistentDataPath, streamingAssetsPath, temporaryCachePath derive from.</summary>
         public static void SetPaths(string root)
@@ -66,7 +66,7 @@ namespace UnityEngine
             {
                 if (Time.unscaledTime >= end) return false;
                 Frame(dt);
-                if (ops.Any(o => o is Networking.UnityWebRequestAsyncOperation)) System.Threading.Thread.Sleep(1);
+                if (ops.Any(o => o is Networking.UnityWebRequestAsyncOperation)) System.Threading.Thread.Sleep(5);
             }
             return true;
         }
@@ -75,6 +75,12 @@ namespace UnityEngine
         {
             assetDepth++;
             try { return build(); } finally { assetDepth--; }
+        }
+        /// <summary>Destroys every object at once and forgets pending coroutines, invokes and operations (between tests).</summary>
+        public static void Reset()
+        {
+            foreach (var g in Roots) DestroyNow(g);
+            coroutines.Clear(); invokes.Clear(); ops.Clear(); destroyQueue.Clear(); behaviours.Clear();
         }
         /// <summary>The live root objects of the loaded scenes, in creation order.</summary>
         public static GameObject[] Roots => objects.Where(g => g.transform.parentT == null).ToArray();

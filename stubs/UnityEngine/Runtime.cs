@@ -79,7 +79,6 @@ namespace UnityEngine
         public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
         public static event LogCallback logMessageReceived;
-        public static event Action quitting;
         internal static void Raise(string text, string trace, LogType type) => logMessageReceived?.Invoke(text, trace, type);
     }
 
@@ -247,12 +246,11 @@ namespace UnityEngine
 
     public static partial class EngineHost
     {
-        /// <summary>Asks AssetLoader for a path; falls back to a blank placeholder for art types.</summary>
+        /// <summary>Asks AssetLoader for a path, then the files under dataPath (see LoadResourceFile).</summary>
         internal static Object LoadAsset(string path, Type type)
         {
-            var o = AssetLoader?.Invoke(path, type);
-            if (o != null) return type.IsInstanceOfType(o) ? o : null;
-            return null;
+            var o = AssetLoader?.Invoke(path, type) ?? LoadResourceFile(path, type);
+            return o != null && type.IsInstanceOfType(o) ? o : null;
         }
         /// <summary>Turns a bundle entry into the asked type: text for TextAsset, a manifest, a prefab via AssetLoader, art as a placeholder.</summary>
         internal static Object MakeAssetFrom(string entry, byte[] data, Type type)
@@ -276,9 +274,7 @@ namespace UnityEngine
                 return MakeAsset(() => { var o = (Object)Activator.CreateInstance(type); o.name = name; return o; });
             return null;
         }
-        /// <summary>Builds a prefab from its text; set by the prefab reader (null: none).</summary>
-        public static Func<string, string, GameObject> PrefabReader;
-        static Object PrefabFromText(string entry, string text) => PrefabReader?.Invoke(entry, text);
+        static Object PrefabFromText(string entry, string text) => ReadPrefab(entry, text);
     }
 
     // ---- assets: blank placeholders ----
@@ -636,6 +632,5 @@ namespace UnityEngine.U2D
     {
         public static event RequestAtlasCallback atlasRequested;
         public delegate void RequestAtlasCallback(string tag, Action<SpriteAtlas> action);
-        public static event Action<SpriteAtlas> atlasRegistered;
     }
 }
