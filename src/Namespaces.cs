@@ -33,3 +33,4 @@ namespace pellanix.ui.t_ui { }
 namespace pellanix.ui.windows { }
 namespace pellanix.utils { }
 namespace psc { }
+namespace Google.Protobuf.Protocol { }
