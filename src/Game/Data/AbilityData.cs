@@ -8,7 +8,6 @@ using cfg;
 
 using pellanix;
 
-using ValueType = global::ValueType;
 
 namespace Game.Data
 {

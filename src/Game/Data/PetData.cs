@@ -15,7 +15,6 @@ using cfg;
 using pellanix;
 
 using UnityEngine;
-using ValueType = global::ValueType;
 
 namespace Game.Data
 {

@@ -10,7 +10,6 @@ using cfg;
 
 using pellanix;
 
-using ValueType = global::ValueType;
 
 namespace Game.Data
 {

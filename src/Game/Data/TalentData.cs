@@ -14,7 +14,6 @@ using pellanix;
 
 using BaseTalentData = cfg.TalentDefine;
 using BaseTalentPointData = cfg.TalentPointDefine;
-using TalentPointType = global::TalentPointType;
 using Vector2Int = UnityEngine.Vector2Int;
 
 namespace Game.Data
