@@ -166,6 +166,8 @@ public enum RefreshHudSldTag : int
     ZhenQi = 1,
     HuDun = 2,
     Exp = 3,
+    HP = QiXue,
+    SliderValue = QiXue,
 }
 
 public enum SkillFromFlag : int

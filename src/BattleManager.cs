@@ -38,7 +38,7 @@ public class BattleManager : pellanix.MonoSingleton<BattleManager>
         OriginBattleBaseData = data;
     }
 
-    public void SetBattleMode(bool quick, UnityEngine.Events.UnityAction complate)
+    public void SetBattleMode(bool quick, UnityEngine.Events.UnityAction complate = null)
     {
         QuickBattle = quick;
         onQuickBattleComplate = complate;

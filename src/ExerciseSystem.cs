@@ -108,7 +108,7 @@ public class ExerciseSystem : PropSystem, IBattleProcess
 				foreach (var sk in exskillList)
 				{
 					BattleDebug.Debug.Log("内功释放技能! :" + sk.SK.GetName());
-					var succ = BattleManager.instance.UseSkill(this.BEntity, sk);
+					BattleManager.instance.UseSkill(this.BEntity, sk);
 				}
 			}
 		}

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using cfg;
 using UnityEngine;
+using sj;
 
 public class ExtraSystem : PropSystem, IBattleProcess
 {

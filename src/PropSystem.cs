@@ -26,6 +26,11 @@ public class PropSystem : ECS.BaseSystem
         return this.GetComponent<PropComponent>().GetAttr(tag, tp);
     }
 
+    public int GetAttr(PropTag tag)
+    {
+        return GetAttr(tag, ValueType.Num);
+    }
+
     public void AddAttr(PropTag tag, ValueType tp, int val)
     {
         int oldVal = this.GetComponent<PropComponent>().GetAttr(tag, tp);

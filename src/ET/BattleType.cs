@@ -14,5 +14,7 @@ namespace ET
         ClimbTowner = 6,//爬塔
         Wanted = 7,//悬赏
         PublicPit = 8,//万剑穴
+        Practice = Null,//本地种子的战斗(剧情),不向服务器验证
+        Normal = Null,
     }
 }

@@ -12,6 +12,7 @@ namespace ET
         /// All is 0 and sets no bit, so (x &amp; All) is 0 for any x.
         /// </summary>
         All = 0,
+        None = All,
         // 增益
         Good = 1,
         // 减益

@@ -7,6 +7,8 @@ namespace ET
     {
         Normal = 0,
         Crit = 1,
+        PlayerDmgNormal = Normal,
+        PlayerDmgCrit = Crit,
         RecoverHp = 2,
         RecoverMp = 3,
 

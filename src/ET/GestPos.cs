@@ -12,6 +12,7 @@ namespace ET
         /// 无
         /// </summary>
         Nune = 0,
+        GP_PASSIVE = Nune,
 
         Pos1 = 1,
         Pos2 = 2,
