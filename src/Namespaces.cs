@@ -9,7 +9,6 @@ namespace Game.Manage { }
 namespace Game.Model { }
 namespace Game.UI { }
 namespace GameProto { }
-namespace Language.Lang { }
 namespace Net { }
 namespace NetBasic { }
 namespace Quest { }
@@ -34,3 +33,4 @@ namespace pellanix.ui.t_ui { }
 namespace pellanix.ui.windows { }
 namespace pellanix.utils { }
 namespace psc { }
+namespace Google.Protobuf.Protocol { }
