@@ -143,6 +143,7 @@ namespace pellanix.ui {
 			Fixed,
 			PopUp,
 			Cover,
+			Info,
 		}
 
 		/// <summary>
