@@ -61,7 +61,7 @@ namespace pellanix.assets
             foreach (var name in netManifest.GetAllAssetBundles())
             {
                 if (localManifest == null
-                    || localManifest.GetAssetBundleHash(name) != netManifest.GetAssetBundleHash(name)
+                    || !localManifest.GetAssetBundleHash(name).Equals(netManifest.GetAssetBundleHash(name))
                     || !File.Exists(FilePathTools.localRootPath + "/" + name))
                 {
                     names.Add(name);

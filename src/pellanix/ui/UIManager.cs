@@ -135,10 +135,11 @@ namespace pellanix.ui
                     }
                 }
             }
-            if (view != null && view.isOpen)
+            if (index < 0 && (view == null || !view.isOpen))
             {
-                HideView(view, true);
+                return;
             }
+            HideView(view, true);
             EventDispatcher.instance.DispatchEvent<UISettings.UIViewID>(EventEnum.CLOSE_UI, id);
         }
 
