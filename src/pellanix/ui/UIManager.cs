@@ -32,7 +32,8 @@ namespace pellanix.ui
 
         /// <summary>
         /// The canvas lives in the active scene, like a scene's UI root, so a scene change takes it
-        /// and its screens away; the next use makes a new one.
+        /// and its screens away; the next use makes a new one. It draws over the screen, so it has
+        /// no worldCamera.
         /// </summary>
         public Canvas canvas
         {
@@ -42,7 +43,6 @@ namespace pellanix.ui
                 {
                     GameObject go = new GameObject("UICanvas");
                     _canvas = go.AddComponent<Canvas>();
-                    _canvas.worldCamera = Camera.main;
                     go.AddComponent<CanvasGroup>();
                 }
                 return _canvas;
