@@ -152,7 +152,12 @@ namespace UnityEngine
         AssetBundle(Stream s, string name)
         {
             this.name = name;
-            using (var zip = new ZipArchive(s, ZipArchiveMode.Read))
+            var all = new MemoryStream();
+            s.CopyTo(all); s.Dispose(); all.Position = 0;
+            // A file that is not a zip is a bundle of one asset (a prefab text, the config data, the manifest's lines),
+            // given for whatever name is asked.
+            if (all.Length < 4 || all.GetBuffer()[0] != (byte)'P' || all.GetBuffer()[1] != (byte)'K') { entries[name] = all.ToArray(); single = true; return; }
+            using (var zip = new ZipArchive(all, ZipArchiveMode.Read))
                 foreach (var e in zip.Entries)
                 {
                     if (e.FullName.EndsWith("/")) continue;
@@ -174,9 +179,10 @@ namespace UnityEngine
             try { var b = make(); open.Add(b); return b; }
             catch (InvalidDataException e) { Debug.LogError("Failed to read data for the AssetBundle: " + e.Message); return null; }
         }
+        readonly bool single;
         string Key(string assetName)
         {
-            if (entries.ContainsKey(assetName)) return assetName;
+            if (single || entries.ContainsKey(assetName)) return single ? entries.Keys.First() : assetName;
             string n = assetName.Replace('\\', '/');
             return entries.Keys.FirstOrDefault(k => k.EndsWith("/" + n, StringComparison.OrdinalIgnoreCase)
                 || string.Equals(Path.ChangeExtension(k, null), n, StringComparison.OrdinalIgnoreCase)
