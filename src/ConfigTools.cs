@@ -2,7 +2,7 @@ using Game.Data;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class ConfigTools
+public static class ConfigTools
 {
     public static Color GetGestPhaseColor(int breakCount)
     {
@@ -22,7 +22,7 @@ public class ConfigTools
         }
     }
 
-    public static string GetQuaCellFrame(QualityType qua)
+    public static string GetQuaCellFrame(this QualityType qua)
     {
         string frame = string.Empty;
         switch (qua)
@@ -325,12 +325,12 @@ public class ConfigTools
                 var itemID = item.TargetItemTypeID;
                 var itemDef = config.GetItemByID(itemID);
             }
-            else if (item.TargetItemType == (int)PropsType.Equip)
+            else if (item.TargetItemType == (int)GoodsType.Equipment)
             {
                 var equipID = item.TargetItemTypeID;
                 var equipDef = config.GetEquipByID(equipID);
             }
-            else if (item.TargetItemType == (int)PropsType.Furniture)
+            else if (item.TargetItemType == (int)GoodsType.Furniture)
             {
                 var furnitureID = item.TargetItemTypeID;
                 var furnitureDef = config.GetFurnitureByID(furnitureID);
@@ -344,7 +344,7 @@ public class ConfigTools
                 var itemID = item.ItemTypeID;
                 var itemDef = config.GetItemByID(itemID);
             }
-            else if (item.ItemCategroy == (int)PropsType.Equip)
+            else if (item.ItemCategroy == (int)GoodsType.Equipment)
             {
                 var equipID = item.ItemTypeID;
                 var equipDef = config.GetEquipByID(equipID);

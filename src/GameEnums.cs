@@ -95,6 +95,17 @@ public enum QuestTargetType : int
     PetUpTo = 16,
 }
 
+/// <summary>
+/// The target kinds the config check tells apart, as QuestTargetType numbers them: a quest
+/// with no target (none to parse), a dialog with an NPC, and items to hand in.
+/// </summary>
+public enum QuestTarget : int
+{
+    QuestState = (int)QuestTargetType.NULL,
+    VisitNpc = (int)QuestTargetType.Dialog,
+    CollectItem = (int)QuestTargetType.UpProps,
+}
+
 public enum QuestType : int
 {
     Main = 1,
@@ -103,6 +114,18 @@ public enum QuestType : int
     Loop = 4,
     Factions = 5,
     Hide = 6,
+}
+
+/// <summary>
+/// The resources a reward pays out, as item type IDs (the same as GameDef's GoldID ... XiuWeiID).
+/// </summary>
+public enum ResourceType : int
+{
+    Gold = 100001,
+    Silver = 100002,
+    Exp = 100003,
+    LingWu = 100004,
+    XiuWei = 100005,
 }
 
 public enum RewardState : int
@@ -139,6 +162,15 @@ public enum SkillSettingGroupType : int
     Arena = 1,
     PublicPit = 2,
     Tower = 3,
+}
+
+/// <summary>
+/// The SkillType of a PlayerSkillMsg: 1 a gest, 2 a pet.
+/// </summary>
+public enum SkillType : int
+{
+    Gest = 1,
+    Pet = 2,
 }
 
 public enum TalentPointType : int

@@ -756,7 +756,7 @@ public class NetReceiveMgr
 
         GameMainManager.instance.GameModel.OnUpdateZonesItemUseCountHandle(message.InfoList);
 
-		_runHandle(MsgDef.SceneItemMsg_ID, message);
+		_runHandle(MsgDef.GS2CSceneItemMsg_ID, message);
 		return true;
 	}
 

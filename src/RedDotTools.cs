@@ -279,7 +279,7 @@ public class RedDotTools
             if (data.Type == PropsType.CaiLiao && data.ComposeID > 0)
             {
                 var comDef = pellanix.Singleton<GameMainManager>.instance.config.GetComposeByID(data.ComposeID);
-                if (comDef != null && comDef.GroupType == (int)ComposeGroupType.Piece)
+                if (comDef != null && comDef.GroupType == (int)ComposeGroup.Piece)
                 {
                     if (data.TypeID == comDef.SrcItemTypeID1 && data.Count >= comDef.SrcItemCount1)
                     {

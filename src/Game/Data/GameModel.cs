@@ -729,12 +729,12 @@ namespace Game.Data
                 return;
             }
 
-            if (equipData.Qua >= Qua.Lan)
+            if (equipData.Qua >= QualityType.Blue)
             {
                 List<EquipIdentifyDefine> equipIdentifyList = dataConfig.EquipIdentify;
                 foreach (EquipIdentifyDefine equipIdentifyDefine in equipIdentifyList)
                 {
-                    if (equipData.Qua == (Qua)equipIdentifyDefine.Qua)
+                    if (equipData.Qua == (QualityType)equipIdentifyDefine.Qua)
                     {
                         PropsData propsData = user.GetItemByTypeID(equipIdentifyDefine.ItemTypeID);
                         if (propsData == null || propsData.Count < equipIdentifyDefine.Count)
@@ -819,7 +819,7 @@ namespace Game.Data
                 SendMsg("装备不存在");
                 return;
             }
-            if (equipData.Qua < Qua.Lan)
+            if (equipData.Qua < QualityType.Blue)
             {
                 SendMsg("装备不能分解");
                 return;
@@ -1060,7 +1060,7 @@ namespace Game.Data
             }
 
             NpcFavorData.FavorReward rewardInfo = npcFavorData.GetRewardInfo(lv);
-            if (rewardInfo == null || rewardInfo.State == RewardState.Unkonwn)
+            if (rewardInfo == null || rewardInfo.State == RewardState.Null)
             {
                 SendMsg("此等级无奖励");
                 return;
@@ -1350,7 +1350,7 @@ namespace Game.Data
                 return;
             }
 
-            if (exploreRewardData.State < ExploreState.Trigger)
+            if (exploreRewardData.State < ExploreState.Complate)
             {
                 SendMsg("没有达到奖励领取条件");
                 return;
@@ -3279,7 +3279,7 @@ namespace Game.Data
         {
             ComposeDefine composeDefine = dataConfig.GetComposeByID(composeID);
             IItemCellData cellData = null;
-            if (composeDefine.TargetItemType == (int)GoodsType.Equip)
+            if (composeDefine.TargetItemType == (int)GoodsType.Equipment)
             {
                 cellData = new EquipData(composeDefine.TargetItemTypeID);
             }

@@ -187,7 +187,7 @@ namespace Game.Data
 
             if (hero != null)
             {
-                if (ActiveSkill.ZhaoShiType > ZhaoShiTag.None && ActiveSkill.ZhaoShiType < ZhaoShiTag.Max
+                if (ActiveSkill.ZhaoShiType > ZhaoShiTag.Nune && ActiveSkill.ZhaoShiType <= ZhaoShiTag.All
                     && hero.GetGestPhase(ActiveSkill.ZhaoShiType) != null)
                 {
                     //最大学习战技等级                  

@@ -113,7 +113,7 @@ namespace Game.Data
                         if (!string.IsNullOrEmpty(skillDesc))
                         {
                             if (i * 5 + 5 > skillIndex)
-                                skillDesc = skillDesc.AddColor("#64554b");
+                                skillDesc = RichTextUtil.AddColor(skillDesc, "#64554b");
                             desc += skillDesc;
                             if (i + 1 < 5)
                                 desc += "\n";

@@ -99,7 +99,7 @@ namespace Game.Data
         string IItemCellData.Name
         {
             // The name is wrapped in the colour of its quality.
-            get { return Name.AddColor(Qua.GetQuaColor()); }
+            get { return RichTextUtil.AddColor(Name, RichTextUtil.GetQuaColor(Qua)); }
         }
 
         public static PropsData Create(Pb.ItemInfoMsg obj)

@@ -135,7 +135,7 @@ namespace Game.Data
 			IAnalytics analytic = GameMainManager.instance.Analytics;
             analytic.SetAccount(data.ID.ToString());
 			analytic.SetAccountName(LocalDatasManager.Account.account);
-			analytic.SetAccountType(AccountType.REGISTERED);
+			analytic.SetAccountType(Analytics.AccountType.REGISTERED);
             return data;
         }
 

@@ -17,6 +17,9 @@ namespace Game.Data
 
         public ExploreState State { get; set; }
 
+        // The open states the explore view tests State against: None is a zone not yet visible.
+        public static class OpenState { public const ExploreState None = ExploreState.UnVisable; }
+
         public int ExploreValue { get; set; } //探索度
 
         public int MaxExploreValue { get; set; }
