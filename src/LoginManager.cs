@@ -152,6 +152,18 @@ public class LoginManager : Singleton<LoginManager>
 
     public void OnCreatePlayerHandle()
     {
+        // The login view that asks for the init data and enters the game closed for the new
+        // role: ask for the same data here and enter the game once the last reply is in.
+        NetReceiveMgr.getInstance().addHandle(MsgDef.GS2CTowerInfoMsg_ID, OnInitDataHandle);
+        NetSendMgr.getInstance().C2GSReqStageInfoMsg();
+        NetSendMgr.getInstance().C2GSReqNpcShopInfoMsg();
+        NetSendMgr.getInstance().C2GSReqTowerInfoMsg();
+    }
+
+    void OnInitDataHandle(MsgDef md, object data)
+    {
+        NetReceiveMgr.getInstance().removeHandle(md, OnInitDataHandle);
+        GameMainManager.instance.EnterGame();
     }
 
     /// <summary>
