@@ -24,8 +24,19 @@ public class GameSetting
     }
 
     public static string serverPath = "http://";
-    private const string checkUrl = "http://update.example/GetVersionFileURL";
-    private const string noticeUrl = "http://10.10.10.119:8901/GetNotice";
+    /// <summary>
+    /// Where the update-check and notice requests go: their fixed hosts below are replaced by this base,
+    /// read at start from the environment variable GAME_SERVER_URL (default http://127.0.0.1:8900), so
+    /// nothing ever contacts the fixed hosts.
+    /// </summary>
+    public static readonly string gameServerUrl = (System.Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "http://127.0.0.1:8900").TrimEnd('/');
+    private static readonly string checkUrl = OnGameServer("http://update.example/GetVersionFileURL");
+    private static readonly string noticeUrl = OnGameServer("http://10.10.10.119:8901/GetNotice");
+
+    private static string OnGameServer(string url)
+    {
+        return gameServerUrl + new System.Uri(url).AbsolutePath;
+    }
 
     public static readonly bool isUseAssetBundle = true;
 

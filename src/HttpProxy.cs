@@ -6,7 +6,7 @@ using pellanix;
 using UnityEngine;
 using UnityEngine.Networking;
 
-public class HttpProxy : MonoSingleton<HttpProxy> {
+public class HttpProxy : pellanix.MonoSingleton<HttpProxy> {
     public float MaxInterval;
     private string LastUrl = string.Empty;
     private DateTime LastTime = DateTime.MinValue;
@@ -28,7 +28,7 @@ public class HttpProxy : MonoSingleton<HttpProxy> {
             Debug.LogError("[http] Send too fast = " + url );
             return;
         }
-        MonoSingleton<HttpProxy>.instance.StartCoroutine(SendPost<T>(url, data, callback));
+        pellanix.MonoSingleton<HttpProxy>.instance.StartCoroutine(SendPost<T>(url, data, callback));
         MarkCheck(url);
     }
 
@@ -37,7 +37,7 @@ public class HttpProxy : MonoSingleton<HttpProxy> {
             Debug.LogError("[http] Send too fast = " + url);
             return;
         }
-        MonoSingleton<HttpProxy>.instance.StartCoroutine(SendGet<T>(url, callback));
+        pellanix.MonoSingleton<HttpProxy>.instance.StartCoroutine(SendGet<T>(url, callback));
         MarkCheck(url);
     }
 
