@@ -16,8 +16,6 @@ namespace SJ.Net { }
 namespace SimpleJSON { }
 namespace StoryScript { }
 namespace Table { }
-namespace TalnoTor.Utility { }
-namespace TalnoTor.events { }
 namespace UI { }
 namespace Velrivo.cfg { }
 namespace Velrivo.protocol { }
@@ -34,3 +32,4 @@ namespace pellanix.ui.windows { }
 namespace pellanix.utils { }
 namespace psc { }
 namespace Google.Protobuf.Protocol { }
+namespace TalnoTor.Utility { }
