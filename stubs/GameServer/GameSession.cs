@@ -102,6 +102,7 @@ namespace GameServer
             On<C2GSLoginMsg>((s, m) => s.Login(m));
             On<C2GSCreatePlayerMsg>((s, m) => s.CreatePlayer(m));
             Register();
+            RegisterMore();
         }
 
         void Login(C2GSLoginMsg m)

@@ -1,0 +1,203 @@
+// Stand-in for the game's servers: more of the game server's request handlers (talent, tower, arena, wanted,
+// contest, adventure, public pit); see GameSession.
+using System;
+using System.Linq;
+using Pb;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        static void RegisterMore()
+        {
+            // ------------------------------------------------------------ talent
+            On<C2GSActiveTalentPointMsg>((s, m) =>
+            {
+                var r = Protocol.Echo<GS2CActiveTalentPointRetMsg>(m);
+                var points = s.player.Get<GS2CTalentPointMsg>().PointList;
+                if (points.Any(x => x.PointID == m.PointID)) r.ErrorCode = 509;
+                else
+                {
+                    var p = new TalentPointMsg { PointID = m.PointID, Lev = 1 };
+                    points.Add(p);
+                    s.Send(new GS2CTalentPointMsg { PointList = { p } });
+                }
+                s.Send(r);
+            });
+            On<C2GSUplevTalentPointMsg>((s, m) =>
+            {
+                var r = Protocol.Echo<GS2CUplevTalentPointRetMsg>(m);
+                var p = s.player.Get<GS2CTalentPointMsg>().PointList.FirstOrDefault(x => x.PointID == m.PointID);
+                if (p == null) r.ErrorCode = NotExist;
+                else { p.Lev++; s.Send(new GS2CTalentPointMsg { PointList = { p } }); }
+                s.Send(r);
+            });
+            On<C2GSForgetTalentPointMsg>((s, m) =>
+            {
+                var points = s.player.Get<GS2CTalentPointMsg>().PointList;
+                foreach (var p in points.Where(x => Config.Int(Config.Row("TalentPoint", x.PointID), "TalentID") == m.TalentID).ToList()) points.Remove(p);
+                s.Send(Protocol.Echo<GS2CForgetTalentPointRetMsg>(m));
+            });
+
+            // ------------------------------------------------------------ tower
+            On<C2GSAcquireTowerBreakRewardMsg>((s, m) =>
+            {
+                var r = Protocol.Echo<GS2CAcquireTowerBreakRewardMsg>(m);
+                var tower = s.player.Get<GS2CTowerInfoMsg>();
+                var row = Config.Row("TowerBreakReward", m.BreakRewardID);
+                if (Config.Int(row, "Floor") > tower.MaxPassedFloor) r.ErrorCode = 509;
+                else r.ErrorCode = s.TakeOnce(tower.AcquiredBreakRewardIDList, m.BreakRewardID, "TowerBreakReward");
+                s.Send(r);
+            });
+            On<C2GSDirectEnterTowerFloorMsg>((s, m) =>
+            {
+                var tower = s.player.Get<GS2CTowerInfoMsg>();
+                tower.CurFloor = tower.MaxPassedFloor + 1;
+                s.Send(new GS2CDirectEnterTowerFloorRetMsg { CurFloor = tower.CurFloor });
+            });
+
+            // ------------------------------------------------------------ arena
+            On<C2GSReqArenaInfoMsg>((s, m) => s.Send(s.player.Get<GS2CReqArenaInfoRetMsg>()));
+            On<C2GSReqArenaRankInfoMsg>((s, m) =>
+            {
+                var r = new GS2CArenaRankInfoMsg();
+                var info = s.player.Get<GS2CReqArenaInfoRetMsg>();
+                foreach (var p in s.world.Players)
+                {
+                    var a = p.Get<GS2CReqArenaInfoRetMsg>();
+                    if (a.Rank >= m.StartRank && a.Rank < m.StartRank + m.Count)
+                        r.PlayerInfoList.Add(new ArenaPlayerInfoMsg { Rank = a.Rank, Name = p.Info.Name, Lev = p.Heroes.FirstOrDefault()?.Lev ?? 1, Head = p.Info.Head });
+                }
+                s.Send(r);
+            });
+            On<C2GSSetSkillGroupMsg>((s, m) =>
+            {
+                var list = m.GroupType == 2 ? s.player.Get<GS2CTowerInfoMsg>().SkillList : s.player.Get<GS2CReqArenaInfoRetMsg>().SkillList;
+                list.Clear();
+                list.Add(m.InfoList);
+                s.Send(Protocol.Echo<GS2CSetSkillGroupRetMsg>(m));
+            });
+            On<C2GSReqArenaChallengeMsg>((s, m) =>
+            {
+                var r = Protocol.Echo<GS2CReqArenaChallengeMsg>(m);
+                var target = s.world.Players.FirstOrDefault(p => p != s.player && p.Get<GS2CReqArenaInfoRetMsg>().Rank == m.TargetRank);
+                var info = s.player.Get<GS2CReqArenaInfoRetMsg>();
+                if (info.RemainChallengeCount <= 0) r.ErrorCode = NotEnough;
+                else if (target == null) r.ErrorCode = 2371;
+                else
+                {
+                    info.RemainChallengeCount--;
+                    r.ChallengeID = s.world.NewId();
+                    r.TargetHeroInfo = target.Heroes.First().Clone();
+                    s.battles[r.ChallengeID] = 0;
+                }
+                s.Send(r);
+            });
+            On<C2GSAcquireArenaDailyRewardMsg>((s, m) =>
+            {
+                var info = s.player.Get<GS2CReqArenaInfoRetMsg>();
+                var r = new GS2CAcquireArenaDailyRewardRetMsg();
+                if (DateTimeOffset.FromUnixTimeSeconds(info.AcquireDailyRewardTime).UtcDateTime.Date == DateTime.UtcNow.Date) r.ErrorCode = RewardTaken;
+                else info.AcquireDailyRewardTime = Now;
+                s.Send(r);
+            });
+            On<C2GSAcquireArenaRankRewardMsg>((s, m) =>
+            {
+                var r = Protocol.Echo<GS2CAcquireArenaRankRewardRetMsg>(m);
+                r.ErrorCode = s.TakeOnce(s.player.Get<GS2CReqArenaInfoRetMsg>().AcquiredRankRewardIDList, m.ArenaRewardID, "ArenaReward");
+                s.Send(r);
+            });
+
+            // ------------------------------------------------------------ wanted missions, contest
+            On<C2GSRefreshWantedMsg>((s, m) =>
+            {
+                var w = s.player.Get<GS2CWantedInfoMsg>();
+                if (w.RemainRefreshCount <= 0) return;
+                w.RemainRefreshCount--;
+                var rows = Config.Rows("Wanted").Where(x => Config.Int(x, "WantedType") == m.WantedType || m.WantedType == 0).ToList();
+                foreach (var old in w.InfoList.Where(x => x.Status == 0).ToList()) w.InfoList.Remove(old);
+                foreach (var row in rows.OrderBy(_ => random.Next()).Take(3))
+                    w.InfoList.Add(new WantedInfoMsg { WantedID = Config.Int(row, "ID"), WantedType = Config.Int(row, "WantedType") });
+                s.Send(w);
+            });
+            On<C2GSAcceptWantedMsg>((s, m) =>
+            {
+                var r = Protocol.Echo<GS2CAcceptWantedRetMsg>(m);
+                var w = s.player.Get<GS2CWantedInfoMsg>().InfoList.FirstOrDefault(x => x.WantedID == m.WantedID);
+                if (w == null) r.ErrorCode = 2355;
+                else w.Status = 1;
+                s.Send(r);
+            });
+            On<C2GSAcquireWantedRewardMsg>((s, m) =>
+            {
+                var r = Protocol.Echo<GS2CAcquireWantedRewardRetMsg>(m);
+                var list = s.player.Get<GS2CWantedInfoMsg>().InfoList;
+                var w = list.FirstOrDefault(x => x.WantedID == m.WantedID);
+                if (w == null) r.ErrorCode = 2355;
+                else { list.Remove(w); s.GiveReward(Config.Int(Config.Row("Wanted", w.WantedID), "RewardID")); }
+                s.Send(r);
+            });
+            On<C2GSFinishContestMsg>((s, m) =>
+            {
+                var r = Protocol.Echo<GS2CFinishContestRetMsg>(m);
+                var c = s.player.Get<GS2CUpdateContestCountMsg>();
+                if (c.RemainContestCount <= 0) r.ErrorCode = NotEnough;
+                else
+                {
+                    c.RemainContestCount--;
+                    if (m.IsPlayerWin) s.GiveReward(Config.Int(Config.Row("Contest", m.ContestID), "RewardID"));
+                    s.Send(c);
+                }
+                s.Send(r);
+            });
+
+            // ------------------------------------------------------------ adventure, public pit
+            On<C2GSExploreZoneMsg>((s, m) =>
+            {
+                var r = Protocol.Echo<GS2CExploreZoneRetMsg>(m);
+                var z = s.player.Get<GS2CExploreZoneInfoMsg>();
+                if (z.ExploreZoneID != 0) r.ErrorCode = 509;
+                else { z.ExploreZoneID = m.ExploreZoneID; z.StartExploreTime = Now; r.RandomSeed = z.RandomSeed = random.Next(1, int.MaxValue); }
+                s.Send(r);
+            });
+            On<C2GSAcquireExploreZoneRewardMsg>((s, m) =>
+            {
+                var z = s.player.Get<GS2CExploreZoneInfoMsg>();
+                var r = new GS2CAcquireExploreZoneRewardRetMsg { ErrorCode = z.ExploreZoneID == 0 ? NoData : 0 };
+                z.ExploreZoneID = 0;
+                z.StartExploreTime = 0;
+                s.Send(r);
+            });
+            On<C2GSExploreZoneUpLevMsg>((s, m) =>
+            {
+                var z = s.player.Get<GS2CExploreZoneInfoMsg>();
+                var r = Protocol.Echo<GS2CExploreZoneUpLevRetMsg>(m);
+                switch (m.Category)
+                {
+                    case 1: z.ExploreTimeLev++; break;
+                    case 2: z.ExploreIntervalLev++; break;
+                    case 3: z.ExploreDiamondLev++; break;
+                    default: r.ErrorCode = NotExist; break;
+                }
+                s.Send(r);
+            });
+            On<C2GSStartMiningMsg>((s, m) =>
+            {
+                var pit = s.player.Get<GS2CPublicPitMsg>();
+                pit.PitID = m.PitID;
+                pit.StartTime = Now;
+                s.Send(new GS2CStartMiningRetMsg { PitID = m.PitID });
+            });
+            On<C2GSStopMiningMsg>((s, m) =>
+            {
+                var pit = s.player.Get<GS2CPublicPitMsg>();
+                var r = new GS2CStopMiningRetMsg { ErrorCode = pit.PitID == 0 ? NoData : 0 };
+                pit.PitID = 0;
+                pit.StartTime = 0;
+                s.Send(r);
+            });
+            On<C2GSReqPitInfoMsg>((s, m) => s.Send(s.player.Get<GS2CReqPitInfoRetMsg>()));
+            On<C2GSReqPitLogMsg>((s, m) => s.Send(s.player.Get<GS2CReqPitLogRetMsg>()));
+        }
+    }
+}
