@@ -141,7 +141,7 @@ namespace Game.Data
         /// </summary>
         /// <param name="type"></param>
         /// <returns></returns>
-        public AttributeData GetAttribute(PropTag type, ValueType valueType)
+        public AttributeData GetAttribute(PropTag type, ValueType valueType = ValueType.Num)
         {
             AttributeData data;
             string key = GetKey(type, valueType);

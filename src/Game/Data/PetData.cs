@@ -139,7 +139,7 @@ namespace Game.Data
         /// <param name="layer">功法层级</param>
         /// <param name="pos">功法位置</param>
         /// <returns></returns>
-        public static PetData Create(int id, int typeID, int lv, int rank, int layer, int pos = 0)
+        public static PetData Create(int id, int typeID, int lv, int rank, int layer = 1, int pos = 0)
         {
             var data = new PetData();
             data.InstanceID = id;
