@@ -610,6 +610,7 @@ namespace UnityEngine.Internal
 namespace UnityEngine.Rendering
 {
     public enum CompareFunction { Disabled, Never, Less, Equal, LessEqual, Greater, NotEqual, GreaterEqual, Always }
+    public class SortingGroup : Behaviour { public int sortingOrder { get; set; } public string sortingLayerName { get; set; } }
 }
 
 namespace UnityEngine.Sprites
