@@ -44,8 +44,6 @@ public class ConfigTests
         Assert.False(new DataReader(new MemoryStream(new byte[] { 6, 0, 0, 0, 84 })).ReadHeader());
     }
 
-// Compiled once src/cfg is in the build (remove the #if then).
-#if CFG_IN_BUILD
     // A file of rows holding only an ID (field tag 1<<16): (table index, ID) pairs.
     static byte[] Rows(params int[] tableAndID)
     {
@@ -82,5 +80,4 @@ public class ConfigTests
         var bytes = Exported();
         Assert.Throws<EndOfStreamException>(() => Load(bytes[..^3]));
     }
-#endif
 }

@@ -1,5 +1,3 @@
-// Compiled once NetReceiveMgr is in the build (remove the #if then).
-#if MODEL_IN_BUILD
 using System;
 using System.IO;
 using Google.Protobuf;
@@ -57,4 +55,3 @@ public class ModelTests
         Assert.Equal("银两不够", got.ErrorStr);
     }
 }
-#endif
