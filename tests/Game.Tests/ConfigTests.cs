@@ -5,6 +5,7 @@ using System.Text;
 using tabtoy;
 using Xunit;
 
+[Collection("engine")]
 public class ConfigTests
 {
     static byte[] Exported()
@@ -69,7 +70,8 @@ public class ConfigTests
     [Fact]
     public void DataConfigLooksUpExportedRowsAndRejectsADuplicateID()
     {
-        var config = Load(Exported());
+        UnityEngine.EngineHost.Reset();
+        var config = TestGame.LoadConfig();
         Assert.Equal(1008699, config.GetGestByID(10000).SkillTemplateID);
         Assert.Equal(new List<int> { 3000001 }, config.GetSkillTemplatesByID(1008699).AbList);
         Assert.Equal(2, config.Global[0].LiDao2WaiGongFactor);
