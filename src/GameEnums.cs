@@ -192,6 +192,15 @@ public enum WorldMapPlay : int
     PublicPit = 2,
 }
 
+/// <summary>
+/// The explore state the zone track view lists from: Accept is an explore under way, the
+/// zone's ExploreState.Visable.
+/// </summary>
+public enum ZonesExploreState : int
+{
+    Accept = (int)ExploreState.Visable,
+}
+
 public enum ZOrder : int
 {
     Normal = 0,

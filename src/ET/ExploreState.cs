@@ -15,6 +15,10 @@ namespace ET
         /// </summary>
         Visable = 1,
         /// <summary>
+        /// Under way: the map view's name for Visable
+        /// </summary>
+        Uncompleted = Visable,
+        /// <summary>
         /// 已完成未领奖
         /// </summary>
         Complate = 2,
