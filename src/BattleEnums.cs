@@ -83,6 +83,28 @@ public enum PropTag : int
     XiXue = 10027,
     WaiGongChuanJia = 10028,
     NeiGongChuanJia = 10029,
+    /// <summary>
+    /// The old UI's names (EquipmentPopup, RoleUI) for the same attributes; a XiSui count is asked and
+    /// answered by the attribute it raises (GS2CReqPlayerXiSuiRetMsg.XiSuiType, GameModel.OnXiSuiRet).
+    /// </summary>
+    PROP_QIXUE = QiXue,
+    PROP_ZHENQI = ZhenQi,
+    PROP_LIDAO = LiDao,
+    PROP_NEIJIN = NeiJin,
+    PROP_GENGU = GenGu,
+    PROP_SHENFA = ShenFa,
+    PROP_WAIGONG = WaiGong,
+    PROP_NEIGONG = NeiGong,
+    PROP_NEIFANG = NeiFang,
+    PROP_WAIFANG = WaiFang,
+    PROP_MINGZHONG = MingZhong,
+    PROP_SHANBI = ShanBi,
+    PROP_BAOJI = BaoJi,
+    PROP_KANGBAO = KangBao,
+    PROP_HERO_LIDAO_XISUI_COUNT = LiDao,
+    PROP_HERO_NEIJING_XISUI_COUNT = NeiJin,
+    PROP_HERO_GENGU_XISUI_COUNT = GenGu,
+    PROP_HERO_SHENFA_XISUI_COUNT = ShenFa,
     ZS_WaiGongShangHai_Add = 20000,
     ZS_WaiGongShangHai_Sub = 20001,
     ZS_NeiGongShangHai_Add = 20002,

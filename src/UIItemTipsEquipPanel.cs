@@ -56,7 +56,7 @@ public class UIItemTipsEquipPanel : MonoBehaviour
             int incrAttributeCount = 0;
             foreach (var incrAttributeType in incrAttributeTypes)
             {
-                AttributeData attrData = data.TotalAttr.GetAttribute(incrAttributeType);
+                AttributeData attrData = data.TotalAttr.GetAttribute(incrAttributeType, ValueType.Num);
                 if (attrData.Value != 0)
                 {
                     Text incrAttributeText = incrAttributeCount % 2 != 0 ? addAttrText2 : addAttrText1;

@@ -234,7 +234,7 @@ public class UIPetViewCtr : UIBaseViewCtr
             var petData = hero.GetPetByTypeID(def.ID);
             if (petData == null)
             {
-                petData = PetData.Create(-1, def.ID, 1, 1);
+                petData = PetData.Create(-1, def.ID, 1, 1, 0);
                 // mark
                 petData.SortValue = 4;
                 if (petData.LayerUpCostMiJi != null)

@@ -132,7 +132,7 @@ public class UIZonesMapViewCtr : pellanix.ui.UIBaseViewCtr {
         {
             data = GameMainManager.instance.gameInfo.QuestInfo.GetExploreData(this.data.Parent);
         }
-        if (data != null && data.State >= ExploreState.Uncompleted)
+        if (data != null && data.State >= ExploreState.Visable)
         {
             explorePanel.gameObject.SetActive(true);
             explorePanel.SetData(data);

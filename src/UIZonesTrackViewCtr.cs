@@ -167,7 +167,7 @@ public class UIZonesTrackViewCtr : UIBaseViewCtr {
         ICollection<ZonesExploreData> values = Singleton<GameMainManager>.instance.gameInfo.QuestInfo.ExploreValues;
         foreach (ZonesExploreData s in values)
         {
-            if ((int)s.State >= (int)ZonesExploreState.Accept)
+            if ((int)s.State >= (int)ExploreState.Visable)
             {
                 list.Add(s);
             }

@@ -255,7 +255,7 @@ public class WorshipView : UIBaseViewCtr
                             rItem.RotateTweenComplateHandler = rotateHandler;
                             rotateCount++;
 
-                            if(data.Qua < Quality.Orange)
+                            if(data.Qua < QualityType.Orange)
                             {
                                 rItem.PlayTween();
                             }
@@ -273,7 +273,7 @@ public class WorshipView : UIBaseViewCtr
                             rItem.RotateTweenComplateHandler = rotateHandler;
                             rotateCount++;
 
-                            if(data.Qua < Quality.Orange)
+                            if(data.Qua < QualityType.Orange)
                             {
                                 rItem.PlayTween();
                             }
@@ -321,7 +321,7 @@ public class WorshipView : UIBaseViewCtr
         if(info.Category == 1)
         {
             PropsData data = new PropsData(info.TypeID, info.Count);
-            if(data != null && data.Qua >= Quality.Orange)
+            if(data != null && data.Qua >= QualityType.Orange)
             {
                 return true;
             }
@@ -329,7 +329,7 @@ public class WorshipView : UIBaseViewCtr
         else if(info.Category == 2)
         {
             EquipData data = new EquipData(info.TypeID);
-            if(data != null && data.Qua >= Quality.Orange)
+            if(data != null && data.Qua >= QualityType.Orange)
             {
                 return true;
             }

@@ -16,6 +16,9 @@ namespace pellanix.ui {
         /// </summary>
         public const uint OK = 0x1;
         public const uint CANCEL = 0x2;
+        // UIGestViewCtr's names for the same two buttons.
+        public const uint YES = OK;
+        public const uint NO = CANCEL;
 
         /// <summary>
         /// This overload never assigns title or PropsList, so both stay null.
