@@ -12,7 +12,7 @@ namespace GameServer
     {
         public int HttpPort = 8900;
         public int GatePort = 8901;
-        public string Assets;
+        public string Assets = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../../assets")); // the repo's assets/
         public string State = Path.Combine(AppContext.BaseDirectory, "state.json");
         public bool Save;
         public string ClientVersion = "1.0.0";
