@@ -5,6 +5,7 @@ using System.Text;
 using tabtoy;
 using Xunit;
 
+[Collection("engine")]
 public class ConfigTests
 {
     static byte[] Exported()
@@ -44,8 +45,6 @@ public class ConfigTests
         Assert.False(new DataReader(new MemoryStream(new byte[] { 6, 0, 0, 0, 84 })).ReadHeader());
     }
 
-// Compiled once src/cfg is in the build (remove the #if then).
-#if CFG_IN_BUILD
     // A file of rows holding only an ID (field tag 1<<16): (table index, ID) pairs.
     static byte[] Rows(params int[] tableAndID)
     {
@@ -71,7 +70,8 @@ public class ConfigTests
     [Fact]
     public void DataConfigLooksUpExportedRowsAndRejectsADuplicateID()
     {
-        var config = Load(Exported());
+        UnityEngine.EngineHost.Reset();
+        var config = TestGame.LoadConfig();
         Assert.Equal(1008699, config.GetGestByID(10000).SkillTemplateID);
         Assert.Equal(new List<int> { 3000001 }, config.GetSkillTemplatesByID(1008699).AbList);
         Assert.Equal(2, config.Global[0].LiDao2WaiGongFactor);
@@ -82,5 +82,4 @@ public class ConfigTests
         var bytes = Exported();
         Assert.Throws<EndOfStreamException>(() => Load(bytes[..^3]));
     }
-#endif
 }

@@ -1,5 +1,3 @@
-// Compiled once GameMainManager and the views are in the build (remove the #if then).
-#if UI_IN_BUILD
 using System;
 using System.IO;
 using Game.Data;
@@ -38,4 +36,3 @@ public class UIManagerTests
         Assert.DoesNotContain("UIZonesExploreView", EngineHost.Dump());
     }
 }
-#endif
