@@ -40,7 +40,13 @@ namespace UnityEngine
                 if (line.Length == 0) continue;
                 var parts = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
                 if (parts[0] == "root") foreach (var t in parts.Skip(1)) root.AddComponent(ResolveType(t));
-                else if (parts[0] == "child") { var c = MakeChild(root.transform, parts[1]); foreach (var t in parts.Skip(2)) c.AddComponent(ResolveType(t)); }
+                else if (parts[0] == "child")
+                {
+                    var c = MakeChild(root.transform, parts[1]);
+                    foreach (var t in parts.Skip(2))
+                        if (c.AddComponent(ResolveType(t)) is MonoBehaviour mb && mb.GetType().Assembly != typeof(GameObject).Assembly)
+                            Fill(mb, new Dictionary<string, string[]>(), 1);
+                }
                 else extra[parts[0]] = parts.Skip(1).ToArray();
             }
             foreach (var c in root.components.OfType<MonoBehaviour>().ToArray()) Fill(c, extra, 0);
