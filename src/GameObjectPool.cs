@@ -1,7 +1,8 @@
 /*
  * Reuses copies of one template object under this transform: getIdleTarget hands out an inactive
  * copy (or a new one) switched on, resetAllTarget switches them all off, getActiveTargets lists
- * those in use. The template is never handed out itself.
+ * those in use. The template is never handed out itself: a template kept under the pool is hidden,
+ * and each copy is named after it with its number (target0, target1...).
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -11,6 +12,14 @@ public class GameObjectPool : MonoBehaviour
     public GameObject target;
 
     private List<GameObject> items = new List<GameObject>();
+
+    void Awake()
+    {
+        if (target != null && target.transform.parent == transform)
+        {
+            target.SetActive(false);
+        }
+    }
 
     public T getIdleTarget<T>() where T : Component
     {
@@ -26,7 +35,7 @@ public class GameObjectPool : MonoBehaviour
         if (item == null)
         {
             item = Instantiate(target, transform, false);
-            item.name = target.name;
+            item.name = target.name + items.Count;
             items.Add(item);
         }
         item.SetActive(true);

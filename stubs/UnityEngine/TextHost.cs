@@ -141,6 +141,9 @@ namespace UnityEngine
             if (t == typeof(string)) return s;
             if (t.IsEnum) return Enum.Parse(t, s, true);
             if (t == typeof(bool)) return s == "1" || s.Equals("true", StringComparison.OrdinalIgnoreCase);
+            // An object argument (an item wired to a handler in the editor) is given by its path.
+            if (typeof(Component).IsAssignableFrom(t)) return FindPath(s)?.GetComponent(t);
+            if (t == typeof(GameObject)) return FindPath(s);
             return Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
         }
 
