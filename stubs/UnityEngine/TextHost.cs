@@ -39,12 +39,12 @@ namespace UnityEngine
                 var line = raw.Split('#')[0].Trim();
                 if (line.Length == 0) continue;
                 var parts = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-                if (parts[0] == "root") foreach (var t in parts.Skip(1)) root.AddComponent(ResolveType(t));
+                if (parts[0] == "root") foreach (var t in parts.Skip(1)) Furnish(root.AddComponent(ResolveType(t)));
                 else if (parts[0] == "child")
                 {
                     var c = MakeChild(root.transform, parts[1]);
                     foreach (var t in parts.Skip(2))
-                        if (c.AddComponent(ResolveType(t)) is MonoBehaviour mb && mb.GetType().Assembly != typeof(GameObject).Assembly)
+                        if (Furnish(c.AddComponent(ResolveType(t))) is MonoBehaviour mb && mb.GetType().Assembly != engine)
                             Fill(mb, new Dictionary<string, string[]>(), 1);
                 }
                 else extra[parts[0]] = parts.Skip(1).ToArray();
@@ -116,6 +116,17 @@ namespace UnityEngine
                     if (made != null) f.SetValue(c, made);
                 }
         }
+        /// <summary>What an editor-made widget always has: a scroll view's Viewport/Content.</summary>
+        static Component Furnish(Component c)
+        {
+            if (c is ScrollRect sr && sr.content == null)
+            {
+                var viewport = MakeChild(c.transform, "Viewport");
+                sr.viewport = (RectTransform)viewport.transform;
+                sr.content = (RectTransform)MakeChild(viewport.transform, "Content").transform;
+            }
+            return c;
+        }
         static bool IsCollection(Type t) => t.IsArray || (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>));
         static object Make(MonoBehaviour owner, string name, Type t, string[] components, int depth)
         {
@@ -126,13 +137,13 @@ namespace UnityEngine
             var existing = owner.transform.Find(name);
             var go = existing != null ? existing.go : MakeChild(owner.transform, name);
             foreach (var ct in components ?? new string[0])
-                if (go.GetComponent(ResolveType(ct)) == null && go.AddComponent(ResolveType(ct)) is MonoBehaviour added && added.GetType().Assembly != engine)
+                if (go.GetComponent(ResolveType(ct)) == null && Furnish(go.AddComponent(ResolveType(ct))) is MonoBehaviour added && added.GetType().Assembly != engine)
                     Fill(added, new Dictionary<string, string[]>(), depth + 1);
             if (t == typeof(GameObject)) return go;
             if (t == typeof(Transform) || t == typeof(RectTransform)) return go.transform;
             var real = concrete.TryGetValue(t, out var ct2) ? ct2 : t;
             if (real.IsAbstract) return null;
-            var comp = go.GetComponent(t) ?? go.AddComponent(real);
+            var comp = go.GetComponent(t) ?? Furnish(go.AddComponent(real));
             if (comp is MonoBehaviour mb && mb.GetType().Assembly != engine && existing == null) Fill(mb, new Dictionary<string, string[]>(), depth + 1);
             return comp;
         }
