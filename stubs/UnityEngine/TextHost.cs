@@ -23,6 +23,7 @@ namespace UnityEngine
         ///   FIELD N                    an array/list field of the root gets N children;
         ///   FIELD TYPE [TYPE...]       the child made for FIELD carries those components (e.g. a pool template);
         ///   FIELD VALUE                a number/text/enum field of the root gets VALUE.
+        ///   FIELD/SUB ...              the same for a field of a [Serializable] class the root holds (made, never null).
         /// Every public or [SerializeField] field of an engine type (GameObject, Transform, Text, Button, Image,
         /// Toggle...) or a game component is filled with a child object named after the field, as a prefab would.
         /// Art (Sprite, Material, Font, AudioClip...) fields get blank placeholders. '#' starts a comment.
@@ -86,30 +87,42 @@ namespace UnityEngine
             { typeof(Graphic), typeof(Image) }, { typeof(MaskableGraphic), typeof(Image) }, { typeof(Selectable), typeof(Button) },
             { typeof(Component), typeof(RectTransform) }, { typeof(Behaviour), typeof(CanvasGroup) }, { typeof(LayoutGroup), typeof(VerticalLayoutGroup) },
         };
-        static void Fill(MonoBehaviour c, Dictionary<string, string[]> extra, int depth)
+        static void Fill(MonoBehaviour c, Dictionary<string, string[]> extra, int depth, object target = null, string prefix = "")
         {
-            for (var type = c.GetType(); type != null && type.Assembly != engine; type = type.BaseType)
+            target = target ?? c;
+            for (var type = target.GetType(); type != null && type.Assembly != engine; type = type.BaseType)
                 foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (f.IsInitOnly || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) || f.IsNotSerialized || f.GetCustomAttribute<HideInInspector>() != null) continue;
-                    extra.TryGetValue(f.Name, out var spec);
+                    string key = prefix + f.Name;
+                    extra.TryGetValue(key, out var spec);
                     var ft = f.FieldType;
-                    if (spec != null && spec.Length > 0 && !IsCollection(ft) && !typeof(Object).IsAssignableFrom(ft)) { f.SetValue(c, Parse(string.Join(" ", spec), ft)); continue; }
+                    if (spec != null && spec.Length > 0 && !IsCollection(ft) && !typeof(Object).IsAssignableFrom(ft)) { f.SetValue(target, Parse(string.Join(" ", spec), ft)); continue; }
                     if (IsCollection(ft))
                     {
                         var et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
                         int n = spec != null && spec.Length > 0 && int.TryParse(spec[0], out var k) ? k : 0;
-                        if (!typeof(Object).IsAssignableFrom(et) && n == 0) continue;
-                        var items = Enumerable.Range(0, n).Select(i => Make(c, f.Name + i, et, spec?.Skip(1).ToArray(), depth)).ToList();
-                        if (ft.IsArray) { var arr = Array.CreateInstance(et, n); for (int i = 0; i < n; i++) arr.SetValue(items[i], i); f.SetValue(c, arr); }
-                        else { var l = (System.Collections.IList)Activator.CreateInstance(ft); foreach (var x in items) l.Add(x); f.SetValue(c, l); }
+                        // Unity never leaves a serialized array or list null: an empty one.
+                        if (!typeof(Object).IsAssignableFrom(et) && n == 0) { if (f.GetValue(target) == null) f.SetValue(target, ft.IsArray ? Array.CreateInstance(et, 0) : Activator.CreateInstance(ft)); continue; }
+                        var items = Enumerable.Range(0, n).Select(i => Make(c, key + i, et, spec?.Skip(1).ToArray(), depth)).ToList();
+                        if (ft.IsArray) { var arr = Array.CreateInstance(et, n); for (int i = 0; i < n; i++) arr.SetValue(items[i], i); f.SetValue(target, arr); }
+                        else { var l = (System.Collections.IList)Activator.CreateInstance(ft); foreach (var x in items) l.Add(x); f.SetValue(target, l); }
                         continue;
                     }
-                    if (!typeof(Object).IsAssignableFrom(ft) || (f.GetValue(c) as Object) != null) continue;
-                    var made = Make(c, f.Name, ft, spec, depth);
-                    if (made != null) f.SetValue(c, made);
+                    // A [Serializable] class is inlined, as Unity does: never null; its fields are lines "FIELD/SUB ..." and children FIELD/SUB.
+                    if (Inlined(ft) && depth <= 3)
+                    {
+                        var inner = f.GetValue(target) ?? Activator.CreateInstance(ft);
+                        f.SetValue(target, inner);
+                        Fill(c, extra, depth + 1, inner, key + "/");
+                        continue;
+                    }
+                    if (!typeof(Object).IsAssignableFrom(ft) || (f.GetValue(target) as Object) != null) continue;
+                    var made = Make(c, key, ft, spec, depth);
+                    if (made != null) f.SetValue(target, made);
                 }
         }
+        static bool Inlined(Type t) => t.IsClass && t.IsSerializable && !t.IsGenericType && !(t.Namespace ?? "").StartsWith("System") && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null;
         static bool IsCollection(Type t) => t.IsArray || (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>));
         static object Make(MonoBehaviour owner, string name, Type t, string[] components, int depth)
         {

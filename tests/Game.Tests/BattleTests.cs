@@ -1,12 +1,13 @@
-// Compiled once BattleManager is in the build (remove the #if then).
-#if BATTLE_IN_BUILD
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using ET;
+using Google.Protobuf;
 
+[Collection("engine")]
 public class BattleTests
 {
     const int StunBuffID = 4000002; // Buffs row: BuffTag 100 (Dizziness), TriggerTag 2, Duration 2000
@@ -46,19 +47,26 @@ public class BattleTests
     [Fact]
     public void ABattleFromConfigRowsEndsWithAWinnerAndRepeatsFromItsSeed()
     {
+        EngineHost.Reset();
         Run(true, 7);
         Assert.True(BattleManager.instance.TotalBattleTime < 180000, "one side falls before time runs out");
 
-        if (UnityEngine.Object.FindObjectOfType<BattleScene>() == null) new GameObject("Battle").AddComponent<BattleScene>();
+        var scene = new GameObject("Battle").AddComponent<BattleScene>();
         var first = Run(false, 7);
         Assert.Contains(first, f => f.StartsWith("EntityDead"));
-        Assert.StartsWith("BattleEnd", first[first.Count - 2]);
+        // The last fall ends the battle; clearing the fighters' buffs then records their empty buff lists, which the
+        // playback never reaches (it stops at BattleEnd).
+        int end = first.FindIndex(f => f.StartsWith("BattleEnd"));
+        Assert.StartsWith("EntityDead", first[end - 1]);
+        Assert.All(first.Skip(end + 1).SkipLast(1), f => Assert.StartsWith("UpdateBuff", f));
+        scene.gameObject.SetActive(true); // as PlayBattle shows it after each run; BattleManager finds only an active scene
         Assert.Equal(first, Run(false, 7));
     }
 
     [Fact]
     public void AStunnedFighterNeitherActsNorCountsDownUntilTheStunEnds()
     {
+        EngineHost.Reset();
         var e = new BattleEntity(Data(true).FriendsList[0], BattleEntityType.Self);
         e.ExtraSys.BattleProcessPrepare();
         e.GestSys.BattleProcessPrepare();
@@ -78,5 +86,59 @@ public class BattleTests
         e.GestSys.UpdateCD(500);
         Assert.Equal(cd - 500, skill.Tempcd);
     }
+
+    // The Battle scene as a prefab text: both panels' skill and exercise slots; each HudSlider sits on a Slider with a "num" label;
+    // the monster's effect layer fades (CanvasGroup).
+    static readonly string Prefab = "root BattleScene\nmonsterPanel/EffCompt CanvasGroup\n" + string.Concat(new[] { "heroPanel", "monsterPanel" }.Select(p =>
+        p + "/SkillItems 6\n" + p + "/ExItems 4\n" + string.Concat(new[] { "QXSld1", "QXSld2", "HDSld", "ZQSld" }.Select(s =>
+            "child " + p + "/" + s + "/num Text\n" + p + "/" + s + " Slider\n"))));
+
+    // The scene as the host holds it: the prefab, the HUD's pools (set on the pool component in the editor) and the art it loads.
+    static void BattleSceneContent()
+    {
+        var prefab = EngineHost.ReadPrefab("BattleScene", Prefab);
+        prefab.GetComponent<BattleScene>().hudController.poolInfo = new[] { "dmg_normal_text DmgNormalText", "dmg_jump_text DmgJumpText", "buffTip_hud BuffTipItem", "statusTip_hud StatusTipItem" }
+            .Select(l => l.Split(' ')).Select(l => new LanlaFen.Utils.PoolInfo { poolName = l[0], poolSize = 2, prefab = EngineHost.ReadPrefab(l[0], "root " + l[1]) }).ToArray();
+        UnityEngine.Object.Instantiate(prefab).name = "BattleScene";
+        foreach (var art in new[] { "sprites/roles/hero_1", "sprites/roles/enemy_1", "sprites/battle/bg_battle_zhulin", "spriteatlas/icon_skills", "spriteatlas/battle_damagefont", "prefabs/effects/eff_dead" })
+        {
+            string file = Path.Combine(FilePathTools.localRootPath, art);
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file, art.Contains("effects") ? "root BattleEffect" : ""); // a bundle of one asset: a prefab, or a placeholder
+        }
+    }
+
+    [Fact]
+    public void TheBattleSceneShowsTheRecordedFramesAndSendsTheResult()
+    {
+        EngineHost.Reset();
+        EngineHost.Scenes["Loading"] = () => { };
+        EngineHost.Scenes["Battle"] = BattleSceneContent;
+        var log = new List<string>();
+        Application.LogCallback onLog = (text, trace, type) => log.Add(type + ": " + text);
+        Application.logMessageReceived += onLog;
+        try
+        {
+            var bm = BattleManager.instance;
+            bm.SetOriginData(Data(false));
+            bm.SetBattleMode(false);
+            NetReceiveMgr.getInstance().GS2CStartBattleMsgResponse(new Pb.GS2CStartBattleMsg { BattleID = 1, RandSeed = 7 }.ToByteArray());
+
+            // The first blow as simulated: 13 damage to the bandit, on his bar, in the log and as a number over him.
+            Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"387/400\""), 10f, 0.1f));
+            string screen = EngineHost.Dump();
+            Assert.Contains("受到<color=#FF0000>13</color>伤害", screen);
+            Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"-13\""), 1f, 0.1f));
+
+            // The fall plays its effect, then BattleEnd sends the result (20064); with no connection the send just fails.
+            Assert.True(EngineHost.RunUntil(() => log.Any(l => l.Contains("send msg:C2GSVerifyBattleMsg_ID")), 60f, 0.1f));
+            Assert.Equal(1, bm.WinWave);
+            Assert.DoesNotContain(log, l => l.StartsWith("Exception"));
+        }
+        finally
+        {
+            Application.logMessageReceived -= onLog;
+            BattleRenderFrameManager.GetInstance().BattleProcessEnd();
+        }
+    }
 }
-#endif
