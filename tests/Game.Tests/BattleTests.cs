@@ -7,6 +7,10 @@ using Xunit;
 using ET;
 using Google.Protobuf;
 
+/// <summary>The engine stand-in's state is shared, and a played battle is long: the "engine" tests run alone, after the others.</summary>
+[CollectionDefinition("engine", DisableParallelization = true)]
+public class EngineCollection { }
+
 [Collection("engine")]
 public class BattleTests
 {
@@ -114,8 +118,13 @@ public class BattleTests
         EngineHost.Reset();
         EngineHost.Scenes["Loading"] = () => { };
         EngineHost.Scenes["Battle"] = BattleSceneContent;
-        var log = new List<string>();
-        Application.LogCallback onLog = (text, trace, type) => log.Add(type + ": " + text);
+        var thrown = new List<string>();
+        bool sent = false;
+        Application.LogCallback onLog = (text, trace, type) =>
+        {
+            if (type == LogType.Exception) thrown.Add(text);
+            sent |= text.Contains("send msg:C2GSVerifyBattleMsg_ID");
+        };
         Application.logMessageReceived += onLog;
         try
         {
@@ -131,9 +140,9 @@ public class BattleTests
             Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"-13\""), 1f, 0.1f));
 
             // The fall plays its effect, then BattleEnd sends the result (20064); with no connection the send just fails.
-            Assert.True(EngineHost.RunUntil(() => log.Any(l => l.Contains("send msg:C2GSVerifyBattleMsg_ID")), 60f, 0.1f));
+            Assert.True(EngineHost.RunUntil(() => sent, 60f, 0.5f));
             Assert.Equal(1, bm.WinWave);
-            Assert.DoesNotContain(log, l => l.StartsWith("Exception"));
+            Assert.Empty(thrown);
         }
         finally
         {
