@@ -113,6 +113,8 @@ namespace GameServer
                 return;
             }
             player = world.PlayerOf(account);
+            if (world.Online.TryGetValue(account, out var old) && old != this) old.Send(new GS2CKickoutMsg());
+            world.Online[account] = this;
             Send(new GS2CLoginRetMsg { IsNewPlayer = player == null });
             if (player != null) PushState();
         }

@@ -64,6 +64,8 @@ namespace GameServer
         public int NextId = 1;
         /// <summary>Login key -> account, handed out by the account server, taken by the game server.</summary>
         public readonly Dictionary<string, string> LoginKeys = new Dictionary<string, string>();
+        /// <summary>Account -> the game session it is logged in on; a new login kicks the old one out.</summary>
+        public readonly Dictionary<string, Session> Online = new Dictionary<string, Session>();
         public readonly object Lock = new object();
 
         public static World Load(string path)

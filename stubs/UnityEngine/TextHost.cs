@@ -45,8 +45,8 @@ namespace UnityEngine
                 {
                     var c = MakeChild(root.transform, parts[1]);
                     foreach (var t in parts.Skip(2))
-                        if (Furnish(c.AddComponent(ResolveType(t))) is MonoBehaviour mb && mb.GetType().Assembly != engine)
-                            Fill(mb, new Dictionary<string, string[]>(), 1);
+                        if (Furnish(c.AddComponent(ResolveType(t))) is MonoBehaviour mb && mb.GetType().Assembly != engine) // its lines "PATH/FIELD ..." come before
+                            Fill(mb, extra.Where(kv => kv.Key.StartsWith(parts[1] + "/")).ToDictionary(kv => kv.Key.Substring(parts[1].Length + 1), kv => kv.Value), 1);
                 }
                 else extra[parts[0]] = parts.Skip(1).ToArray();
             }
@@ -110,7 +110,7 @@ namespace UnityEngine
                         int n = spec != null && spec.Length > 0 && int.TryParse(spec[0], out var k) ? k : 0;
                         // Unity never leaves a serialized array or list null: an empty one.
                         if (!typeof(Object).IsAssignableFrom(et) && n == 0) { if (f.GetValue(target) == null) f.SetValue(target, ft.IsArray ? Array.CreateInstance(et, 0) : Activator.CreateInstance(ft)); continue; }
-                        var items = Enumerable.Range(0, n).Select(i => Make(c, key + i, et, spec?.Skip(1).ToArray(), depth)).ToList();
+                        var items = Enumerable.Range(0, n).Select(i => Inlined(et) ? FillNew(c, extra, depth, et, key + i + "/") : Make(c, key + i, et, spec?.Skip(1).ToArray(), depth)).ToList();
                         if (ft.IsArray) { var arr = Array.CreateInstance(et, n); for (int i = 0; i < n; i++) arr.SetValue(items[i], i); f.SetValue(target, arr); }
                         else { var l = (System.Collections.IList)Activator.CreateInstance(ft); foreach (var x in items) l.Add(x); f.SetValue(target, l); }
                         continue;
@@ -128,6 +128,7 @@ namespace UnityEngine
                     if (made != null) f.SetValue(target, made);
                 }
         }
+        static object FillNew(MonoBehaviour c, Dictionary<string, string[]> extra, int depth, Type t, string prefix) { var o = Activator.CreateInstance(t); Fill(c, extra, depth + 1, o, prefix); return o; }
         /// <summary>What an editor-made widget always has: a scroll view's Viewport/Content.</summary>
         static Component Furnish(Component c)
         {
@@ -147,7 +148,7 @@ namespace UnityEngine
             if (!typeof(Component).IsAssignableFrom(t) && t != typeof(GameObject))
                 return t.IsAbstract || t.GetConstructor(Type.EmptyTypes) == null ? null : MakeAsset(() => { var o = (Object)Activator.CreateInstance(t); o.name = name; return o; });
             if (depth > 3) return null;
-            var existing = owner.transform.Find(name);
+            var existing = owner.transform.Find(name) ?? owner.GetComponentsInChildren<Transform>(true).FirstOrDefault(x => x.name == name); // a child line may place it deeper
             var go = existing != null ? existing.go : MakeChild(owner.transform, name);
             foreach (var ct in components ?? new string[0])
                 if (go.GetComponent(ResolveType(ct)) == null && Furnish(go.AddComponent(ResolveType(ct))) is MonoBehaviour added && added.GetType().Assembly != engine)

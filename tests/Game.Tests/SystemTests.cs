@@ -1,0 +1,73 @@
+using System;
+using System.IO;
+using Google.Protobuf;
+using pellanix.ui;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The game's own services after login: mail, session events, analytics, the guide; each through its screen and NetReceiveMgr's handlers.</summary>
+[Collection("engine")]
+public class SystemTests
+{
+    // The screens' files (under assets/) where the update step puts them, the config, the main manager's events and the player-info push.
+    static NetReceiveMgr LoggedIn(params string[] files)
+    {
+        EngineHost.Reset();
+        string root = Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(FilePathTools.GetUIPath("x"))));
+        foreach (var file in files)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(root, file)));
+            File.Copy(Path.Combine(AppContext.BaseDirectory, "assets", file), Path.Combine(root, file), true);
+        }
+        TestGame.LoadConfig();
+        GameMainManager.instance.Init(new GameObject("GameStarter").AddComponent<Loom>());
+        LocalDatasManager.Account = new AccountData { account = "tester", password = "secret" };
+        var net = NetReceiveMgr.getInstance();
+        Assert.True(net.GS2CPlayerInfoMsg(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester", Silver = 50 }.ToByteArray()));
+        return net;
+    }
+
+    [Fact]
+    public void MailIsReadItsAttachmentsTakenAndItIsDeleted()
+    {
+        var net = LoggedIn("prefabs/ui/uimailview", "prefabs/ui/uitipsview", "prefabs/ui/uialertview", "spriteatlas/icon_items");
+        var mail = new Pb.GS2CMailMsg.Types.MailInfo { ID = 105, Title = "欢迎", Content = "欢迎来到江湖。", Sliver = 100, State = 1 };
+        mail.AppendixList.Add(new Pb.GS2CMailMsg.Types.MailAppendix { ItemType = 100001, Count = 2, ItemCategory = 1 });
+        Assert.True(net.GS2CMailMsgResponse(new Pb.GS2CMailMsg { InfoList = { mail } }.ToByteArray()));
+        GameMainManager.instance.uiManager.OpenWindow(UISettings.UIViewID.UIMailView);
+        EngineHost.Run(0.1f);
+        Assert.Contains("Title \"欢迎\"", EngineHost.Dump());
+
+        Assert.Equal("", EngineHost.Command("click LeftScroll/Viewport/Content/prefab"));
+        string screen = EngineHost.Dump();
+        Assert.Contains("Info \"欢迎来到江湖。\"", screen);
+        Assert.Contains("_text \"100\"", screen);
+        Assert.Equal(2, MailManager.GetInstance().QueryMailInfo(105).State);
+
+        net.GS2CReqMailAppendixMsgResponse(new Pb.GS2CReqMailAppendixMsg { MailIDList = { 105 } }.ToByteArray());
+        EngineHost.Run(0.1f);
+        Assert.Equal(3, MailManager.GetInstance().QueryMailInfo(105).State);
+        Assert.Contains("RemoveBtn [Button]", EngineHost.Dump());
+
+        // Deleting a mail the server no longer has: its tip shows and the mail stays.
+        net.GS2CDelMailRetMsgResponse(new Pb.GS2CDelMailRetMsg { MailID = 105, ErrorCode = 2386 }.ToByteArray());
+        EngineHost.Run(0.5f);
+        Assert.Contains("\"没有找到数据\"", EngineHost.Dump());
+        net.GS2CDelMailRetMsgResponse(new Pb.GS2CDelMailRetMsg { MailID = 105 }.ToByteArray());
+        EngineHost.Run(0.1f);
+        Assert.Null(MailManager.GetInstance().QueryMailInfo(105));
+        Assert.DoesNotContain("Title \"欢迎\"", EngineHost.Dump());
+    }
+
+    [Fact]
+    public void AKickOutShowsItsAlertWithOneButton()
+    {
+        var net = LoggedIn("prefabs/ui/uialertview");
+        Assert.True(net.GS2CKickoutMsgResponse(new Pb.GS2CKickoutMsg().ToByteArray()));
+        EngineHost.Run(0.5f);
+        string screen = EngineHost.Dump();
+        Assert.Contains("ContentLabel \"你的账号在其他客户端登录，你被迫下线！\"", screen);
+        Assert.Contains("OkBtnLabel \"确认\"", screen);
+        Assert.DoesNotContain("CancelBtnLabel", screen);
+    }
+}
