@@ -70,4 +70,26 @@ public class SystemTests
         Assert.Contains("OkBtnLabel \"确认\"", screen);
         Assert.DoesNotContain("CancelBtnLabel", screen);
     }
+
+    [Fact]
+    public void TheGamesAnalyticsCallsReachTalkingData()
+    {
+        lock (TalkingDataGA.Calls) TalkingDataGA.Calls.Clear();
+        var net = LoggedIn();
+        var hero = new Pb.HeroInfoMsg { ID = 101, TypeID = 1, Name = "李青云", Qua = 1, Lev = 1, Exp = 310 }; // no exp item to show (its row is not in the config)
+        Assert.True(net.GS2CHeroListMsg(new Pb.GS2CHeroListMsg { HeroList = { hero } }.ToByteArray()));
+        net.GS2CUpdateHeroInfoMsgResponse(new Pb.GS2CUpdateHeroInfoMsg { HeroID = 101, Lev = 2, Exp = 10 }.ToByteArray());
+        MailManager.GetInstance().AddMailInfo(new Pb.GS2CMailMsg.Types.MailInfo { ID = 106, Sender = "系统", Title = "补偿", Diamond = 20, State = 1 });
+        net.GS2CReqMailAppendixMsgResponse(new Pb.GS2CReqMailAppendixMsg { MailIDList = { 106 } }.ToByteArray());
+        // A reply that failed gives no reward.
+        MailManager.GetInstance().AddMailInfo(new Pb.GS2CMailMsg.Types.MailInfo { ID = 107, Sender = "系统", Title = "又一封", Diamond = 5, State = 1 });
+        net.GS2CReqMailAppendixMsgResponse(new Pb.GS2CReqMailAppendixMsg { MailIDList = { 107 }, ErrorCode = 2386 }.ToByteArray());
+        MailManager.GetInstance().ClearMailInfo();
+
+        string[] calls;
+        lock (TalkingDataGA.Calls) calls = TalkingDataGA.Calls.ToArray();
+        foreach (var call in new[] { "OnStart(YOUR_ANALYTICS_APP_ID, Self)", "SetAccount(7)", "SetAccountName(tester)", "SetAccountType(REGISTERED)", "SetLevel(2)", "OnReward(20, Mail_系统_补偿)" })
+            Assert.Contains(call, calls);
+        Assert.DoesNotContain("OnReward(5, Mail_系统_又一封)", calls);
+    }
 }
