@@ -81,6 +81,7 @@ namespace UnityEngine
         {
             foreach (var g in Roots) DestroyNow(g);
             coroutines.Clear(); invokes.Clear(); ops.Clear(); destroyQueue.Clear(); behaviours.Clear();
+            Debug.unityLogger.logEnabled = true;
         }
         /// <summary>The live root objects of the loaded scenes, in creation order.</summary>
         public static GameObject[] Roots => objects.Where(g => g.transform.parentT == null).ToArray();

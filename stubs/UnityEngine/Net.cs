@@ -118,6 +118,7 @@ namespace UnityEngine.Networking
             }
             catch (OperationCanceledException) { return (0, null, "Request timeout", true); }
             catch (HttpRequestException e) { return (0, null, e.InnerException?.Message ?? e.Message, true); }
+            catch (UriFormatException e) { return (0, null, e.Message + " " + u, true); }
         }
         public void Dispose() { }
     }

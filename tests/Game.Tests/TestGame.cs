@@ -8,10 +8,40 @@ using Xunit;
 /// loaded the way the program loads it.</summary>
 public static class TestGame
 {
+    public static readonly string Root = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
+    public static int HttpPort, GatePort;
+
     [ModuleInitializer]
     internal static void Paths()
     {
-        EngineHost.SetPaths(Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId));
+        EngineHost.SetPaths(Root);
+        // The server stand-in's ports for this run: GameSetting reads the address once, at its first use.
+        HttpPort = FreePort();
+        GatePort = FreePort();
+        Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:" + HttpPort);
+    }
+
+    static int FreePort()
+    {
+        var l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        l.Start();
+        int port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
+        l.Stop();
+        return port;
+    }
+
+    /// <summary>Runs frames until the condition holds, for up to the given seconds of real time (the
+    /// network and HTTP work on their own threads).</summary>
+    public static bool Until(Func<bool> condition, double seconds = 20)
+    {
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        while (!condition())
+        {
+            if (clock.Elapsed.TotalSeconds > seconds) return false;
+            EngineHost.Frame();
+            System.Threading.Thread.Sleep(2);
+        }
+        return true;
     }
 
     /// <summary>Puts the exported DataConfig.bytes where the update step leaves it and loads it through
