@@ -18,11 +18,7 @@ public class BattleTests
 
     static BattleTests()
     {
-        var reader = new tabtoy.DataReader(new MemoryStream(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "DataConfig.bytes"))));
-        Assert.True(reader.ReadHeader());
-        var config = new cfg.DataConfig();
-        cfg.DataConfig.Deserialize(config, reader);
-        typeof(cfg.DataConfig).Assembly.GetType("cfg.DataConfigInst").GetField("Cfg").SetValue(null, config);
+        TestGame.LoadConfig();
     }
 
     // As the story's EnterBattleCommand builds it: one fighter a side, from the Actors rows.

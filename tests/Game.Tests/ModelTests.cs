@@ -14,11 +14,7 @@ public class ModelTests
     static NetReceiveMgr LoggedIn()
     {
         EngineHost.Reset();
-        var reader = new tabtoy.DataReader(new MemoryStream(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "DataConfig.bytes"))));
-        Assert.True(reader.ReadHeader());
-        var config = new cfg.DataConfig();
-        cfg.DataConfig.Deserialize(config, reader);
-        typeof(cfg.DataConfig).Assembly.GetType("cfg.DataConfigInst").GetField("Cfg").SetValue(null, config);
+        TestGame.LoadConfig();
         LocalDatasManager.Account = new AccountData { account = "tester", password = "secret" };
         var net = NetReceiveMgr.getInstance();
         Assert.True(net.GS2CPlayerInfoMsg(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester", Silver = 50 }.ToByteArray()));

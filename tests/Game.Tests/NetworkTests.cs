@@ -82,14 +82,6 @@ public class NetworkTests
         await gate.Served.WaitAsync(TimeSpan.FromSeconds(3));
     }
 
-    // Runs frames until the condition holds or 10 s of real time pass: the network threads work in real time.
-    static bool RunUntil(Func<bool> condition)
-    {
-        var watch = Stopwatch.StartNew();
-        EngineHost.RunUntil(() => { Thread.Sleep(2); return condition() || watch.ElapsedMilliseconds > 10000; }, float.MaxValue);
-        return condition();
-    }
-
     static byte[] Message(MsgDef id, IMessage body)
     {
         var bytes = body.ToByteArray();
@@ -118,7 +110,7 @@ public class NetworkTests
         LocalDatasManager.Account = null;
 
         LoginManager.instance.LoginAccountServer("player1", "secret");   // sends through NetSendMgr.C2ASLoginMsg
-        Assert.True(RunUntil(() => LocalDatasManager.Account != null));
+        Assert.True(TestGame.Until(() => LocalDatasManager.Account != null));
         Assert.Equal((int)MsgDef.C2ASLoginMsg_ID, sentId);
         Assert.Equal(new Pb.C2ASLoginMsg { AccountName = "player1", Password = "secret" }, sent);
         Assert.Equal("player1", LocalDatasManager.Account.account);
@@ -139,7 +131,7 @@ public class NetworkTests
         pellanix.events.EventDispatcher.instance.AddEventListener(EventEnum.CONNECT_ERROR, listener);
         Assert.True(NetworkManager.GetInstance().ConnectGateServer("127.0.0.1", gate.Port));
 
-        Assert.True(RunUntil(() => got != null));
+        Assert.True(TestGame.Until(() => got != null));
         pellanix.events.EventDispatcher.instance.RemoveEventListener(EventEnum.CONNECT_ERROR, listener);
         Assert.Equal(ConnectEvent.ErrorCode.HeartTimeOut, got.errorCode);
         Assert.True(NetworkManager.GetInstance().IsClosed());
