@@ -16,9 +16,26 @@ public static class GameHost
         };
         EngineHost.Scenes["Loading"] = () => Hold("UILoadingView", "root UILoadingViewCtr");
         EngineHost.Scenes["MainScene"] = () => { };
-        EngineHost.Scenes["Battle"] = () => Hold("BattleScene", "root BattleScene");
+        EngineHost.Scenes["Battle"] = BattleScene;
         EngineHost.Scenes["CreateRole"] = () => Hold("CreateRole", "root Fungus.Flowchart CreateRoleDialog");
         UnityEngine.SceneManagement.SceneManager.LoadScene("UpdateAssets");
+    }
+
+    // The Battle scene: both panels' skill and exercise slots, a HudSlider on each Slider with a "num" label, the monster's
+    // fading effect layer; the HUD's pools (set on the pool component in the editor) get one prefab each.
+    static void BattleScene()
+    {
+        string text = "root BattleScene\nmonsterPanel/EffCompt CanvasGroup\n";
+        foreach (var p in new[] { "heroPanel", "monsterPanel" })
+        {
+            text += p + "/SkillItems 6\n" + p + "/ExItems 4\n";
+            foreach (var s in new[] { "QXSld1", "QXSld2", "HDSld", "ZQSld" }) text += "child " + p + "/" + s + "/num Text\n" + p + "/" + s + " Slider\n";
+        }
+        var prefab = EngineHost.ReadPrefab("BattleScene", text);
+        prefab.GetComponent<BattleScene>().hudController.poolInfo = System.Array.ConvertAll(
+            new[] { "dmg_normal_text DmgNormalText", "dmg_jump_text DmgJumpText", "buffTip_hud BuffTipItem", "statusTip_hud StatusTipItem", "jumpfont JumpWord" },
+            l => new LanlaFen.Utils.PoolInfo { poolName = l.Split(' ')[0], poolSize = 2, prefab = EngineHost.ReadPrefab(l.Split(' ')[0], "root " + l.Split(' ')[1]) });
+        Object.Instantiate(prefab).name = "BattleScene";
     }
 
     static void Hold(string name, string prefab)

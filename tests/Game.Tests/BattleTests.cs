@@ -151,3 +151,44 @@ public class BattleTests
         }
     }
 }
+
+[Collection("engine")]
+public class BattleJobTests
+{
+    // A duel (切磋) from the NPC screen: the NPC's Actors row is the enemy, the player's hero the friend, and start is sent.
+    // Checked mistake: a verify the server does not know (no started battle) comes back as 2301 with its tip.
+    [Fact]
+    public void ADuelFromTheNpcScreenSendsStartAndAnUnknownVerifyShowsItsTip()
+    {
+        EngineHost.Reset();
+        var config = TestGame.LoadConfig();
+        string path = FilePathTools.GetUIPath("UIZonesNpcView");
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
+        File.Copy(Path.Combine(AppContext.BaseDirectory, "assets/prefabs/ui/uizonesnpcview"), path, true);
+        LocalDatasManager.Account = new AccountData { account = "tester", password = "secret" };
+        var net = NetReceiveMgr.getInstance();
+        net.GS2CPlayerInfoMsg(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester" }.ToByteArray());
+        GameMainManager.instance.userData.AddHero(Game.Data.HeroData.Create(1, config.GetActorsByID(1001)));
+        string sent = null;
+        Application.LogCallback onLog = (text, trace, type) => { if (text.Contains("send msg : C2GSStartBattleMsg")) sent = text; };
+        Application.logMessageReceived += onLog;
+        try
+        {
+            GameMainManager.instance.uiManager.OpenWindow(pellanix.ui.UISettings.UIViewID.UIZonesNpcView, false, null, config.ZonesNpc.Find(n => n.ID == 1010101));
+            EngineHost.Run(0.1f);
+            Assert.Contains("NameText \"切磋\"", EngineHost.Dump());
+            EngineHost.Command("call UIZonesNpcViewCtr.OnCliclSelectBtn UIZonesNpcView/ItemPool/Facility_QieCuo");
+            Assert.Contains("\"BattleType\": 2, \"NpcID\": 1010101", sent);
+            var data = BattleManager.instance.OriginBattleBaseData;
+            Assert.Equal("山贼", data.EnemyList[0].Name);
+            Assert.Equal("bg_battle_zhulin", data.BackGroundName);
+        }
+        finally { Application.logMessageReceived -= onLog; }
+
+        NetErrorEvent got = null;
+        pellanix.events.EventDispatcher.instance.AddEventListener<NetErrorEvent>(EventEnum.NET_ERROR, e => got = e);
+        net.GS2CVeritifyBattleRetMsgResponse(new Pb.GS2CVeritifyBattleRetMsg { BattleID = 99, ErrorCode = 2301 }.ToByteArray());
+        EngineHost.Frame();
+        Assert.Equal("关卡流程错误", got.ErrorStr);
+    }
+}
