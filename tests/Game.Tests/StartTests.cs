@@ -10,6 +10,14 @@ using Xunit;
 [Collection("engine")]
 public class StartTests
 {
+    // One server stand-in for these tests, stopped when the test run ends.
+    static readonly Lazy<Process> Server = new Lazy<Process>(() =>
+    {
+        var server = StartServer();
+        AppDomain.CurrentDomain.ProcessExit += (s, e) => server.Kill();
+        return server;
+    });
+
     static Process StartServer()
     {
         // The server stand-in sits beside the tests' build: stubs/GameServer/bin/<configuration>/net10.0.
@@ -32,38 +40,67 @@ public class StartTests
 
     static string TextAt(string path) => EngineHost.FindPath(path)?.GetComponent<Text>()?.text;
 
+    // The boot as the host starts it, up to the login screen with its notice closed.
+    static void ToTheLoginScreen()
+    {
+        EngineHost.Reset();
+        Assert.False(Server.Value.HasExited);
+        GameHost.Start(TestGame.Root, Path.Combine(AppContext.BaseDirectory, "assets"));
+        // The update view's Continue waits for the server list that LoginManager asks for once the assets are in.
+        var serverInfo = typeof(LoginManager).GetField("serverInfo", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        Assert.True(TestGame.Until(() => EngineHost.FindPath("UIGameUpdateView/button") != null && serverInfo.GetValue(GameMainManager.instance.LoginManager) != null), "the boot reaches the server list");
+        EngineHost.Command("call UIGameUpdateViewCtr.OnClickContiueBtn");
+        Assert.True(TestGame.Until(() => EngineHost.FindPath("UINoticeView/pool/target0") != null), "the login screen opens with the notice");
+        EngineHost.Command("call UINoticeViewCtr.OnClickClose");
+    }
+
+    static void LogInAndPickTheServer(string account, string password)
+    {
+        EngineHost.Command("type _inputAccount " + account);
+        EngineHost.Command("type _inputPassword " + password);
+        EngineHost.Command("call UILogin.OnClickLoginBtn");
+        Assert.True(TestGame.Until(() => EngineHost.FindPath("UILoginView/pool/target0") != null), "the game servers are listed");
+        EngineHost.Command("call UILogin.OnClickServerItem UILoginView/pool/target0");
+    }
+
     [Fact]
     public void ALoggedInPlayerReachesTheWorldMapWithTheirNameOnTheHud()
     {
-        EngineHost.Reset();
-        using var server = StartServer();
-        try
-        {
-            GameHost.Start(TestGame.Root, Path.Combine(AppContext.BaseDirectory, "assets"));
-            // The update view's Continue waits for the server list that LoginManager asks for once the assets are in.
-            var serverInfo = typeof(LoginManager).GetField("serverInfo", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-            Assert.True(TestGame.Until(() => serverInfo.GetValue(GameMainManager.instance.LoginManager) != null), "the boot reaches the server list");
-            EngineHost.Command("call UIGameUpdateViewCtr.OnClickContiueBtn");
-            Assert.True(TestGame.Until(() => EngineHost.FindPath("UINoticeView/pool/target0") != null), "the login screen opens with the notice");
-            EngineHost.Command("call UINoticeViewCtr.OnClickClose");
+        ToTheLoginScreen();
+        EngineHost.Command("type _inputAccount test");
+        EngineHost.Command("type _inputPassword wrong");
+        EngineHost.Command("call UILogin.OnClickLoginBtn");
+        Assert.True(TestGame.Until(() => EngineHost.FindPath("UITipsView") != null), "a wrong password shows its tip");
+        Assert.Null(EngineHost.FindPath("UILoginView/pool/target0"));
 
-            EngineHost.Command("type _inputAccount test");
-            EngineHost.Command("type _inputPassword wrong");
-            EngineHost.Command("call UILogin.OnClickLoginBtn");
-            Assert.True(TestGame.Until(() => EngineHost.FindPath("UITipsView") != null), "a wrong password shows its tip");
-            Assert.Null(EngineHost.FindPath("UILoginView/pool/target0"));
+        LogInAndPickTheServer("test", "test");
+        Assert.True(TestGame.Until(() => TextAt("UIMainView/nameText") == "李青云"), EngineHost.Dump());
+        Assert.True(UIManager.Instance.WindowIsOpen(UISettings.UIViewID.UIZonesWorldView));
+    }
 
-            EngineHost.Command("type _inputPassword test");
-            EngineHost.Command("call UILogin.OnClickLoginBtn");
-            Assert.True(TestGame.Until(() => EngineHost.FindPath("UILoginView/pool/target0") != null), "the game servers are listed");
-            EngineHost.Command("call UILogin.OnClickServerItem UILoginView/pool/target0");
+    [Fact]
+    public void ANewAccountCreatesItsRoleAndEntersTheWorldMap()
+    {
+        ToTheLoginScreen();
+        string account = "new" + Environment.ProcessId;
+        EngineHost.Command("call UILogin.OnClickRegisterBtn");
+        EngineHost.Command("type _rInputAccount " + account);
+        EngineHost.Command("type _rInputPassword pw");
+        EngineHost.Command("type _rInputCPassword pw");
+        EngineHost.Command("call UILogin.OnClickPopupRegisterBtn");
+        LogInAndPickTheServer(account, "pw");
 
-            Assert.True(TestGame.Until(() => TextAt("UIMainView/nameText") == "李青云"), EngineHost.Dump());
-            Assert.True(UIManager.Instance.WindowIsOpen(UISettings.UIViewID.UIZonesWorldView));
-        }
-        finally
-        {
-            server.Kill();
-        }
+        // The CreateRole scene holds the story; its end (a handler wired in the scene) opens the create-role screen.
+        Assert.True(TestGame.Until(() => EngineHost.FindPath("CreateRole") != null), "a new player gets the CreateRole scene");
+        EngineHost.Command("call CreateRoleDialog.OnStoryEnd");
+        Assert.True(TestGame.Until(() => EngineHost.FindPath("UICreateRoleView") != null));
+        EngineHost.Run(1f); // the screen's opening animation
+        EngineHost.Command("call CreateRoleUI.OnClickRandomBtn");
+        string name = EngineHost.FindPath("UICreateRoleView/InputField").GetComponent<InputField>().text;
+        Assert.False(string.IsNullOrEmpty(name), "a random name from config");
+        EngineHost.Command("call CreateRoleUI.OnClickConfirmBtn");
+
+        Assert.True(TestGame.Until(() => TextAt("UIMainView/nameText") == name), EngineHost.Dump());
+        Assert.True(UIManager.Instance.WindowIsOpen(UISettings.UIViewID.UIZonesWorldView));
     }
 }
