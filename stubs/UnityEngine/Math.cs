@@ -209,7 +209,7 @@ namespace UnityEngine
         public void Encapsulate(Vector3 p) { var lo = Vector3.Min(min, p); var hi = Vector3.Max(max, p); center = (lo + hi) * 0.5f; extents = (hi - lo) * 0.5f; }
     }
 
-    public class RectOffset
+    [Serializable] public class RectOffset
     {
         public int left, right, top, bottom;
         public RectOffset() { }

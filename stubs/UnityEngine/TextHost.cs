@@ -19,7 +19,7 @@ namespace UnityEngine
         /// <summary>
         /// Builds a prefab (an asset: no lifecycle until instantiated) from its text. Lines:
         ///   root TYPE [TYPE...]        components on the root (the first names the view);
-        ///   child PATH [TYPE...]       a child object at PATH under the root with those components;
+        ///   child PATH [TYPE...] [F=V] a child object at PATH under the root with those components (F=V sets their field F);
         ///   FIELD N                    an array/list field of the root gets N children;
         ///   FIELD TYPE [TYPE...]       the child made for FIELD carries those components (e.g. a pool template);
         ///   FIELD VALUE                a number/text/enum field of the root gets VALUE.
@@ -44,9 +44,11 @@ namespace UnityEngine
                 else if (parts[0] == "child")
                 {
                     var c = MakeChild(root.transform, parts[1]);
-                    foreach (var t in parts.Skip(2))
+                    // FIELD=VALUE tokens set the child's components' plain fields (e.g. a HUD button's screen).
+                    var set = parts.Skip(2).Where(t => t.Contains('=')).ToDictionary(t => t.Split('=')[0], t => new[] { t.Split('=')[1] });
+                    foreach (var t in parts.Skip(2).Where(t => !t.Contains('=')))
                         if (Furnish(c.AddComponent(ResolveType(t))) is MonoBehaviour mb && mb.GetType().Assembly != engine)
-                            Fill(mb, new Dictionary<string, string[]>(), 1);
+                            Fill(mb, new Dictionary<string, string[]>(set), 1);
                 }
                 else extra[parts[0]] = parts.Skip(1).ToArray();
             }
@@ -233,7 +235,7 @@ namespace UnityEngine
 
         // ---------------- commands ----------------
         /// <summary>
-        /// Runs one typed command and returns what it prints: dump | click PATH | toggle PATH | type PATH TEXT |
+        /// Runs one typed command and returns what it prints: dump | click PATH | toggle PATH | press PATH | type PATH TEXT |
         /// call VIEW.METHOD [ARGS] | wait SECONDS | quit.
         /// </summary>
         public static string Command(string line)
@@ -248,11 +250,14 @@ namespace UnityEngine
                 case "quit": Application.Quit(); return "";
                 case "click":
                 case "toggle":
+                case "press":
                 {
                     var g = FindPath(arg);
                     if (g == null) return "no active object " + arg;
                     var data = new PointerEventData(EventSystem.current) { position = Vector2.zero };
-                    bool hit = ExecuteEvents.Execute(g, data, ExecuteEvents.pointerClickHandler);
+                    // press: the pointer goes down and stays down (a long press).
+                    bool hit = parts[0] == "press" ? ExecuteEvents.Execute(g, data, ExecuteEvents.pointerDownHandler)
+                        : ExecuteEvents.Execute(g, data, ExecuteEvents.pointerClickHandler);
                     return hit ? "" : "nothing to click on " + arg;
                 }
                 case "type":

@@ -88,7 +88,7 @@ namespace pellanix.ui
                 windowStates.RemoveAll(s => s.id == id);
                 if (view.viewData.showMode == UISettings.UIViewShowMode.HideOtherWindow)
                 {
-                    foreach (var other in windowStates)
+                    foreach (var other in windowStates.ToArray()) // a hidden screen may close others (the world map its HUD)
                     {
                         if (other.active)
                         {
