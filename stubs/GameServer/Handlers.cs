@@ -74,8 +74,11 @@ namespace GameServer
             {
                 var r = Protocol.Echo<GS2CEquipUpLevRetMsg>(m);
                 var pos = s.player.Info.EquipPosList.FirstOrDefault(p => p.Pos == m.EquipPos);
+                var rate = pos == null ? null : Config.Row("EquipLevRate", pos.Lev + 1);
                 if (pos == null) r.ErrorCode = NotExist;
-                else r.EquipLev = ++pos.Lev;
+                else if (rate == null) r.ErrorCode = ConfigError;
+                else if ((r.ErrorCode = s.Spend(Config.Int(rate, "Silver"), 0)) == 0 && (r.ErrorCode = s.TakeItemType(Config.Int(rate, "ItemTypeID"), Config.Int(rate, "ItemCount"))) == 0)
+                    r.EquipLev = ++pos.Lev;
                 s.Send(r);
             });
             On<C2GSRepairEquipMsg>((s, m) =>

@@ -1,0 +1,66 @@
+using System;
+using System.IO;
+using Google.Protobuf;
+using pellanix.ui;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The equipment screen: a piece from the bag put on through the info screen, its slot strengthened by
+/// the reply to 20021; past the last EquipLevRate row the tip says so.</summary>
+[Collection("engine")]
+public class EquipmentTests
+{
+    const int Sword = 200001; // Equip row: 青锋剑, a weapon (slot 1)
+
+    [Fact]
+    public void APieceEquippedFromTheBagIsStrengthenedUpToTheLastRow()
+    {
+        EngineHost.Reset();
+        foreach (var asset in new[] { "prefabs/ui/uiequipmentview", "prefabs/ui/uiequipmentinfoview", "spriteatlas/icon_equips", "spriteatlas/icon_items" })
+        {
+            string path = Path.Combine(FilePathTools.localRootPath, asset);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.Copy(Path.Combine(AppContext.BaseDirectory, "assets", asset), path, true);
+        }
+        TestGame.LoadConfig();
+        LocalDatasManager.Account = new AccountData { account = "tester", password = "secret" };
+        var net = NetReceiveMgr.getInstance();
+        var info = new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester", Silver = 500 };
+        info.EquipPosList.Add(new Pb.EquipPosMsg { Pos = 1, Lev = 1 });
+        net.GS2CPlayerInfoMsg(info.ToByteArray());
+        var heroes = new Pb.GS2CHeroListMsg();
+        heroes.HeroList.Add(new Pb.HeroInfoMsg { ID = 11, TypeID = 1, Lev = 1, Sex = 1 });
+        net.GS2CHeroListMsg(heroes.ToByteArray());
+        var pack = new Pb.GS2CItemPackageMsg();
+        pack.ItemList.Add(new Pb.ItemInfoMsg { ID = 31, TypeID = 100002, Count = 9 });
+        net.GS2CItemPackageMsg(pack.ToByteArray());
+        var equips = new Pb.GS2CEquipPackageMsg();
+        equips.EquipList.Add(new Pb.EquipInfoMsg { ID = 41, TypeID = Sword, Qua = 2, Dura = 800 });
+        net.GS2CEquipPackageMsg(equips.ToByteArray());
+        var ui = GameMainManager.instance.uiManager;
+        ui.OpenWindow(UISettings.UIViewID.UIEquipmentView);
+        EngineHost.Run(0.5f);
+
+        var view = EngineHost.FindPath("UIEquipmentView").GetComponent<UIEquipmentViewCtr>();
+        view.OnClickEquip(EngineHost.FindPath("Content/itemTemplate0/Cell").GetComponent<ItemCell>());
+        EngineHost.Run(0.5f);
+        Assert.Contains("Labels3 \"耐久：80\"", EngineHost.Dump());
+        EngineHost.FindPath("UIEquipmentInfoView").GetComponent<UIEquipmentInfoViewCtr>().OnClickEquipEquipmentBtn();
+        net.GS2CEquipEquipRetMsg(new Pb.GS2CEquipEquipRetMsg { HeroID = 11, LoadEquipID = 41 }.ToByteArray());
+        EngineHost.Run(0.5f);
+        view.OnSelectEquipedChange(1);
+        view.OnStrengthenTabChange(true);
+        Assert.Contains("NameText \"青锋剑  +1\"", EngineHost.Dump());
+
+        view.OnClickStrengthenBtn();
+        net.GS2CEquipUpLevRetMsg(new Pb.GS2CEquipUpLevRetMsg { EquipPos = 1, EquipLev = 2 }.ToByteArray());
+        EngineHost.Run(0.5f);
+        Assert.Contains("NameText \"青锋剑  +2\"", EngineHost.Dump());
+
+        string tip = null;
+        pellanix.events.EventDispatcher.instance.AddEventListener<string>(EventEnum.SHOW_TIPS, s => tip = s);
+        view.OnClickStrengthenBtn();
+        EngineHost.Frame();
+        Assert.Equal("已强化到最大等级", tip);
+    }
+}
