@@ -525,7 +525,7 @@ namespace UnityEngine
                     if (type == typeof(Behaviour) && f.Name != "on") continue;
                     if (!ours && ((!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) || f.IsNotSerialized || !Serializable(f.FieldType))) continue;
                     var v = f.GetValue(from);
-                    if (v is Events.UnityEventBase) continue;
+                    if (v is Events.UnityEventBase) { f.SetValue(to, Activator.CreateInstance(v.GetType())); continue; } // a fresh event: runtime listeners are not copied
                     f.SetValue(to, Remap(v, map, f.FieldType));
                 }
             }

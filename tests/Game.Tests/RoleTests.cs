@@ -1,0 +1,61 @@
+using System;
+using System.IO;
+using Google.Protobuf;
+using pellanix.ui;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The character screens: the role sheet of the pushed hero, and exp items raising its level.</summary>
+[Collection("engine")]
+public class RoleTests
+{
+    static NetReceiveMgr LoggedIn(params string[] views)
+    {
+        EngineHost.Reset();
+        foreach (var name in views) Put(FilePathTools.GetUIPath(name), "prefabs/ui/" + name.ToLower());
+        Put(FilePathTools.GetSpriteAtlasPath("Icon_Items"), "spriteatlas/icon_items");
+        TestGame.LoadConfig();
+        GameMainManager.instance.Init(new GameObject("mono").AddComponent<Tips>()); // its tip listener, as GameStarter does
+        LocalDatasManager.Account = new AccountData { account = "tester", password = "secret" };
+        var net = NetReceiveMgr.getInstance();
+        net.GS2CPlayerInfoMsg(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester" }.ToByteArray());
+        net.GS2CHeroListMsg(new Pb.GS2CHeroListMsg { HeroList = { new Pb.HeroInfoMsg { ID = 101, TypeID = 1, Lev = 1, Sex = 1, LiDao = 10 } } }.ToByteArray());
+        net.GS2CItemPackageMsg(new Pb.GS2CItemPackageMsg { ItemList = { new Pb.ItemInfoMsg { ID = 106, TypeID = 130001, Count = 1 } } }.ToByteArray());
+        return net;
+    }
+
+    static void Put(string path, string asset)
+    {
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
+        File.Copy(Path.Combine(AppContext.BaseDirectory, "assets", asset), path, true);
+    }
+
+    [Fact]
+    public void ExpItemRaisesTheLevelOnTheRoleSheetAndTooFewItemsShowATip()
+    {
+        var net = LoggedIn("UIRoleView", "UIUseExpItemView", "UITipsView", "UIGetItemsView");
+        var ui = GameMainManager.instance.uiManager;
+        ui.OpenWindow(UISettings.UIViewID.UIRoleView);
+        Assert.True(EngineHost.RunUntil(() => ui.WindowIsOpen(UISettings.UIViewID.UIRoleView)));
+        ui.OpenWindow(UISettings.UIViewID.UIUseExpItemWindow);
+        Assert.True(EngineHost.RunUntil(() => ui.WindowIsOpen(UISettings.UIViewID.UIUseExpItemWindow)));
+        EngineHost.Run(1f);
+        string screen = EngineHost.Dump();
+        Assert.Contains("nameLabel \"tester  1级\"", screen);
+        Assert.Contains("力道:  </color><color=#875032ff>20<", screen);
+        Assert.Contains("itemNames0 \"小还丹\"", screen);
+
+        // The server's answer to using one 小还丹 (20060 -> 20061): the item taken, the hero pushed at level 2.
+        net.GS2CDelItemMsg(new Pb.GS2CDelItemMsg { ItemID = 106, Count = 1 }.ToByteArray());
+        net.GS2CUpdateHeroInfoMsgResponse(new Pb.GS2CUpdateHeroInfoMsg { HeroID = 101, Lev = 2, Exp = 50, LiDao = 10 }.ToByteArray());
+        net.GS2CUseItemRetMsg(new Pb.GS2CUseItemRetMsg { ItemID = 106, Count = 1, HeroID = 101 }.ToByteArray());
+        EngineHost.Run(0.1f);
+        screen = EngineHost.Dump();
+        Assert.Contains("nameLabel \"tester  2级\"", screen);
+        Assert.Contains("lvLabel \"等级2\"", screen);
+        Assert.Contains("expLabel \"50/600\"", screen);
+
+        Assert.Equal("", EngineHost.Command("call UIUseExpItemViewCtr.OnClickUseBtn 0"));
+        Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"物品不足\"")));
+    }
+}
