@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.Json.Nodes;
 using Google.Protobuf;
 using Pb;
 
@@ -188,7 +189,15 @@ namespace GameServer
                 else
                 {
                     var p = s.GestPhase(h, m.GestType);
-                    p.Lev += Math.Max(1, m.Count);
+                    JsonNode Lev(int lev) => Config.Rows("GestPhaseLev").FirstOrDefault(x => Config.Int(x, "GestType") == m.GestType && Config.Int(x, "Lev") == lev);
+                    int cost = Config.Int(Lev(p.Lev), "OnceCostLingWu") * Math.Max(1, m.Count);
+                    if (s.player.Info.LingWu < cost) r.ErrorCode = NotEnough;
+                    else
+                    {
+                        s.player.Info.LingWu -= cost;
+                        s.PushMoney(0);
+                        for (p.Exp += cost; Lev(p.Lev + 1) != null && p.Exp >= Config.Int(Lev(p.Lev + 1), "NeedLingWu"); p.Lev++) p.Exp -= Config.Int(Lev(p.Lev + 1), "NeedLingWu");
+                    }
                     r.GestPhaseLev = p.Lev;
                     r.GestPhaseExp = p.Exp;
                 }

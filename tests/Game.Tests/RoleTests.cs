@@ -19,7 +19,7 @@ public class RoleTests
         LocalDatasManager.Account = new AccountData { account = "tester", password = "secret" };
         var net = NetReceiveMgr.getInstance();
         net.GS2CPlayerInfoMsg(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester" }.ToByteArray());
-        net.GS2CHeroListMsg(new Pb.GS2CHeroListMsg { HeroList = { new Pb.HeroInfoMsg { ID = 101, TypeID = 1, Lev = 1, Sex = 1, LiDao = 10 } } }.ToByteArray());
+        net.GS2CHeroListMsg(new Pb.GS2CHeroListMsg { HeroList = { new Pb.HeroInfoMsg { ID = 101, TypeID = 1, Lev = 1, Sex = 1, LiDao = 10, GestPhaseList = { new Pb.GestPhaseMsg { ID = 108, GestType = 1, Lev = 1 } } } } }.ToByteArray());
         net.GS2CItemPackageMsg(new Pb.GS2CItemPackageMsg { ItemList = { new Pb.ItemInfoMsg { ID = 106, TypeID = 130001, Count = 1 } } }.ToByteArray());
         return net;
     }
@@ -42,7 +42,7 @@ public class RoleTests
         EngineHost.Run(1f);
         string screen = EngineHost.Dump();
         Assert.Contains("nameLabel \"tester  1级\"", screen);
-        Assert.Contains("力道:  </color><color=#875032ff>20<", screen);
+        Assert.Contains("力道:  </color><color=#875032ff>25<", screen); // 10 pushed, 10 of the hero row, 5 of 刀法 realm level 1
         Assert.Contains("itemNames0 \"小还丹\"", screen);
 
         // The server's answer to using one 小还丹 (20060 -> 20061): the item taken, the hero pushed at level 2.
@@ -57,5 +57,28 @@ public class RoleTests
 
         Assert.Equal("", EngineHost.Command("call UIUseExpItemViewCtr.OnClickUseBtn 0"));
         Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"物品不足\"")));
+    }
+
+    [Fact]
+    public void RealmLevelRisesFromTheRoleSheetAndTooLittleLingWuShowsATip()
+    {
+        var net = LoggedIn("UIRoleView", "UIGestPhaseLvUpView", "UITipsView");
+        var ui = GameMainManager.instance.uiManager;
+        ui.OpenWindow(UISettings.UIViewID.UIRoleView);
+        Assert.True(EngineHost.RunUntil(() => ui.WindowIsOpen(UISettings.UIViewID.UIRoleView)));
+        Assert.Equal("", EngineHost.Command("call UIRoleViewCtr.OnClickAddJingJie 1"));
+        Assert.True(EngineHost.RunUntil(() => ui.WindowIsOpen(UISettings.UIViewID.UIGestPhaseLvUpWindow)));
+        EngineHost.Run(1f);
+        Assert.Contains("nextNameLabel \"刀法2级\"", EngineHost.Dump());
+
+        Assert.Equal("", EngineHost.Command("call UIGestPhaseLvUpViewCtr.OnClickLvUpBtn 10")); // no 领悟 at all
+        Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"领悟点不足\"")));
+
+        // The server's answer to 20048: 刀法 at level 2 (20049).
+        net.GS2CUpGestPhaseLevRetMsg(new Pb.GS2CUpGestPhaseLevRetMsg { HeroID = 101, GestType = 1, GestPhaseLev = 2, GestPhaseExp = 0 }.ToByteArray());
+        EngineHost.Run(0.1f);
+        string screen = EngineHost.Dump();
+        Assert.Contains("nameLabel \"刀法2级\"", screen);
+        Assert.Contains("nextNameLabel \"刀法3级\"", screen);
     }
 }
