@@ -158,8 +158,10 @@ namespace GameServer
             {
                 var r = Protocol.Echo<GS2CReqPlayerXiSuiRetMsg>(m);
                 var h = s.player.Hero(m.HeroID);
+                var row = Config.Rows("HeroXiSui").Where(x => Config.Int(x, "AttrType") == m.XiSuiType).ElementAtOrDefault(new[] { h?.LiDaoXiSuiCount, h?.NeiJingXiSuiCount, h?.GenGuXiSuiCount, h?.ShenFaXiSuiCount }.ElementAtOrDefault(m.XiSuiType - 10002) ?? 0);
                 if (h == null) r.ErrorCode = HeroNotExist;
-                else
+                else if (row == null) r.ErrorCode = NotExist;
+                else if ((r.ErrorCode = s.TakeItemType(Config.Int(row, "NeedItemTypeID"), Config.Int(row, "ItemCount"))) == 0)
                 {
                     int add = random.Next(1, 4);
                     switch (m.XiSuiType)

@@ -81,4 +81,24 @@ public class RoleTests
         Assert.Contains("nameLabel \"刀法2级\"", screen);
         Assert.Contains("nextNameLabel \"刀法3级\"", screen);
     }
+
+    [Fact]
+    public void MarrowWashingRaisesABaseStatAndBelowLevelTwentyOneShowsATip()
+    {
+        var net = LoggedIn("UIRoleView", "UITipsView");
+        var ui = GameMainManager.instance.uiManager;
+        ui.OpenWindow(UISettings.UIViewID.UIRoleView);
+        Assert.True(EngineHost.RunUntil(() => ui.WindowIsOpen(UISettings.UIViewID.UIRoleView)));
+        EngineHost.Run(1f);
+        Assert.Equal("", EngineHost.Command("call UIRoleViewCtr.OnClickXiSuiBtn UIRoleView/xisuiPanel/xisuiItems0"));
+        Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"洗髓次数到达当前最大等级\"")));
+
+        // At level 21 one wash of 力道 is open; the server's answer to 20038 (20039): 力道 washed to +3.
+        net.GS2CUpdateHeroInfoMsgResponse(new Pb.GS2CUpdateHeroInfoMsg { HeroID = 101, Lev = 21, LiDao = 10 }.ToByteArray());
+        net.GS2CReqPlayerXiSuiRetMsg(new Pb.GS2CReqPlayerXiSuiRetMsg { HeroID = 101, XiSuiType = 10002, XiSuiValue = 3, XiSuiCount = 1 }.ToByteArray());
+        EngineHost.Run(0.1f);
+        string screen = EngineHost.Dump();
+        Assert.Contains("力道:  </color><color=#875032ff>28<", screen);
+        Assert.Contains("xisuiCountLabel \"洗髓次数: 1/1\"", screen);
+    }
 }
