@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.Json.Nodes;
 using Google.Protobuf;
 using Pb;
 
@@ -160,8 +161,10 @@ namespace GameServer
             {
                 var r = Protocol.Echo<GS2CReqPlayerXiSuiRetMsg>(m);
                 var h = s.player.Hero(m.HeroID);
+                var row = Config.Rows("HeroXiSui").Where(x => Config.Int(x, "AttrType") == m.XiSuiType).ElementAtOrDefault(new[] { h?.LiDaoXiSuiCount, h?.NeiJingXiSuiCount, h?.GenGuXiSuiCount, h?.ShenFaXiSuiCount }.ElementAtOrDefault(m.XiSuiType - 10002) ?? 0);
                 if (h == null) r.ErrorCode = HeroNotExist;
-                else
+                else if (row == null) r.ErrorCode = NotExist;
+                else if ((r.ErrorCode = s.TakeItemType(Config.Int(row, "NeedItemTypeID"), Config.Int(row, "ItemCount"))) == 0)
                 {
                     int add = random.Next(1, 4);
                     switch (m.XiSuiType)
@@ -191,7 +194,15 @@ namespace GameServer
                 else
                 {
                     var p = s.GestPhase(h, m.GestType);
-                    p.Lev += Math.Max(1, m.Count);
+                    JsonNode Lev(int lev) => Config.Rows("GestPhaseLev").FirstOrDefault(x => Config.Int(x, "GestType") == m.GestType && Config.Int(x, "Lev") == lev);
+                    int cost = Config.Int(Lev(p.Lev), "OnceCostLingWu") * Math.Max(1, m.Count);
+                    if (s.player.Info.LingWu < cost) r.ErrorCode = NotEnough;
+                    else
+                    {
+                        s.player.Info.LingWu -= cost;
+                        s.PushMoney(0);
+                        for (p.Exp += cost; Lev(p.Lev + 1) != null && p.Exp >= Config.Int(Lev(p.Lev + 1), "NeedLingWu"); p.Lev++) p.Exp -= Config.Int(Lev(p.Lev + 1), "NeedLingWu");
+                    }
                     r.GestPhaseLev = p.Lev;
                     r.GestPhaseExp = p.Exp;
                 }

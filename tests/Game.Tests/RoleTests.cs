@@ -1,0 +1,104 @@
+using System;
+using System.IO;
+using Google.Protobuf;
+using pellanix.ui;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The character screens: the role sheet of the pushed hero, and exp items raising its level.</summary>
+[Collection("engine")]
+public class RoleTests
+{
+    static NetReceiveMgr LoggedIn(params string[] views)
+    {
+        EngineHost.Reset();
+        foreach (var name in views) Put(FilePathTools.GetUIPath(name), "prefabs/ui/" + name.ToLower());
+        Put(FilePathTools.GetSpriteAtlasPath("Icon_Items"), "spriteatlas/icon_items");
+        TestGame.LoadConfig();
+        GameMainManager.instance.Init(new GameObject("mono").AddComponent<Tips>()); // its tip listener, as GameStarter does
+        LocalDatasManager.Account = new AccountData { account = "tester", password = "secret" };
+        var net = NetReceiveMgr.getInstance();
+        net.GS2CPlayerInfoMsg(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester" }.ToByteArray());
+        net.GS2CHeroListMsg(new Pb.GS2CHeroListMsg { HeroList = { new Pb.HeroInfoMsg { ID = 101, TypeID = 1, Lev = 1, Sex = 1, LiDao = 10, GestPhaseList = { new Pb.GestPhaseMsg { ID = 108, GestType = 1, Lev = 1 } } } } }.ToByteArray());
+        net.GS2CItemPackageMsg(new Pb.GS2CItemPackageMsg { ItemList = { new Pb.ItemInfoMsg { ID = 106, TypeID = 130001, Count = 1 } } }.ToByteArray());
+        return net;
+    }
+
+    static void Put(string path, string asset)
+    {
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
+        File.Copy(Path.Combine(AppContext.BaseDirectory, "assets", asset), path, true);
+    }
+
+    [Fact]
+    public void ExpItemRaisesTheLevelOnTheRoleSheetAndTooFewItemsShowATip()
+    {
+        var net = LoggedIn("UIRoleView", "UIUseExpItemView", "UITipsView", "UIGetItemsView");
+        var ui = GameMainManager.instance.uiManager;
+        ui.OpenWindow(UISettings.UIViewID.UIRoleView);
+        Assert.True(EngineHost.RunUntil(() => ui.WindowIsOpen(UISettings.UIViewID.UIRoleView)));
+        ui.OpenWindow(UISettings.UIViewID.UIUseExpItemWindow);
+        Assert.True(EngineHost.RunUntil(() => ui.WindowIsOpen(UISettings.UIViewID.UIUseExpItemWindow)));
+        EngineHost.Run(1f);
+        string screen = EngineHost.Dump();
+        Assert.Contains("nameLabel \"tester  1级\"", screen);
+        Assert.Contains("力道:  </color><color=#875032ff>25<", screen); // 10 pushed, 10 of the hero row, 5 of 刀法 realm level 1
+        Assert.Contains("itemNames0 \"小还丹\"", screen);
+
+        // The server's answer to using one 小还丹 (20060 -> 20061): the item taken, the hero pushed at level 2.
+        net.GS2CDelItemMsg(new Pb.GS2CDelItemMsg { ItemID = 106, Count = 1 }.ToByteArray());
+        net.GS2CUpdateHeroInfoMsgResponse(new Pb.GS2CUpdateHeroInfoMsg { HeroID = 101, Lev = 2, Exp = 50, LiDao = 10 }.ToByteArray());
+        net.GS2CUseItemRetMsg(new Pb.GS2CUseItemRetMsg { ItemID = 106, Count = 1, HeroID = 101 }.ToByteArray());
+        EngineHost.Run(0.1f);
+        screen = EngineHost.Dump();
+        Assert.Contains("nameLabel \"tester  2级\"", screen);
+        Assert.Contains("lvLabel \"等级2\"", screen);
+        Assert.Contains("expLabel \"50/600\"", screen);
+
+        Assert.Equal("", EngineHost.Command("call UIUseExpItemViewCtr.OnClickUseBtn 0"));
+        Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"物品不足\"")));
+    }
+
+    [Fact]
+    public void RealmLevelRisesFromTheRoleSheetAndTooLittleLingWuShowsATip()
+    {
+        var net = LoggedIn("UIRoleView", "UIGestPhaseLvUpView", "UITipsView");
+        var ui = GameMainManager.instance.uiManager;
+        ui.OpenWindow(UISettings.UIViewID.UIRoleView);
+        Assert.True(EngineHost.RunUntil(() => ui.WindowIsOpen(UISettings.UIViewID.UIRoleView)));
+        Assert.Equal("", EngineHost.Command("call UIRoleViewCtr.OnClickAddJingJie 1"));
+        Assert.True(EngineHost.RunUntil(() => ui.WindowIsOpen(UISettings.UIViewID.UIGestPhaseLvUpWindow)));
+        EngineHost.Run(1f);
+        Assert.Contains("nextNameLabel \"刀法2级\"", EngineHost.Dump());
+
+        Assert.Equal("", EngineHost.Command("call UIGestPhaseLvUpViewCtr.OnClickLvUpBtn 10")); // no 领悟 at all
+        Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"领悟点不足\"")));
+
+        // The server's answer to 20048: 刀法 at level 2 (20049).
+        net.GS2CUpGestPhaseLevRetMsg(new Pb.GS2CUpGestPhaseLevRetMsg { HeroID = 101, GestType = 1, GestPhaseLev = 2, GestPhaseExp = 0 }.ToByteArray());
+        EngineHost.Run(0.1f);
+        string screen = EngineHost.Dump();
+        Assert.Contains("nameLabel \"刀法2级\"", screen);
+        Assert.Contains("nextNameLabel \"刀法3级\"", screen);
+    }
+
+    [Fact]
+    public void MarrowWashingRaisesABaseStatAndBelowLevelTwentyOneShowsATip()
+    {
+        var net = LoggedIn("UIRoleView", "UITipsView");
+        var ui = GameMainManager.instance.uiManager;
+        ui.OpenWindow(UISettings.UIViewID.UIRoleView);
+        Assert.True(EngineHost.RunUntil(() => ui.WindowIsOpen(UISettings.UIViewID.UIRoleView)));
+        EngineHost.Run(1f);
+        Assert.Equal("", EngineHost.Command("call UIRoleViewCtr.OnClickXiSuiBtn UIRoleView/xisuiPanel/xisuiItems0"));
+        Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"洗髓次数到达当前最大等级\"")));
+
+        // At level 21 one wash of 力道 is open; the server's answer to 20038 (20039): 力道 washed to +3.
+        net.GS2CUpdateHeroInfoMsgResponse(new Pb.GS2CUpdateHeroInfoMsg { HeroID = 101, Lev = 21, LiDao = 10 }.ToByteArray());
+        net.GS2CReqPlayerXiSuiRetMsg(new Pb.GS2CReqPlayerXiSuiRetMsg { HeroID = 101, XiSuiType = 10002, XiSuiValue = 3, XiSuiCount = 1 }.ToByteArray());
+        EngineHost.Run(0.1f);
+        string screen = EngineHost.Dump();
+        Assert.Contains("力道:  </color><color=#875032ff>28<", screen);
+        Assert.Contains("xisuiCountLabel \"洗髓次数: 1/1\"", screen);
+    }
+}
