@@ -45,8 +45,8 @@ namespace UnityEngine
                 {
                     var c = MakeChild(root.transform, parts[1]);
                     foreach (var t in parts.Skip(2))
-                        if (Furnish(c.AddComponent(ResolveType(t))) is MonoBehaviour mb && mb.GetType().Assembly != engine)
-                            Fill(mb, new Dictionary<string, string[]>(), 1);
+                        if (Furnish(c.AddComponent(ResolveType(t))) is MonoBehaviour mb && mb.GetType().Assembly != engine) // its lines "PATH/FIELD ..." come before
+                            Fill(mb, extra.Where(kv => kv.Key.StartsWith(parts[1] + "/")).ToDictionary(kv => kv.Key.Substring(parts[1].Length + 1), kv => kv.Value), 1);
                 }
                 else extra[parts[0]] = parts.Skip(1).ToArray();
             }

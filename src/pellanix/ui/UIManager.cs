@@ -88,7 +88,7 @@ namespace pellanix.ui
                 windowStates.RemoveAll(s => s.id == id);
                 if (view.viewData.showMode == UISettings.UIViewShowMode.HideOtherWindow)
                 {
-                    foreach (var other in windowStates)
+                    foreach (var other in windowStates.ToArray())
                     {
                         if (other.active)
                         {

@@ -1,0 +1,61 @@
+using System;
+using System.IO;
+using Google.Protobuf;
+using pellanix.ui;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The world: the map and its HUD as the player sees them after login.</summary>
+[Collection("engine")]
+public class WorldTests
+{
+    // The game after login: prefabs where the update step puts them, the config, the player-info and hero pushes.
+    static IUIManager LoggedIn(params string[] views)
+    {
+        EngineHost.Reset();
+        foreach (var name in views) Copy(FilePathTools.GetUIPath(name), "prefabs/ui/" + name.ToLower());
+        foreach (var name in new[] { "Icon_MapIcons", "Icon_Heads" }) Copy(FilePathTools.GetSpriteAtlasPath(name), "spriteatlas/" + name.ToLower());
+        TestGame.LoadConfig();
+        LocalDatasManager.Account = new AccountData { account = "tester", password = "secret" };
+        var net = NetReceiveMgr.getInstance();
+        Assert.True(net.GS2CPlayerInfoMsg(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester" }.ToByteArray()));
+        var heroes = new Pb.GS2CHeroListMsg();
+        heroes.HeroList.Add(new Pb.HeroInfoMsg { ID = 101, TypeID = 1, Lev = 1, Sex = 1 });
+        Assert.True(net.GS2CHeroListMsg(heroes.ToByteArray()));
+        return GameMainManager.instance.uiManager;
+    }
+
+    static void Copy(string path, string asset)
+    {
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
+        File.Copy(Path.Combine(AppContext.BaseDirectory, "assets", asset), path, true);
+    }
+
+    [Fact]
+    public void WorldMapShowsZonesByConditionAndTheHudOpensItsScreen()
+    {
+        var ui = LoggedIn("UIZonesWorldView", "UIZonesTrackView", "UIMainView", "UIItemTipsView", "UITipsView", "UIQuestView");
+        ui.OpenWindow(UISettings.UIViewID.UIZonesWorldView);
+        EngineHost.Run(1f);
+        string screen = EngineHost.Dump();
+        Assert.Contains("nameText \"tester\"", screen);
+        Assert.Contains("NameLabel \"江州\"", screen);
+        Assert.DoesNotContain("云州", screen); // seen from level 10
+
+        // The mistake: 江州 is entered from level 5; the tip says so and the world map stays.
+        string tip = null;
+        Action<string> onTip = s => tip = s;
+        pellanix.events.EventDispatcher.instance.AddEventListener(EventEnum.SHOW_TIPS, onTip);
+        var world = EngineHost.FindPath("UIZonesWorldView").GetComponent<UIZonesWorldViewCtr>();
+        world.OnClickIconBtn(EngineHost.FindPath("UIZonesWorldView/pool/Item_2").GetComponent<UIZonesMapItem>());
+        EngineHost.Run(0.5f);
+        pellanix.events.EventDispatcher.instance.RemoveEventListener(EventEnum.SHOW_TIPS, onTip);
+        Assert.Equal("等级达到5", tip);
+        Assert.True(ui.WindowIsOpen(UISettings.UIViewID.UIZonesWorldView));
+
+        EngineHost.Command("click QuestBtn");
+        EngineHost.Run(1f);
+        Assert.True(ui.WindowIsOpen(UISettings.UIViewID.UIQuestView));
+        Assert.DoesNotContain("UIZonesWorldView", EngineHost.Dump());
+    }
+}
