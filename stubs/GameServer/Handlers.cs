@@ -265,7 +265,7 @@ namespace GameServer
                     var used = list.FirstOrDefault(x => x.ZoneItemID == m.ZoneItemID);
                     if (used == null) list.Add(used = new SceneItemMsg { ZoneItemID = m.ZoneItemID });
                     r.Count = ++used.Count;
-                    s.GiveReward(Config.Int(row, "RewardID"));
+                    s.GiveReward(Config.Int(row, "Reward"));
                 }
                 s.Send(r);
             });

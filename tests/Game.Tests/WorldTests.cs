@@ -58,4 +58,37 @@ public class WorldTests
         Assert.True(ui.WindowIsOpen(UISettings.UIViewID.UIQuestView));
         Assert.DoesNotContain("UIZonesWorldView", EngineHost.Dump());
     }
+
+    [Fact]
+    public void SceneShowsItsNpcsAndAUsedSceneItemHasNoActionLeft()
+    {
+        var ui = LoggedIn("UIZonesSceneView", "UIZonesNpcView");
+        ui.OpenWindow(UISettings.UIViewID.UIZonesSceneView, GameMainManager.instance.config.GetZonesSceneByID(101));
+        EngineHost.Run(1f);
+        var scene = EngineHost.FindPath("UIZonesSceneView").GetComponent<UIZonesSceneViewCtr>();
+        scene.OnClickNpcBtn(EngineHost.FindPath("NpcPool/Npc_1001").GetComponent<UIZonesNpcItem>());
+        EngineHost.Run(1f);
+        string screen = EngineHost.Dump();
+        Assert.Contains("NameText \"王掌柜：\"", screen);
+        Assert.Contains("Facility_SongLi", screen);
+
+        // The mistake: the chest costs more silver than the player has; the tip says so and nothing is sent.
+        string tip = null;
+        Action<string> onTip = s => tip = s;
+        pellanix.events.EventDispatcher.instance.AddEventListener(EventEnum.SHOW_TIPS, onTip);
+        scene.OnClickNpcBtn(EngineHost.FindPath("NpcPool/Item_1002").GetComponent<UIZonesNpcItem>());
+        EngineHost.Run(1f);
+        EngineHost.FindPath("UIZonesNpcView").GetComponent<UIZonesNpcViewCtr>().OnCliclSelectBtn(EngineHost.FindPath("ZonesItem_1002").GetComponent<UIZonesDialogItem>());
+        EngineHost.Run(0.5f);
+        pellanix.events.EventDispatcher.instance.RemoveEventListener(EventEnum.SHOW_TIPS, onTip);
+        Assert.Equal("银两不足99999", tip);
+
+        // The well's use comes back (20082); its one use is spent, so it offers no action any more.
+        Assert.True(NetReceiveMgr.getInstance().GS2CUseSceneItemRetMsgResponse(new Pb.GS2CUseSceneItemRetMsg { ZoneItemID = 1001, Count = 1 }.ToByteArray()));
+        scene.OnClickNpcBtn(EngineHost.FindPath("NpcPool/Item_1001").GetComponent<UIZonesNpcItem>());
+        EngineHost.Run(1f);
+        screen = EngineHost.Dump();
+        Assert.Contains("NameText \"古井：\"", screen);
+        Assert.DoesNotContain("打水", screen);
+    }
 }
