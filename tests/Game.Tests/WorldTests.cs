@@ -14,7 +14,7 @@ public class WorldTests
     {
         EngineHost.Reset();
         foreach (var name in views) Copy(FilePathTools.GetUIPath(name), "prefabs/ui/" + name.ToLower());
-        foreach (var name in new[] { "Icon_MapIcons", "Icon_Heads" }) Copy(FilePathTools.GetSpriteAtlasPath(name), "spriteatlas/" + name.ToLower());
+        foreach (var name in new[] { "Icon_MapIcons", "Icon_Heads", "Icon_Items" }) Copy(FilePathTools.GetSpriteAtlasPath(name), "spriteatlas/" + name.ToLower());
         TestGame.LoadConfig();
         LocalDatasManager.Account = new AccountData { account = "tester", password = "secret" };
         var net = NetReceiveMgr.getInstance();
@@ -90,5 +90,31 @@ public class WorldTests
         screen = EngineHost.Dump();
         Assert.Contains("NameText \"古井：\"", screen);
         Assert.DoesNotContain("打水", screen);
+    }
+
+    [Fact]
+    public void AnAcceptedQuestShowsInTheQuestScreenAndTheTracker()
+    {
+        var ui = LoggedIn("UIQuestView", "UIZonesTrackView");
+        var net = NetReceiveMgr.getInstance();
+        Assert.True(net.GS2CQuestInfoMsgResponse(new Pb.GS2CQuestInfoMsg().ToByteArray())); // at login: 1601 acceptable, asked for
+        Assert.True(net.GS2CAcceptQuestMsgResponse(new Pb.GS2CAcceptQuestMsg { Info = new Pb.QuestInfoMsg { QuestID = 1601 } }.ToByteArray()));
+        ui.OpenWindow(UISettings.UIViewID.UIZonesTrackView);
+        EngineHost.Run(1f);
+        Assert.Contains("NameLabel \"初入江湖<b> <color=#ff0000>（主线）</color></b>\"", EngineHost.Dump());
+        ui.OpenWindow(UISettings.UIViewID.UIQuestView);
+        EngineHost.Run(1f);
+        string screen = EngineHost.Dump();
+        Assert.Contains("StateLabel \"<color=#372823>进行中</color>\"", screen);
+        Assert.Contains("与<color=#06FF00>王掌柜</color>交谈。\\n\\n去镇口找王掌柜\"", screen);
+
+        // The mistake: a quest the config does not have.
+        string tip = null;
+        Action<string> onTip = s => tip = s;
+        pellanix.events.EventDispatcher.instance.AddEventListener(EventEnum.SHOW_TIPS, onTip);
+        GameMainManager.instance.GameModel.AcceptQuest(9999);
+        EngineHost.Run(0.5f);
+        pellanix.events.EventDispatcher.instance.RemoveEventListener(EventEnum.SHOW_TIPS, onTip);
+        Assert.Equal("任务id错误", tip);
     }
 }
