@@ -105,6 +105,7 @@ public class WorldTests
         ui.OpenWindow(UISettings.UIViewID.UIQuestView);
         EngineHost.Run(1f);
         string screen = EngineHost.Dump();
+        Assert.Contains("\n    NameLabel \"初入江湖\"", screen); // the details, beside the list
         Assert.Contains("StateLabel \"<color=#372823>进行中</color>\"", screen);
         Assert.Contains("与<color=#06FF00>王掌柜</color>交谈。\\n\\n去镇口找王掌柜\"", screen);
 
