@@ -234,7 +234,7 @@ namespace UnityEngine
 
         // ---------------- commands ----------------
         /// <summary>
-        /// Runs one typed command and returns what it prints: dump | click PATH | toggle PATH | type PATH TEXT |
+        /// Runs one typed command and returns what it prints: dump | click PATH | toggle PATH | press PATH | type PATH TEXT |
         /// call VIEW.METHOD [ARGS] | wait SECONDS | quit.
         /// </summary>
         public static string Command(string line)
@@ -249,11 +249,14 @@ namespace UnityEngine
                 case "quit": Application.Quit(); return "";
                 case "click":
                 case "toggle":
+                case "press":
                 {
                     var g = FindPath(arg);
                     if (g == null) return "no active object " + arg;
                     var data = new PointerEventData(EventSystem.current) { position = Vector2.zero };
-                    bool hit = ExecuteEvents.Execute(g, data, ExecuteEvents.pointerClickHandler);
+                    // press: the pointer goes down and stays down (a long press).
+                    bool hit = parts[0] == "press" ? ExecuteEvents.Execute(g, data, ExecuteEvents.pointerDownHandler)
+                        : ExecuteEvents.Execute(g, data, ExecuteEvents.pointerClickHandler);
                     return hit ? "" : "nothing to click on " + arg;
                 }
                 case "type":
