@@ -95,9 +95,14 @@ public class StartTests
         EngineHost.Command("call CreateRoleDialog.OnStoryEnd");
         Assert.True(TestGame.Until(() => EngineHost.FindPath("UICreateRoleView") != null));
         EngineHost.Run(1f); // the screen's opening animation
-        EngineHost.Command("call CreateRoleUI.OnClickRandomBtn");
-        string name = EngineHost.FindPath("UICreateRoleView/InputField").GetComponent<InputField>().text;
-        Assert.False(string.IsNullOrEmpty(name), "a random name from config");
+        // A random name from config; the one the stand-in's player already has would be refused as taken.
+        string name;
+        do
+        {
+            EngineHost.Command("call CreateRoleUI.OnClickRandomBtn");
+            name = EngineHost.FindPath("UICreateRoleView/InputField").GetComponent<InputField>().text;
+            Assert.False(string.IsNullOrEmpty(name));
+        } while (name == "李青云");
         EngineHost.Command("call CreateRoleUI.OnClickConfirmBtn");
 
         Assert.True(TestGame.Until(() => TextAt("UIMainView/nameText") == name), EngineHost.Dump());
