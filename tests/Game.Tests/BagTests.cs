@@ -15,17 +15,8 @@ public class BagTests
     [Fact]
     public void CombiningAllPiecesShowsTheNewItemAndAKeptItemCannotBeDiscarded()
     {
-        EngineHost.Reset();
-        foreach (var asset in new[] { "prefabs/ui/uipackageview", "prefabs/ui/uiitemconfirmview", "spriteatlas/icon_items" })
-        {
-            string path = Path.Combine(FilePathTools.localRootPath, asset);
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            File.Copy(Path.Combine(AppContext.BaseDirectory, "assets", asset), path, true);
-        }
-        TestGame.LoadConfig();
-        LocalDatasManager.Account = new AccountData { account = "tester", password = "secret" };
-        var net = NetReceiveMgr.getInstance();
-        net.GS2CPlayerInfoMsg(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester", Silver = 50 }.ToByteArray());
+        var net = TestGame.LoggedIn(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester", Silver = 50 },
+            "prefabs/ui/uipackageview", "prefabs/ui/uiitemconfirmview", "spriteatlas/icon_items");
         var pack = new Pb.GS2CItemPackageMsg();
         pack.ItemList.Add(new Pb.ItemInfoMsg { ID = 31, TypeID = Piece, Count = 12 });
         Assert.True(net.GS2CItemPackageMsg(pack.ToByteArray()));

@@ -15,19 +15,9 @@ public class EquipmentTests
     [Fact]
     public void APieceEquippedFromTheBagIsStrengthenedUpToTheLastRow()
     {
-        EngineHost.Reset();
-        foreach (var asset in new[] { "prefabs/ui/uiequipmentview", "prefabs/ui/uiequipmentinfoview", "spriteatlas/icon_equips", "spriteatlas/icon_items" })
-        {
-            string path = Path.Combine(FilePathTools.localRootPath, asset);
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            File.Copy(Path.Combine(AppContext.BaseDirectory, "assets", asset), path, true);
-        }
-        TestGame.LoadConfig();
-        LocalDatasManager.Account = new AccountData { account = "tester", password = "secret" };
-        var net = NetReceiveMgr.getInstance();
         var info = new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester", Silver = 500 };
         info.EquipPosList.Add(new Pb.EquipPosMsg { Pos = 1, Lev = 1 });
-        net.GS2CPlayerInfoMsg(info.ToByteArray());
+        var net = TestGame.LoggedIn(info, "prefabs/ui/uiequipmentview", "prefabs/ui/uiequipmentinfoview", "spriteatlas/icon_equips", "spriteatlas/icon_items");
         var heroes = new Pb.GS2CHeroListMsg();
         heroes.HeroList.Add(new Pb.HeroInfoMsg { ID = 11, TypeID = 1, Lev = 1, Sex = 1 });
         net.GS2CHeroListMsg(heroes.ToByteArray());

@@ -13,12 +13,7 @@ public class ModelTests
     // The game as it stands after login: the config loaded and the player-info push received.
     static NetReceiveMgr LoggedIn()
     {
-        EngineHost.Reset();
-        TestGame.LoadConfig();
-        LocalDatasManager.Account = new AccountData { account = "tester", password = "secret" };
-        var net = NetReceiveMgr.getInstance();
-        Assert.True(net.GS2CPlayerInfoMsg(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester", Silver = 50 }.ToByteArray()));
-        return net;
+        return TestGame.LoggedIn(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester", Silver = 50 });
     }
 
     [Fact]

@@ -12,17 +12,8 @@ public class RewardsTests
     [Fact]
     public void TheResourcesBarFollowsTheMoneyPush()
     {
-        EngineHost.Reset();
-        foreach (var asset in new[] { "prefabs/ui/uimainview", "prefabs/ui/uiitemtipsview" })
-        {
-            string path = Path.Combine(FilePathTools.localRootPath, asset);
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            File.Copy(Path.Combine(AppContext.BaseDirectory, "assets", asset), path, true);
-        }
-        TestGame.LoadConfig();
-        LocalDatasManager.Account = new AccountData { account = "tester", password = "secret" };
-        var net = NetReceiveMgr.getInstance();
-        net.GS2CPlayerInfoMsg(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester", Silver = 5000, Diamond = 100 }.ToByteArray());
+        var net = TestGame.LoggedIn(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester", Silver = 5000, Diamond = 100 },
+            "prefabs/ui/uimainview", "prefabs/ui/uiitemtipsview");
         var heroes = new Pb.GS2CHeroListMsg();
         heroes.HeroList.Add(new Pb.HeroInfoMsg { ID = 11, TypeID = 1, Lev = 1, Sex = 1 });
         net.GS2CHeroListMsg(heroes.ToByteArray());

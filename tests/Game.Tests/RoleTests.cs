@@ -1,3 +1,4 @@
+using System.Linq;
 using System;
 using System.IO;
 using Google.Protobuf;
@@ -11,24 +12,14 @@ public class RoleTests
 {
     static NetReceiveMgr LoggedIn(params string[] views)
     {
-        EngineHost.Reset();
-        foreach (var name in views) Put(FilePathTools.GetUIPath(name), "prefabs/ui/" + name.ToLower());
-        Put(FilePathTools.GetSpriteAtlasPath("Icon_Items"), "spriteatlas/icon_items");
-        TestGame.LoadConfig();
+        var net = TestGame.LoggedIn(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester" },
+            views.Select(name => "prefabs/ui/" + name.ToLower()).Append("spriteatlas/icon_items").ToArray());
         GameMainManager.instance.Init(new GameObject("mono").AddComponent<Tips>()); // its tip listener, as GameStarter does
-        LocalDatasManager.Account = new AccountData { account = "tester", password = "secret" };
-        var net = NetReceiveMgr.getInstance();
-        net.GS2CPlayerInfoMsg(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester" }.ToByteArray());
         net.GS2CHeroListMsg(new Pb.GS2CHeroListMsg { HeroList = { new Pb.HeroInfoMsg { ID = 101, TypeID = 1, Lev = 1, Sex = 1, LiDao = 10, GestPhaseList = { new Pb.GestPhaseMsg { ID = 108, GestType = 1, Lev = 1 } } } } }.ToByteArray());
         net.GS2CItemPackageMsg(new Pb.GS2CItemPackageMsg { ItemList = { new Pb.ItemInfoMsg { ID = 106, TypeID = 130001, Count = 1 } } }.ToByteArray());
         return net;
     }
 
-    static void Put(string path, string asset)
-    {
-        Directory.CreateDirectory(Path.GetDirectoryName(path));
-        File.Copy(Path.Combine(AppContext.BaseDirectory, "assets", asset), path, true);
-    }
 
     [Fact]
     public void ExpItemRaisesTheLevelOnTheRoleSheetAndTooFewItemsShowATip()

@@ -12,18 +12,8 @@ public class SystemTests
     // The screens' files (under assets/) where the update step puts them, the config, the main manager's events and the player-info push.
     static NetReceiveMgr LoggedIn(params string[] files)
     {
-        EngineHost.Reset();
-        string root = Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(FilePathTools.GetUIPath("x"))));
-        foreach (var file in files)
-        {
-            Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(root, file)));
-            File.Copy(Path.Combine(AppContext.BaseDirectory, "assets", file), Path.Combine(root, file), true);
-        }
-        TestGame.LoadConfig();
+        var net = TestGame.LoggedIn(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester", Silver = 50 }, files);
         GameMainManager.instance.Init(new GameObject("GameStarter").AddComponent<Loom>());
-        LocalDatasManager.Account = new AccountData { account = "tester", password = "secret" };
-        var net = NetReceiveMgr.getInstance();
-        Assert.True(net.GS2CPlayerInfoMsg(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester", Silver = 50 }.ToByteArray()));
         return net;
     }
 

@@ -1,4 +1,5 @@
 using System;
+using Google.Protobuf;
 using System.IO;
 using System.Runtime.CompilerServices;
 using UnityEngine;
@@ -42,6 +43,24 @@ public static class TestGame
             System.Threading.Thread.Sleep(2);
         }
         return true;
+    }
+
+    /// <summary>The game after login, as a screen's test starts it: the engine reset, the asset files named (paths
+    /// under assets/) where the update step leaves them, the config loaded, the account kept and the player pushed.</summary>
+    public static NetReceiveMgr LoggedIn(Pb.GS2CPlayerInfoMsg player, params string[] assets)
+    {
+        EngineHost.Reset();
+        foreach (var asset in assets)
+        {
+            string path = Path.Combine(FilePathTools.localRootPath, asset);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.Copy(Path.Combine(AppContext.BaseDirectory, "assets", asset), path, true);
+        }
+        LoadConfig();
+        LocalDatasManager.Account = new AccountData { account = "tester", password = "secret" };
+        var net = NetReceiveMgr.getInstance();
+        Assert.True(net.GS2CPlayerInfoMsg(player.ToByteArray()));
+        return net;
     }
 
     /// <summary>Puts the exported DataConfig.bytes where the update step leaves it and loads it through

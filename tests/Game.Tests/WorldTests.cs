@@ -1,3 +1,4 @@
+using System.Linq;
 using System;
 using System.IO;
 using Google.Protobuf;
@@ -12,24 +13,14 @@ public class WorldTests
     // The game after login: prefabs where the update step puts them, the config, the player-info and hero pushes.
     static IUIManager LoggedIn(params string[] views)
     {
-        EngineHost.Reset();
-        foreach (var name in views) Copy(FilePathTools.GetUIPath(name), "prefabs/ui/" + name.ToLower());
-        foreach (var name in new[] { "Icon_MapIcons", "Icon_Heads", "Icon_Items" }) Copy(FilePathTools.GetSpriteAtlasPath(name), "spriteatlas/" + name.ToLower());
-        TestGame.LoadConfig();
-        LocalDatasManager.Account = new AccountData { account = "tester", password = "secret" };
-        var net = NetReceiveMgr.getInstance();
-        Assert.True(net.GS2CPlayerInfoMsg(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester" }.ToByteArray()));
+        var net = TestGame.LoggedIn(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester" },
+            views.Select(name => "prefabs/ui/" + name.ToLower()).Concat(new[] { "spriteatlas/icon_mapicons", "spriteatlas/icon_heads", "spriteatlas/icon_items" }).ToArray());
         var heroes = new Pb.GS2CHeroListMsg();
         heroes.HeroList.Add(new Pb.HeroInfoMsg { ID = 101, TypeID = 1, Lev = 1, Sex = 1 });
         Assert.True(net.GS2CHeroListMsg(heroes.ToByteArray()));
         return GameMainManager.instance.uiManager;
     }
 
-    static void Copy(string path, string asset)
-    {
-        Directory.CreateDirectory(Path.GetDirectoryName(path));
-        File.Copy(Path.Combine(AppContext.BaseDirectory, "assets", asset), path, true);
-    }
 
     [Fact]
     public void WorldMapShowsZonesByConditionAndTheHudOpensItsScreen()
