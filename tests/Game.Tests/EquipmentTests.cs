@@ -22,7 +22,7 @@ public class EquipmentTests
         heroes.HeroList.Add(new Pb.HeroInfoMsg { ID = 11, TypeID = 1, Lev = 1, Sex = 1 });
         net.GS2CHeroListMsg(heroes.ToByteArray());
         var pack = new Pb.GS2CItemPackageMsg();
-        pack.ItemList.Add(new Pb.ItemInfoMsg { ID = 31, TypeID = 100002, Count = 9 });
+        pack.ItemList.Add(new Pb.ItemInfoMsg { ID = 31, TypeID = 100012, Count = 9 });
         net.GS2CItemPackageMsg(pack.ToByteArray());
         var equips = new Pb.GS2CEquipPackageMsg();
         equips.EquipList.Add(new Pb.EquipInfoMsg { ID = 41, TypeID = Sword, Qua = 2, Dura = 800 });

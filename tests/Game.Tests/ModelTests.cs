@@ -8,7 +8,7 @@ using Xunit;
 [Collection("engine")]
 public class ModelTests
 {
-    const int Ore = 100002; // Item row: 铁矿
+    const int Ore = 100012; // Item row: 铁矿
 
     // The game as it stands after login: the config loaded and the player-info push received.
     static NetReceiveMgr LoggedIn()

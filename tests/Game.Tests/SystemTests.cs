@@ -22,7 +22,7 @@ public class SystemTests
     {
         var net = LoggedIn("prefabs/ui/uimailview", "prefabs/ui/uitipsview", "prefabs/ui/uialertview", "spriteatlas/icon_items");
         var mail = new Pb.GS2CMailMsg.Types.MailInfo { ID = 105, Title = "欢迎", Content = "欢迎来到江湖。", Sliver = 100, State = 1 };
-        mail.AppendixList.Add(new Pb.GS2CMailMsg.Types.MailAppendix { ItemType = 100001, Count = 2, ItemCategory = 1 });
+        mail.AppendixList.Add(new Pb.GS2CMailMsg.Types.MailAppendix { ItemType = 100011, Count = 2, ItemCategory = 1 });
         Assert.True(net.GS2CMailMsgResponse(new Pb.GS2CMailMsg { InfoList = { mail } }.ToByteArray()));
         GameMainManager.instance.uiManager.OpenWindow(UISettings.UIViewID.UIMailView);
         EngineHost.Run(0.1f);
