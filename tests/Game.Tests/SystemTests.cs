@@ -82,4 +82,38 @@ public class SystemTests
             Assert.Contains(call, calls);
         Assert.DoesNotContain("OnReward(5, Mail_系统_又一封)", calls);
     }
+
+    [Fact]
+    public void AConfigGuideFiresOnItsScreenWaitsForTheTapIsSkippedAndKeptAndAScreenShowsItsIntroOnce()
+    {
+        var net = LoggedIn("prefabs/ui/uiroleview", "prefabs/ui/uiguideview", "prefabs/ui/uimailview", "prefabs/ui/uiintroductionview", "spriteatlas/icon_items", "spriteatlas/icon_heads");
+        net.GS2CHeroListMsg(new Pb.GS2CHeroListMsg { HeroList = { new Pb.HeroInfoMsg { ID = 101, TypeID = 1, Lev = 1, Sex = 1 } } }.ToByteArray());
+        LocalDatasManager.GuideState = new System.Collections.Generic.Dictionary<string, string>();
+        LocalDatasManager.IntroductionState = new System.Collections.Generic.Dictionary<string, string>();
+        var ui = GameMainManager.instance.uiManager;
+        pellanix.GuideManager.instance.Init();
+        ui.OpenWindow(UISettings.UIViewID.UIRoleView);
+        Assert.True(EngineHost.RunUntil(() => ui.WindowIsOpen(UISettings.UIViewID.UIGuideView)));
+        EngineHost.Run(0.1f);
+        Assert.Contains("dialogText \"这里可以查看你的属性。\"", EngineHost.Dump());
+
+        // The tap moves on to the next step (a tap on the 洗髓 tab); the skip ends the guide and keeps it ended.
+        Assert.Equal("", EngineHost.Command("call UIGuideViewCtr.OnClickUI"));
+        EngineHost.Run(0.1f);
+        Assert.Contains("dialogText \"点这里洗髓，提升资质。\"", EngineHost.Dump());
+        Assert.Equal("", EngineHost.Command("call UIGuideViewCtr.OnClickQuitBtn"));
+        EngineHost.Run(1f);
+        Assert.False(ui.WindowIsOpen(UISettings.UIViewID.UIGuideView));
+        Assert.Equal("3", LocalDatasManager.GuideState["2"]);
+
+        // A screen opened the first time shows its intro pages, the next time not.
+        ui.OpenWindow(UISettings.UIViewID.UIMailView);
+        Assert.True(EngineHost.RunUntil(() => ui.WindowIsOpen(UISettings.UIViewID.UIIntroductionView)));
+        ui.CloseWindow(UISettings.UIViewID.UIIntroductionView);
+        ui.CloseWindow(UISettings.UIViewID.UIMailView);
+        EngineHost.Run(1f);
+        ui.OpenWindow(UISettings.UIViewID.UIMailView);
+        EngineHost.Run(1f);
+        Assert.False(ui.WindowIsOpen(UISettings.UIViewID.UIIntroductionView));
+    }
 }
