@@ -174,7 +174,8 @@ public class UIZonesNpcViewCtr :UIBaseViewCtr {
 
     private void OnActionDialogHandle(DialogData dialog)
     {
-        GameMainManager.instance.dialogManager.ShowDialog(dialog);
+        cfg.ZonesNpcDefine npc = data as cfg.ZonesNpcDefine;
+        GameMainManager.instance.dialogManager.ShowDialog(dialog, () => GameMainManager.instance.GameModel.SetDialogState(npc.ID, dialog.id));
         OnClickClose();
     }
 

@@ -116,4 +116,54 @@ public class SystemTests
         EngineHost.Run(1f);
         Assert.False(ui.WindowIsOpen(UISettings.UIViewID.UIIntroductionView));
     }
+
+    [Fact]
+    public void AnNpcDialogShowsItsLinesAndChoicesAChoiceAcceptsItsBranchQuestAndTheEndIsSent()
+    {
+        var net = LoggedIn("prefabs/ui/uizonesnpcview", "prefabs/component/customsaydialog", "prefabs/component/customstage", "spriteatlas/icon_heads", "sprites/roles/hero_1");
+        Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources/Prefabs")); // the Flowchart prefab ships in the player's Resources
+        File.Copy(Path.Combine(AppContext.BaseDirectory, "assets/Resources/Prefabs/Flowchart"), Path.Combine(Application.dataPath, "Resources/Prefabs/Flowchart"), true);
+        net.GS2CHeroListMsg(new Pb.GS2CHeroListMsg { HeroList = { new Pb.HeroInfoMsg { ID = 101, TypeID = 1, Lev = 1, Sex = 1 } } }.ToByteArray());
+        // 1603 handed in, its dialog's choice not made: the dialog that login plays again.
+        net.GS2CQuestInfoMsgResponse(new Pb.GS2CQuestInfoMsg { FinishedQuestIDList = { 1601, 1603 } }.ToByteArray());
+        Assert.Equal(101, GameMainManager.instance.gameInfo.DialogInfo.GetUnSelectedDialog().id);
+        var sent = new System.Collections.Generic.List<string>();
+        Application.LogCallback onLog = (text, trace, type) => { if (text.Contains("send msg:")) sent.Add(text); };
+        Application.logMessageReceived += onLog;
+        try
+        {
+            GameMainManager.instance.uiManager.OpenWindow(UISettings.UIViewID.UIZonesNpcView, GameMainManager.instance.config.GetZonesNpcByID(1001));
+            EngineHost.Run(1f);
+            Assert.Equal("", EngineHost.Command("call UIZonesNpcViewCtr.OnCliclSelectBtn Dialog_101"));
+            EngineHost.Run(0.5f);
+            Assert.Contains("storyText \"客官，最近镇口不太平。\"", EngineHost.Dump());
+            EngineHost.Command("click customsaydialog(Clone)");
+            EngineHost.Run(0.1f);
+            Assert.Contains("storyText \"出了什么事？\"", EngineHost.Dump());
+            EngineHost.Command("click customsaydialog(Clone)");
+            EngineHost.Run(0.1f);
+            EngineHost.Command("click customsaydialog(Clone)");
+            EngineHost.Run(0.5f);
+            string screen = EngineHost.Dump();
+            Assert.Contains("Option0 [Button]\n    Text \"愿意相助\"", screen);
+            Assert.Contains("Text \"与我无关\"", screen);
+
+            // The choice accepts its branch quest (20103 -> 20104); the dialog's end is sent (20076 -> 20077) and the one-time dialog is gone.
+            Assert.Equal("", EngineHost.Command("click MenuDialog/Option0"));
+            EngineHost.Run(0.1f);
+            Assert.Contains(sent, x => x.Contains("C2GSAcceptQuestMsg_ID") && x.Contains("1602"));
+            net.GS2CAcceptQuestMsgResponse(new Pb.GS2CAcceptQuestMsg { Info = new Pb.QuestInfoMsg { QuestID = 1602 } }.ToByteArray());
+            Assert.Null(GameMainManager.instance.gameInfo.DialogInfo.GetUnSelectedDialog());
+            EngineHost.Run(0.5f);
+            Assert.Contains("storyText \"多谢少侠！山贼就在镇口。\"", EngineHost.Dump());
+            EngineHost.Command("click customsaydialog(Clone)");
+            EngineHost.Run(1f);
+            Assert.Contains(sent, x => x.Contains("C2GSNpcDialogFinishedMsg_ID") && x.Contains("\"NpcID\": 1001, \"DialogGroupMask\": \"1\""));
+        }
+        finally { Application.logMessageReceived -= onLog; }
+        net.GS2CNpcDialogFinishedRetMsgResponse(new Pb.GS2CNpcDialogFinishedRetMsg { NpcID = 1001, DialogGroupMask = 1 }.ToByteArray());
+        GameMainManager.instance.uiManager.OpenWindow(UISettings.UIViewID.UIZonesNpcView, GameMainManager.instance.config.GetZonesNpcByID(1001));
+        EngineHost.Run(1f);
+        Assert.DoesNotContain("Dialog_101", EngineHost.Dump());
+    }
 }
