@@ -525,7 +525,13 @@ namespace UnityEngine
                     if (type == typeof(Behaviour) && f.Name != "on") continue;
                     if (!ours && ((!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) || f.IsNotSerialized || !Serializable(f.FieldType))) continue;
                     var v = f.GetValue(from);
-                    if (v is Events.UnityEventBase) { f.SetValue(to, Activator.CreateInstance(v.GetType())); continue; } // a fresh event: runtime listeners are not copied
+                    if (v is Events.UnityEventBase ev) // a fresh event: runtime listeners are not copied, those wired in the editor are
+                    {
+                        var fresh = (Events.UnityEventBase)Activator.CreateInstance(v.GetType());
+                        foreach (var d in ev.persistent) fresh.persistent.Add(Delegate.CreateDelegate(d.GetType(), Remap(d.Target, map, null), d.Method));
+                        f.SetValue(to, fresh);
+                        continue;
+                    }
                     f.SetValue(to, Remap(v, map, f.FieldType));
                 }
             }

@@ -23,7 +23,10 @@ namespace UnityEngine
         ///   FIELD N                    an array/list field of the root gets N children;
         ///   FIELD TYPE [TYPE...]       the child made for FIELD carries those components (e.g. a pool template);
         ///   FIELD VALUE                a number/text/enum field of the root gets VALUE.
-        ///   FIELD/SUB ...              the same for a field of a [Serializable] class the root holds (made, never null).
+        ///   FIELD/SUB ...              the same for a field of a [Serializable] class the root holds (made, never null);
+        ///   PATH/FIELD .               a component field of the object at PATH is that object's own component;
+        ///   wire PATH TYPE.MEMBER X    what the editor wires: an event of the component TYPE at PATH calls the view's method X,
+        ///                              or a property of it is set to the object X (a path under the root).
         /// Every public or [SerializeField] field of an engine type (GameObject, Transform, Text, Button, Image,
         /// Toggle...) or a game component is filled with a child object named after the field, as a prefab would.
         /// Art (Sprite, Material, Font, AudioClip...) fields get blank placeholders. '#' starts a comment.
@@ -35,6 +38,7 @@ namespace UnityEngine
             var rt = (RectTransform)root.transform;
             rt.anchorMin = Vector2.zero; rt.anchorMax = Vector2.one; rt.sizeDelta = Vector2.zero;
             var extra = new Dictionary<string, string[]>();
+            var wires = new List<string[]>();
             foreach (var raw in text.Split('\n'))
             {
                 var line = raw.Split('#')[0].Trim();
@@ -48,9 +52,11 @@ namespace UnityEngine
                         if (Furnish(c.AddComponent(ResolveType(t))) is MonoBehaviour mb && mb.GetType().Assembly != engine) // its lines "PATH/FIELD ..." come before
                             Fill(mb, extra.Where(kv => kv.Key.StartsWith(parts[1] + "/")).ToDictionary(kv => kv.Key.Substring(parts[1].Length + 1), kv => kv.Value), 1);
                 }
+                else if (parts[0] == "wire") wires.Add(parts);
                 else extra[parts[0]] = parts.Skip(1).ToArray();
             }
             foreach (var c in root.components.OfType<MonoBehaviour>().ToArray()) Fill(c, extra, 0);
+            foreach (var w in wires) Wire(root, MakeChild(root.transform, w[1]), w[2], w[3]);
             return root;
         });
 
@@ -104,6 +110,7 @@ namespace UnityEngine
                     extra.TryGetValue(key, out var spec);
                     var ft = f.FieldType;
                     if (spec != null && spec.Length > 0 && !IsCollection(ft) && !typeof(Object).IsAssignableFrom(ft)) { f.SetValue(target, Parse(string.Join(" ", spec), ft)); continue; }
+                    if (spec != null && spec.Length == 1 && spec[0] == "." && typeof(Component).IsAssignableFrom(ft)) { f.SetValue(target, c.GetComponent(ft)); continue; }
                     if (IsCollection(ft))
                     {
                         var et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
@@ -127,6 +134,18 @@ namespace UnityEngine
                     var made = Make(c, key, ft, spec, depth);
                     if (made != null) f.SetValue(target, made);
                 }
+        }
+        static void Wire(GameObject root, GameObject at, string member, string value)
+        {
+            var comp = at.GetComponent(ResolveType(member.Substring(0, member.IndexOf('.'))));
+            var p = comp.GetType().GetProperty(member.Substring(member.IndexOf('.') + 1));
+            if (p.GetValue(comp) is Events.UnityEventBase e)
+            {
+                var view = root.GetComponents<MonoBehaviour>().First(m => m.GetType().Assembly != engine);
+                var m = view.GetType().GetMethod(value);
+                e.persistent.Add(m.CreateDelegate(System.Linq.Expressions.Expression.GetDelegateType(m.GetParameters().Select(x => x.ParameterType).Append(typeof(void)).ToArray()), view));
+            }
+            else p.SetValue(comp, MakeChild(root.transform, value).GetComponent(p.PropertyType));
         }
         static object FillNew(MonoBehaviour c, Dictionary<string, string[]> extra, int depth, Type t, string prefix) { var o = Activator.CreateInstance(t); Fill(c, extra, depth + 1, o, prefix); return o; }
         /// <summary>What an editor-made widget always has: a scroll view's Viewport/Content.</summary>

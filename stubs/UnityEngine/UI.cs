@@ -16,11 +16,13 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         protected readonly List<Delegate> listeners = new List<Delegate>();
+        /// <summary>Calls wired in the editor (a prefab text's "wire" line): run first, kept by Instantiate, bound to the copy of their target.</summary>
+        internal readonly List<Delegate> persistent = new List<Delegate>();
         public void RemoveAllListeners() => listeners.Clear();
         public int GetPersistentEventCount() => 0;
         protected void Call(params object[] args)
         {
-            foreach (var l in listeners.ToArray())
+            foreach (var l in persistent.Concat(listeners).ToArray())
                 try { l.DynamicInvoke(args); }
                 catch (System.Reflection.TargetInvocationException e) { Debug.LogException(e.InnerException); }
         }

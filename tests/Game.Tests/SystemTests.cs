@@ -166,4 +166,16 @@ public class SystemTests
         EngineHost.Run(1f);
         Assert.DoesNotContain("Dialog_101", EngineHost.Dump());
     }
+
+    [Fact]
+    public void ANoticeFromTheNoticeRequestShowsItsContent()
+    {
+        ((Lazy<System.Diagnostics.Process>)typeof(StartTests).GetField("Server", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Value.Refresh(); // the server stand-in the start tests run
+        LoggedIn("prefabs/ui/uinoticeview");
+        GameMainManager.instance.uiManager.OpenWindow(UISettings.UIViewID.UINoticeView);
+        Assert.True(TestGame.Until(() => EngineHost.FindPath("UINoticeView/pool/target0") != null));
+        string screen = EngineHost.Dump();
+        Assert.Contains("target0 [Toggle on] <UINoticeItem>\n        titleText \"开服公告\"", screen);
+        Assert.Contains("contentText \"测试服开放。\"", screen);
+    }
 }
