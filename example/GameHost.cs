@@ -11,7 +11,9 @@ public static class GameHost
         Application.dataPath = assets;
         EngineHost.Scenes["UpdateAssets"] = () =>
         {
-            new GameObject("GameStarter").AddComponent<GameStarter>();
+            var starter = new GameObject("GameStarter");
+            starter.AddComponent(EngineHost.ResolveType("DebugTools")); // the log console (a tap at the bottom-left corner) and the log file
+            starter.AddComponent<GameStarter>();
             Hold("UIGameUpdateView", "root UIGameUpdateViewCtr");
         };
         EngineHost.Scenes["Loading"] = () => Hold("UILoadingView", "root UILoadingViewCtr");

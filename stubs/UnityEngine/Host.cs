@@ -45,6 +45,14 @@ namespace UnityEngine
                 if (!c.done && !c.endOfFrame && c.lastFrame < frame && c.Ready()) Step(c);
             foreach (var b in behaviours.ToArray())
                 if (b.started && b.isActiveAndEnabled) Send(b, "LateUpdate");
+            foreach (var b in behaviours.ToArray())
+                if (b.started && b.isActiveAndEnabled && FindMethod(b.GetType(), "OnGUI") != null)
+                {
+                    GUILayout.drawn = new List<string>();
+                    Send(b, "OnGUI");
+                    gui[b] = GUILayout.drawn;
+                    GUILayout.drawn = null;
+                }
             foreach (var c in coroutines.ToArray())
                 if (!c.done && c.endOfFrame && c.lastFrame < frame) { c.endOfFrame = false; Step(c); }
             coroutines.RemoveAll(c => c.done);
@@ -80,7 +88,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (var g in Roots) DestroyNow(g);
-            coroutines.Clear(); invokes.Clear(); ops.Clear(); destroyQueue.Clear(); behaviours.Clear();
+            coroutines.Clear(); invokes.Clear(); ops.Clear(); destroyQueue.Clear(); behaviours.Clear(); gui.Clear();
             Debug.unityLogger.logEnabled = true;
         }
         /// <summary>The live root objects of the loaded scenes, in creation order.</summary>
@@ -91,6 +99,8 @@ namespace UnityEngine
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<AsyncOperation> ops = new List<AsyncOperation>();
+        /// <summary>What each behaviour's OnGUI drew in the last frame.</summary>
+        internal static readonly Dictionary<MonoBehaviour, List<string>> gui = new Dictionary<MonoBehaviour, List<string>>();
         internal static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
         internal class Invocation { public MonoBehaviour owner; public string method; public float at, rate; }
         internal static readonly List<Invocation> invokes = new List<Invocation>();

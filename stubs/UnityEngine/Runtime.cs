@@ -496,7 +496,9 @@ namespace UnityEngine
         public static Touch GetTouch(int index) => throw new ArgumentOutOfRangeException(nameof(index), "Index out of bounds.");
         public static Vector3 mousePosition { get; set; }
         public static bool GetMouseButton(int b) => false;
-        public static bool GetMouseButtonDown(int b) => false;
+        /// <summary>The frame a typed tap ("tap X Y") holds the left button down in, at mousePosition.</summary>
+        internal static int tapFrame = -1;
+        public static bool GetMouseButtonDown(int b) => b == 0 && Time.frameCount == tapFrame;
         public static bool GetMouseButtonUp(int b) => false;
         public static bool GetKey(KeyCode k) => false;
         public static bool GetKeyDown(KeyCode k) => false;
@@ -566,9 +568,18 @@ namespace UnityEngine
         public static void BeginHorizontal(params GUILayoutOption[] o) { }
         public static void EndHorizontal() { }
         public static string TextArea(string text, params GUILayoutOption[] o) => text;
-        public static string TextArea(string text, GUIStyle style, params GUILayoutOption[] o) => text;
+        public static string TextArea(string text, GUIStyle style, params GUILayoutOption[] o) { drawn?.Add("TextArea \"" + text.Replace("\n", "\\n") + "\""); return text; }
         public static void Label(string text, params GUILayoutOption[] o) { }
-        public static bool Button(string text, params GUILayoutOption[] o) => false;
+        /// <summary>What an OnGUI pass draws (the screen dump shows it); the button typed as "gui LABEL" is pressed in the next pass.</summary>
+        internal static System.Collections.Generic.List<string> drawn;
+        internal static string pressed;
+        public static bool Button(string text, params GUILayoutOption[] o)
+        {
+            drawn?.Add("[GUI Button " + text + "]");
+            if (text != pressed) return false;
+            pressed = null;
+            return true;
+        }
         public static GUILayoutOption ExpandHeight(bool expand) => new GUILayoutOption();
         public static GUILayoutOption ExpandWidth(bool expand) => new GUILayoutOption();
         public static GUILayoutOption MaxWidth(float w) => new GUILayoutOption();

@@ -234,6 +234,9 @@ namespace UnityEngine
                 }
             }
             sb.Append('\n');
+            foreach (var c in g.components)
+                if (c is MonoBehaviour mb && mb.isActiveAndEnabled && gui.TryGetValue(mb, out var drawn))
+                    foreach (var l in drawn) sb.Append(' ', depth * 2 + 2).Append(l).Append('\n');
             foreach (var ch in g.transform.children) if (ch.go.activeSelf) DumpTree(ch.go, depth + 1, sb);
         }
         static IEnumerable<MethodInfo> Handlers(Type t) => t.GetMethods(BindingFlags.Instance | BindingFlags.Public)
@@ -254,7 +257,7 @@ namespace UnityEngine
         // ---------------- commands ----------------
         /// <summary>
         /// Runs one typed command and returns what it prints: dump | click PATH | toggle PATH | press PATH | type PATH TEXT |
-        /// call VIEW.METHOD [ARGS] | wait SECONDS | quit.
+        /// call VIEW.METHOD [ARGS] | wait SECONDS | tap X Y (the mouse at a screen point) | gui LABEL (an OnGUI button) | quit.
         /// </summary>
         public static string Command(string line)
         {
@@ -265,6 +268,8 @@ namespace UnityEngine
             {
                 case "dump": return Dump();
                 case "wait": Run(float.Parse(arg, CultureInfo.InvariantCulture)); return "";
+                case "tap": Input.mousePosition = new Vector3(float.Parse(arg, CultureInfo.InvariantCulture), float.Parse(rest, CultureInfo.InvariantCulture)); Input.tapFrame = Time.frameCount + 1; return "";
+                case "gui": GUILayout.pressed = (arg + " " + rest).Trim(); return "";
                 case "quit": Application.Quit(); return "";
                 case "click":
                 case "toggle":

@@ -178,4 +178,26 @@ public class SystemTests
         Assert.Contains("target0 [Toggle on] <UINoticeItem>\n        titleText \"开服公告\"", screen);
         Assert.Contains("contentText \"测试服开放。\"", screen);
     }
+
+    [Fact]
+    public void TheDebugConsoleOpensOnACornerTapAndTheLogGoesToTheLogFile()
+    {
+        EngineHost.Reset();
+        var tools = new GameObject("GameStarter").AddComponent<pellanix.debug.DebugTools>();
+        Debug.LogError("背包数据缺失");
+        Debug.LogWarning("a warning is left out");
+        EngineHost.Frame();
+        Assert.DoesNotContain("[GUI Button Back]", EngineHost.Dump());
+        EngineHost.Command("tap 20 30");
+        EngineHost.Frame();
+        string screen = EngineHost.Dump();
+        Assert.Contains("[GUI Button Back]", screen);
+        Assert.Contains("Error 背包数据缺失", screen);
+        Assert.DoesNotContain("a warning", screen);
+        EngineHost.Command("gui Back");
+        EngineHost.Run(0.1f);
+        Assert.DoesNotContain("[GUI Button Back]", EngineHost.Dump());
+        UnityEngine.Object.DestroyImmediate(tools.gameObject);
+        Assert.Contains("Error 背包数据缺失", File.ReadAllText(FilePathTools.tmpPath + "/log.txt"));
+    }
 }
