@@ -173,6 +173,13 @@ public class LoginManager : Singleton<LoginManager>
     {
         ConnectAccountServer();
         LoginAccountServer(account, password);
+        // The game server takes the key of this new login: go on when the account server answers.
+        NetReceiveMgr.getInstance().addHandle(MsgDef.AS2CLoginRetMsg_ID, OnReLoginAccountHandle);
+    }
+
+    void OnReLoginAccountHandle(MsgDef md, object data)
+    {
+        NetReceiveMgr.getInstance().removeHandle(md, OnReLoginAccountHandle);
         ConnectGameServer(gameServer);
         LoginGameServer();
     }

@@ -105,6 +105,12 @@ namespace GameServer
             RegisterMore();
         }
 
+        /// <summary>A closed connection leaves the players online (a later login of its account kicks out no one).</summary>
+        public override void Closed()
+        {
+            if (account != null && world.Online.TryGetValue(account, out var s) && s == this) world.Online.Remove(account);
+        }
+
         void Login(C2GSLoginMsg m)
         {
             if (!world.LoginKeys.TryGetValue(m.LoginKey, out account))

@@ -17,6 +17,9 @@ public class SystemTests
         return net;
     }
 
+    // The server stand-in the start tests run (started on first use).
+    static void StartTestsServer() => ((Lazy<System.Diagnostics.Process>)typeof(StartTests).GetField("Server", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Value.Refresh();
+
     [Fact]
     public void MailIsReadItsAttachmentsTakenAndItIsDeleted()
     {
@@ -170,7 +173,7 @@ public class SystemTests
     [Fact]
     public void ANoticeFromTheNoticeRequestShowsItsContent()
     {
-        ((Lazy<System.Diagnostics.Process>)typeof(StartTests).GetField("Server", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Value.Refresh(); // the server stand-in the start tests run
+        StartTestsServer();
         LoggedIn("prefabs/ui/uinoticeview");
         GameMainManager.instance.uiManager.OpenWindow(UISettings.UIViewID.UINoticeView);
         Assert.True(TestGame.Until(() => EngineHost.FindPath("UINoticeView/pool/target0") != null));
@@ -199,5 +202,39 @@ public class SystemTests
         Assert.DoesNotContain("[GUI Button Back]", EngineHost.Dump());
         UnityEngine.Object.DestroyImmediate(tools.gameObject);
         Assert.Contains("Error 背包数据缺失", File.ReadAllText(FilePathTools.tmpPath + "/log.txt"));
+    }
+
+    [Fact]
+    public void TheRetryAfterADroppedConnectionLogsInAgainWithTheNewKey()
+    {
+        StartTestsServer();
+        LoggedIn().registerMsg(); // on this run's network manager, as GameStarter does
+        var login = GameMainManager.instance.LoginManager;
+        GameSetting.serverPath = "http://127.0.0.1:" + TestGame.HttpPort + "/serverlist"; // as the version check sets it
+        login.Init();
+        var serverInfo = typeof(LoginManager).GetField("serverInfo", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        Assert.True(TestGame.Until(() => serverInfo.GetValue(login) != null));
+        var keys = new System.Collections.Generic.List<string>();
+        int loggedIn = 0;
+        Application.LogCallback onLog = (text, trace, type) =>
+        {
+            if (text.Contains("send msg:C2GSLoginMsg_ID")) keys.Add(text.Substring(text.IndexOf("data:")));
+            if (text.Contains("receive msg:GS2CLoginRetMsg_ID") && !text.Contains("ErrorCode")) loggedIn++;
+        };
+        Application.logMessageReceived += onLog;
+        try
+        {
+            login.ConnectAccountServer();
+            login.LoginAccountServer("test", "test");
+            Assert.True(TestGame.Until(() => LocalDatasManager.Account.account == "test" && LocalDatasManager.Account.password == "test"));
+            login.ConnectGameServer(login.GetServerInfo().gameList[0]);
+            login.LoginGameServer();
+            Assert.True(TestGame.Until(() => loggedIn == 1));
+            TalnoTor.net.NetworkManager.GetInstance().CloseSocket(); // the connection drops; the alert's 重试 calls:
+            login.ReConnectGameServer();
+            Assert.True(TestGame.Until(() => loggedIn == 2), string.Join("\n", keys));
+            Assert.NotEqual(keys[0], keys[1]);
+        }
+        finally { Application.logMessageReceived -= onLog; TalnoTor.net.NetworkManager.GetInstance().CloseSocket(); }
     }
 }
