@@ -212,8 +212,13 @@ namespace GameServer
             {
                 var r = Protocol.Echo<GS2CUpGestPhaseRetMsg>(m);
                 var h = s.player.Hero(m.HeroID);
+                var p = h == null ? null : s.GestPhase(h, m.GestType);
+                var row = p == null ? null : Config.Rows("GestPhase").FirstOrDefault(x => Config.Int(x, "GestType") == m.GestType && Config.Int(x, "BreakCount") == p.BreakCount + 1);
                 if (h == null) r.ErrorCode = HeroNotExist;
-                else r.BreakCount = ++s.GestPhase(h, m.GestType).BreakCount;
+                else if (row == null || p.Lev / 10 <= p.BreakCount) r.ErrorCode = 509;
+                else if ((r.ErrorCode = s.TakeItemType(Config.Int(row, "NeedItemTypeID"), Config.Int(row, "NeedItemCount"))) == 0
+                    && (r.ErrorCode = s.TakeItemType(Config.Int(row, "NeedItemTypeID2"), Config.Int(row, "NeedItemCount2"))) == 0)
+                    r.BreakCount = ++p.BreakCount;
                 s.Send(r);
             });
             On<C2GSExerciseUpLevMsg>((s, m) => s.WithPet(m.HeroID, m.ExerciseID, Protocol.Echo<GS2CExerciseUpLevRetMsg>(m), (p, r) => r.Lev = ++p.Lev));

@@ -15,7 +15,7 @@ public class RoleTests
         var net = TestGame.LoggedIn(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester" },
             views.Select(name => "prefabs/ui/" + name.ToLower()).Append("spriteatlas/icon_items").ToArray());
         GameMainManager.instance.Init(new GameObject("mono").AddComponent<Tips>()); // its tip listener, as GameStarter does
-        net.GS2CHeroListMsg(new Pb.GS2CHeroListMsg { HeroList = { new Pb.HeroInfoMsg { ID = 101, TypeID = 1, Lev = 1, Sex = 1, LiDao = 10, GestPhaseList = { new Pb.GestPhaseMsg { ID = 108, GestType = 1, Lev = 1 } } } } }.ToByteArray());
+        net.GS2CHeroListMsg(new Pb.GS2CHeroListMsg { HeroList = { new Pb.HeroInfoMsg { ID = 101, TypeID = 1, Lev = 1, Sex = 1, LiDao = 10, GestPhaseList = { new Pb.GestPhaseMsg { ID = 108, GestType = 1, Lev = 1 }, new Pb.GestPhaseMsg { ID = 109, GestType = 2, Lev = 10 } } } } }.ToByteArray());
         net.GS2CItemPackageMsg(new Pb.GS2CItemPackageMsg { ItemList = { new Pb.ItemInfoMsg { ID = 106, TypeID = 130001, Count = 1 } } }.ToByteArray());
         return net;
     }
@@ -91,5 +91,27 @@ public class RoleTests
         string screen = EngineHost.Dump();
         Assert.Contains("力道:  </color><color=#875032ff>28<", screen);
         Assert.Contains("xisuiCountLabel \"洗髓次数: 1/1\"", screen);
+    }
+
+    [Fact]
+    public void RealmBreaksAtLevelTenAndWithoutThePillShowsATip()
+    {
+        var net = LoggedIn("UIRoleView", "UIGestPhaseBreakView", "UITipsView");
+        var ui = GameMainManager.instance.uiManager;
+        ui.OpenWindow(UISettings.UIViewID.UIRoleView);
+        Assert.True(EngineHost.RunUntil(() => ui.WindowIsOpen(UISettings.UIViewID.UIRoleView)));
+        Assert.Equal("", EngineHost.Command("call UIRoleViewCtr.OnClickAddJingJie 2")); // 剑法 at level 10: its break
+        Assert.True(EngineHost.RunUntil(() => ui.WindowIsOpen(UISettings.UIViewID.UIGestPhaseBreakWindow)));
+        EngineHost.Run(1f);
+        Assert.Contains("titleNextLabel \"登堂入室\"", EngineHost.Dump());
+
+        Assert.Equal("", EngineHost.Command("call UIGestPhaseBreakViewCtr.OnClickBreakUpBtn")); // no 破境丹
+        Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"境界突破所需物品不足\"")));
+
+        // The server's answer to 20050: 剑法 broken once (20051).
+        net.GS2CUpGestPhaseRetMsg(new Pb.GS2CUpGestPhaseRetMsg { GestType = 2, BreakCount = 1 }.ToByteArray());
+        EngineHost.Run(0.1f);
+        Assert.False(ui.WindowIsOpen(UISettings.UIViewID.UIGestPhaseBreakWindow));
+        Assert.Contains("titleLabel \"登堂入室\"", EngineHost.Dump());
     }
 }
