@@ -178,8 +178,8 @@ namespace GameServer
                 }
                 s.Send(r);
             });
-            On<C2GSGestLvUpMsg>((s, m) => s.WithGest(m.HeroID, m.GestID, Protocol.Echo<GS2CGestLvUpRetMsg>(m), (g, r) => r.GestLv = ++g.GestLv));
-            On<C2GSGestLayerUpMsg>((s, m) => s.WithGest(m.HeroID, m.GestID, Protocol.Echo<GS2CGestLayerUpRetMsg>(m), (g, r) => r.GestLayer = ++g.GestLayer));
+            On<C2GSGestLvUpMsg>((s, m) => s.WithGest(m.HeroID, m.GestID, Protocol.Echo<GS2CGestLvUpRetMsg>(m), (g, r) => { r.ErrorCode = s.GestLvUp(s.player.Hero(m.HeroID), g); r.GestLv = g.GestLv; }));
+            On<C2GSGestLayerUpMsg>((s, m) => s.WithGest(m.HeroID, m.GestID, Protocol.Echo<GS2CGestLayerUpRetMsg>(m), (g, r) => { r.ErrorCode = s.GestLayerUp(g); r.GestLayer = g.GestLayer; }));
             On<C2GSGestReplaceMsg>((s, m) => s.WithGest(m.HeroID, m.GestID, Protocol.Echo<GS2CGestReplaceRetMsg>(m), (g, r) =>
             {
                 var old = s.player.Hero(m.HeroID).GestList.FirstOrDefault(x => x.Pos == m.Pos && x.ID != g.ID);

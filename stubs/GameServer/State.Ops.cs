@@ -132,6 +132,7 @@ namespace GameServer
             foreach (var (type, count) in Config.Pairs(Config.Str(r, "Items"))) AddItem(type, count * times, source);
             foreach (var (type, count) in Config.Pairs(Config.Str(r, "Equips")))
                 for (int n = 0; n < count * times; n++) AddEquip(type);
+            GiveSkills(r, hero);
         }
     }
 }

@@ -234,7 +234,7 @@ namespace UnityEngine
 
         // ---------------- commands ----------------
         /// <summary>
-        /// Runs one typed command and returns what it prints: dump | click PATH | toggle PATH | press PATH | type PATH TEXT |
+        /// Runs one typed command and returns what it prints: dump | click PATH | toggle PATH | press PATH | drag PATH PATH | type PATH TEXT |
         /// call VIEW.METHOD [ARGS] | wait SECONDS | quit.
         /// </summary>
         public static string Command(string line)
@@ -258,6 +258,17 @@ namespace UnityEngine
                     bool hit = parts[0] == "press" ? ExecuteEvents.Execute(g, data, ExecuteEvents.pointerDownHandler)
                         : ExecuteEvents.Execute(g, data, ExecuteEvents.pointerClickHandler);
                     return hit ? "" : "nothing to click on " + arg;
+                }
+                case "drag":
+                {
+                    // drag FROM TO: the pointer picks FROM up, lets go over TO.
+                    GameObject from = FindPath(arg), to = FindPath(rest);
+                    if (from == null || to == null) return "no active object " + (from == null ? arg : rest);
+                    var data = new PointerEventData(EventSystem.current) { position = Vector2.zero, pointerDrag = from };
+                    ExecuteEvents.Execute(from, data, ExecuteEvents.beginDragHandler);
+                    ExecuteEvents.Execute(to, data, ExecuteEvents.dropHandler);
+                    ExecuteEvents.Execute(from, data, ExecuteEvents.endDragHandler);
+                    return "";
                 }
                 case "type":
                 {

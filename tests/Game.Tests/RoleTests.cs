@@ -13,7 +13,7 @@ public class RoleTests
     static NetReceiveMgr LoggedIn(params string[] views)
     {
         var net = TestGame.LoggedIn(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester" },
-            views.Select(name => "prefabs/ui/" + name.ToLower()).Append("spriteatlas/icon_items").ToArray());
+            views.Select(name => "prefabs/ui/" + name.ToLower()).Append("spriteatlas/icon_items").Append("spriteatlas/icon_skills").ToArray());
         GameMainManager.instance.Init(new GameObject("mono").AddComponent<Tips>()); // its tip listener, as GameStarter does
         net.GS2CHeroListMsg(new Pb.GS2CHeroListMsg { HeroList = { new Pb.HeroInfoMsg { ID = 101, TypeID = 1, Lev = 1, Sex = 1, LiDao = 10, GestPhaseList = { new Pb.GestPhaseMsg { ID = 108, GestType = 1, Lev = 1 }, new Pb.GestPhaseMsg { ID = 109, GestType = 2, Lev = 10 } } } } }.ToByteArray());
         net.GS2CItemPackageMsg(new Pb.GS2CItemPackageMsg { ItemList = { new Pb.ItemInfoMsg { ID = 106, TypeID = 130001, Count = 1 } } }.ToByteArray());
@@ -113,5 +113,38 @@ public class RoleTests
         EngineHost.Run(0.1f);
         Assert.False(ui.WindowIsOpen(UISettings.UIViewID.UIGestPhaseBreakWindow));
         Assert.Contains("titleLabel \"登堂入室\"", EngineHost.Dump());
+    }
+
+    [Fact]
+    public void MartialArtLearntFromAManualGoesToASlotAndLevelsPastTheHeroShowATip()
+    {
+        var net = LoggedIn("UIGestView", "UIGestLvUpView", "UITipsView");
+        net.GS2CAddItemMsg(new Pb.GS2CAddItemMsg { Info = { new Pb.ItemInfoMsg { ID = 115, TypeID = 140001, Count = 1 } } }.ToByteArray());
+        var ui = GameMainManager.instance.uiManager;
+        ui.OpenWindow(UISettings.UIViewID.UIGestView);
+        Assert.True(EngineHost.RunUntil(() => ui.WindowIsOpen(UISettings.UIViewID.UIGestView)));
+        EngineHost.Run(0.1f);
+        Assert.Contains("nameLabel \"狂风刀法\"", EngineHost.Dump()); // to learn from its manual
+        Assert.Equal("", EngineHost.Command("call UIGestViewCtr.OnChangeJianFaToggle true"));
+        Assert.DoesNotContain("狂风刀法", EngineHost.Dump());
+        Assert.Equal("", EngineHost.Command("call UIGestViewCtr.OnChangeDaoFaToggle true"));
+
+        // The server's answers: the manual read (20060 -> 20083, the gest learnt), the gest put in slot 2 (20045 -> 20046).
+        net.GS2CUpdateHeroSkillMsgResponse(new Pb.GS2CUpdateHeroSkillMsg { HeroID = 101, Gest = new Pb.GestInfo { ID = 201, TypeID = 20001, GestLv = 1, HeroID = 101 } }.ToByteArray());
+        net.GS2CGestReplaceRetMsgResponse(new Pb.GS2CGestReplaceRetMsg { HeroID = 101, GestID = 201, Pos = 2 }.ToByteArray());
+        EngineHost.Run(0.1f);
+        string screen = EngineHost.Dump();
+        Assert.Contains("slots\n      1\n        Gest_10000", screen);
+        Assert.Contains("2\n        Gest_20001 <UIGestCell>\n          levelLabel \"1/1\"", screen);
+
+        Assert.Equal("", EngineHost.Command("click UIGestView/slots/2/Gest_20001"));
+        Assert.True(EngineHost.RunUntil(() => ui.WindowIsOpen(UISettings.UIViewID.UIGestLvUpView)));
+        EngineHost.Run(0.1f);
+        Assert.Equal("", EngineHost.Command("call UIGestLvUpViewCtr.OnClickLvUpBtn")); // the hero is level 1
+        Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"武功已达上限\"")));
+        net.GS2CUpdateHeroInfoMsgResponse(new Pb.GS2CUpdateHeroInfoMsg { HeroID = 101, Lev = 2, LiDao = 10 }.ToByteArray());
+        net.GS2CGestLvUpRetMsgResponse(new Pb.GS2CGestLvUpRetMsg { HeroID = 101, GestID = 201, GestLv = 2 }.ToByteArray()); // 20041 -> 20042
+        EngineHost.Run(0.1f);
+        Assert.Contains("curSkillDescLabel \"<color=#372823><当前等级>\\n</color><color=#591e00>造成105%外功伤害</color>\"", EngineHost.Dump());
     }
 }
