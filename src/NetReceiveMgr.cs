@@ -161,6 +161,7 @@ public class NetReceiveMgr
         MonoSingleton<NetworkManager>.GetInstance().AddNetListener(20145, GS2CAcquireExploreProgRewardRetMsgResponse);
 
         MonoSingleton<NetworkManager>.GetInstance().AddNetListener(20154, GS2CTalentPointMsgResponse);
+        MonoSingleton<NetworkManager>.GetInstance().AddNetListener(20148, GS2CActiveTalentPointRetMsgResponse);
         MonoSingleton<NetworkManager>.GetInstance().AddNetListener(20150, GS2CUplevTalentPointRetMsgResponse);
         MonoSingleton<NetworkManager>.GetInstance().AddNetListener(20152, GS2CForgetTalentPointRetMsgResponse);
 
@@ -1279,6 +1280,18 @@ public class NetReceiveMgr
         GameMainManager.instance.userData.defaultHero.UpdateData();
 
         _runHandle(MsgDef.GS2CTalentPointMsg_ID, message);
+        return true;
+    }
+
+    public bool GS2CActiveTalentPointRetMsgResponse(byte[] data)
+    {
+        var message = Pb.GS2CActiveTalentPointRetMsg.Parser.ParseFrom(data);
+        if (message.ErrorCode != 0)
+        {
+            SendErrorMsg(message.ErrorCode);
+        }
+
+        _runHandle(MsgDef.GS2CActiveTalentPointRetMsg_ID, message);
         return true;
     }
 

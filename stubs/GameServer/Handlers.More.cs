@@ -16,7 +16,7 @@ namespace GameServer
                 var r = Protocol.Echo<GS2CActiveTalentPointRetMsg>(m);
                 var points = s.player.Get<GS2CTalentPointMsg>().PointList;
                 if (points.Any(x => x.PointID == m.PointID)) r.ErrorCode = 509;
-                else
+                else if ((r.ErrorCode = s.PayTalentPoint(m.PointID)) == 0)
                 {
                     var p = new TalentPointMsg { PointID = m.PointID, Lev = 1 };
                     points.Add(p);
@@ -27,16 +27,25 @@ namespace GameServer
             On<C2GSUplevTalentPointMsg>((s, m) =>
             {
                 var r = Protocol.Echo<GS2CUplevTalentPointRetMsg>(m);
-                var p = s.player.Get<GS2CTalentPointMsg>().PointList.FirstOrDefault(x => x.PointID == m.PointID);
+                var p = s.TalentPointBelow(m.PointID); // the request names the next level's row
                 if (p == null) r.ErrorCode = NotExist;
-                else { p.Lev++; s.Send(new GS2CTalentPointMsg { PointList = { p } }); }
+                else if ((r.ErrorCode = s.PayTalentPoint(m.PointID)) == 0) { p.PointID = m.PointID; p.Lev++; s.Send(new GS2CTalentPointMsg { PointList = { p } }); }
                 s.Send(r);
             });
             On<C2GSForgetTalentPointMsg>((s, m) =>
             {
+                var r = Protocol.Echo<GS2CForgetTalentPointRetMsg>(m);
                 var points = s.player.Get<GS2CTalentPointMsg>().PointList;
-                foreach (var p in points.Where(x => Config.Int(Config.Row("TalentPoint", x.PointID), "TalentID") == m.TalentID).ToList()) points.Remove(p);
-                s.Send(Protocol.Echo<GS2CForgetTalentPointRetMsg>(m));
+                var tree = points.Where(x => Config.Int(Config.Row("TalentPoint", x.PointID), "TalentID") == m.TalentID).ToList();
+                var cost = tree.Select(x => Config.Row("TalentPoint", x.PointID)).GroupBy(x => Config.Int(x, "ResetItem")).Where(g => g.Key != 0).ToDictionary(g => g.Key, g => g.Sum(x => Config.Int(x, "ResetItemCount")));
+                if (tree.Count == 0) r.ErrorCode = NotExist;
+                else if (cost.Any(c => s.player.Items.Where(x => x.TypeID == c.Key).Sum(x => x.Count) < c.Value)) r.ErrorCode = ItemNotEnough;
+                else
+                {
+                    foreach (var c in cost) s.TakeItemType(c.Key, c.Value);
+                    foreach (var p in tree) points.Remove(p);
+                }
+                s.Send(r);
             });
 
             // ------------------------------------------------------------ tower

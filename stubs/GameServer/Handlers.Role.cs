@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the character's steps (a manual learnt, martial arts and inner arts costs); see
+// Stand-in for the game's servers: the character's steps (a manual learnt, martial arts costs, talent points); see
 // GameSession and Handlers.cs.
 using System.Linq;
 using System.Text.Json.Nodes;
@@ -47,6 +47,26 @@ namespace GameServer
             TakeItemType(manual, Config.Int(row, "CostMiJi"));
             g.GestLayer++;
             return 0;
+        }
+    
+        /// <summary>A talent point's level row (TalentPoint): the hero's level, then its silver and items are taken.</summary>
+        int PayTalentPoint(int rowId)
+        {
+            var row = Config.Row("TalentPoint", rowId);
+            if (row == null) return ConfigError;
+            if ((player.Heroes.FirstOrDefault()?.Lev ?? 0) < Config.Int(row, "PlayerLvLimit")) return 509;
+            if (player.Items.Where(x => x.TypeID == Config.Int(row, "LvUpItem")).Sum(x => x.Count) < Config.Int(row, "LvUpItemCount")) return ItemNotEnough;
+            int error = Spend(Config.Int(row, "LvUpSilver"), 0);
+            if (error == 0) TakeItemType(Config.Int(row, "LvUpItem"), Config.Int(row, "LvUpItemCount"));
+            return error;
+        }
+
+        /// <summary>The player's lit point one level below the given level row of it.</summary>
+        TalentPointMsg TalentPointBelow(int rowId)
+        {
+            var row = Config.Row("TalentPoint", rowId);
+            return player.Get<GS2CTalentPointMsg>().PointList.FirstOrDefault(x => Config.Row("TalentPoint", x.PointID) is JsonNode had
+                && Config.Int(had, "PointID") == Config.Int(row, "PointID") && Config.Int(had, "Lv") + 1 == Config.Int(row, "Lv"));
         }
     }
 }

@@ -24,6 +24,7 @@ namespace UnityEngine
         ///   FIELD TYPE [TYPE...]       the child made for FIELD carries those components (e.g. a pool template);
         ///   FIELD VALUE                a number/text/enum field of the root gets VALUE.
         ///   FIELD/SUB ...              the same for a field of a [Serializable] class the root holds (made, never null).
+        ///   PATH/PROPERTY -> TARGET    an engine component's reference at PATH set to TARGET's (e.g. a Toggle's group).
         /// Every public or [SerializeField] field of an engine type (GameObject, Transform, Text, Button, Image,
         /// Toggle...) or a game component is filled with a child object named after the field, as a prefab would.
         /// Art (Sprite, Material, Font, AudioClip...) fields get blank placeholders. '#' starts a comment.
@@ -51,6 +52,15 @@ namespace UnityEngine
                 else extra[parts[0]] = parts.Skip(1).ToArray();
             }
             foreach (var c in root.components.OfType<MonoBehaviour>().ToArray()) Fill(c, extra, 0);
+            // A reference wired in the editor on an engine component: "PATH/PROPERTY -> TARGET" (e.g. a Toggle's group).
+            foreach (var kv in extra.Where(kv => kv.Value.Length == 2 && kv.Value[0] == "->"))
+            {
+                int cut = kv.Key.LastIndexOf('/');
+                var target = root.transform.Find(kv.Value[1]).go;
+                foreach (var comp in root.transform.Find(kv.Key.Substring(0, cut)).go.components)
+                    if (comp.GetType().GetProperty(kv.Key.Substring(cut + 1)) is PropertyInfo p && typeof(Component).IsAssignableFrom(p.PropertyType))
+                        p.SetValue(comp, target.GetComponent(p.PropertyType));
+            }
             return root;
         });
 

@@ -147,4 +147,33 @@ public class RoleTests
         EngineHost.Run(0.1f);
         Assert.Contains("curSkillDescLabel \"<color=#372823><当前等级>\\n</color><color=#591e00>造成105%外功伤害</color>\"", EngineHost.Dump());
     }
+
+    [Fact]
+    public void TalentPointLitLevelledAndResetBelowLevelFiftyTheScreenShowsATip()
+    {
+        var net = LoggedIn("UITalentView", "UITipsView");
+        var ui = GameMainManager.instance.uiManager;
+        ui.OpenWindow(UISettings.UIViewID.UITalentView);
+        Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"经脉50级开放\"")));
+
+        net.GS2CUpdateHeroInfoMsgResponse(new Pb.GS2CUpdateHeroInfoMsg { HeroID = 101, Lev = 50, LiDao = 10 }.ToByteArray());
+        ui.OpenWindow(UISettings.UIViewID.UITalentView);
+        Assert.True(EngineHost.RunUntil(() => ui.WindowIsOpen(UISettings.UIViewID.UITalentView)));
+        EngineHost.Run(0.1f);
+        Assert.Equal("", EngineHost.Command("call UITalentViewCtr.OnTalentToggleChangeValue true")); // 任脉, its toggle on
+        Assert.Contains("nameText \"承浆\"", EngineHost.Dump());
+
+        // The server's answers: 承浆 lit (20147 -> 20148, push 20154), then raised (20149 -> 20150, push 20154), then the tree reset (20151 -> 20152).
+        net.GS2CActiveTalentPointRetMsgResponse(new Pb.GS2CActiveTalentPointRetMsg { PointID = 1101 }.ToByteArray());
+        net.GS2CTalentPointMsgResponse(new Pb.GS2CTalentPointMsg { PointList = { new Pb.TalentPointMsg { PointID = 1101, Lev = 1 } } }.ToByteArray());
+        EngineHost.Run(0.1f);
+        Assert.Contains("lvText \"1/2\"", EngineHost.Dump());
+        net.GS2CTalentPointMsgResponse(new Pb.GS2CTalentPointMsg { PointList = { new Pb.TalentPointMsg { PointID = 1102, Lev = 2 } } }.ToByteArray());
+        net.GS2CUplevTalentPointRetMsgResponse(new Pb.GS2CUplevTalentPointRetMsg { PointID = 1102 }.ToByteArray());
+        EngineHost.Run(0.1f);
+        Assert.Contains("lvText \"2/2\"", EngineHost.Dump());
+        net.GS2CForgetTalentPointRetMsgResponse(new Pb.GS2CForgetTalentPointRetMsg { TalentID = 1 }.ToByteArray());
+        EngineHost.Run(0.1f);
+        Assert.Contains("lvText \"0/2\"", EngineHost.Dump());
+    }
 }
