@@ -94,24 +94,31 @@ namespace GameServer
             {
                 var r = Protocol.Echo<GS2CEquipUpStageRetMsg>(m);
                 var e = s.FindEquip(m.EquipID, out _);
+                var cost = e == null ? null : Config.Row("EquipStageCost", e.StageLev + 1);
                 if (e == null) r.ErrorCode = EquipNotExist;
-                else r.StageLev = ++e.StageLev;
+                else if (cost == null) r.ErrorCode = ConfigError;
+                else if ((r.ErrorCode = s.Spend(Config.Int(cost, "Silver"), 0)) == 0 && (r.ErrorCode = s.TakeItemType(Config.Int(cost, "ItemTypeID"), Config.Int(cost, "ItemCount"))) == 0)
+                    r.StageLev = ++e.StageLev;
                 s.Send(r);
             });
             On<C2GSIdentifyEquipMsg>((s, m) =>
             {
                 var r = Protocol.Echo<GS2CIdentifyEquipRetMsg>(m);
                 var e = s.FindEquip(m.EquipID, out _);
+                var cost = e == null ? null : Config.Rows("EquipIdentify").FirstOrDefault(x => Config.Int(x, "Qua") == e.Qua);
                 if (e == null) r.ErrorCode = EquipNotExist;
-                else e.AttrList.Add(r.AttrInfo = RandomAttr(e.AttrList.Count + 1));
+                else if ((r.ErrorCode = cost == null ? 0 : s.TakeItemType(Config.Int(cost, "ItemTypeID"), Config.Int(cost, "Count"))) == 0)
+                    e.AttrList.Add(r.AttrInfo = RandomAttr(e.AttrList.Count + 1));
                 s.Send(r);
             });
             On<C2GSRandGetEquipAttrMsg>((s, m) =>
             {
                 var r = Protocol.Echo<GS2CRandGetEquipAttrMsg>(m);
                 var e = s.FindEquip(m.EquipID, out _);
+                var cost = Config.Row("EquipRandomAttrCost", m.LockPosList.Count + 1);
                 if (e == null) r.ErrorCode = EquipNotExist;
-                else
+                else if (cost == null) r.ErrorCode = ConfigError;
+                else if ((r.ErrorCode = s.Spend(Config.Int(cost, "Silver"), 0)) == 0 && (r.ErrorCode = s.TakeItemType(Config.Int(cost, "ItemTypeID"), Config.Int(cost, "ItemCount"))) == 0)
                 {
                     var list = e.AttrList.Select(a => m.LockPosList.Contains(a.AttrPos) ? a.Clone() : RandomAttr(a.AttrPos)).ToList();
                     s.rolled[e.ID] = list;
@@ -137,7 +144,8 @@ namespace GameServer
                 {
                     s.player.Equips.Remove(e);
                     s.Send(new GS2CDelEquipMsg { EquipID = e.ID });
-                    s.GiveReward(Config.Int(Config.Row("EquipDecom", e.TypeID), "RewardID"));
+                    var decom = Config.Rows("EquipDecom").FirstOrDefault(x => Config.Int(x, "Qua") == e.Qua);
+                    if (decom != null) s.AddItem(Config.Int(decom, "ItemTypeID"), Config.Int(decom, "Count"));
                 }
                 s.Send(r);
             });
