@@ -105,4 +105,53 @@ public class EquipmentTests
         info.OnClickStageUpBtn(); // stage 2 costs 400 silver
         Assert.Equal("银两不足", tip());
     }
+
+    [Fact]
+    public void IdentifyingShowsTheNewAttributeUntilTheTalismansRunOut()
+    {
+        var net = OpenBlade(0, out var info);
+        Assert.Contains("HideAttrText \"<color=#64554b>未鉴定</color>\\n<color=#64554b>未鉴定</color>\"", EngineHost.Dump());
+
+        info.OnClickIdentifyBtn();
+        // The server's answer to 20027: the 鉴定符 taken, then the reply 20028 with the attribute at position 1.
+        net.GS2CDelItemMsg(new Pb.GS2CDelItemMsg { ItemID = 32, Count = 1 }.ToByteArray());
+        var attr = new Pb.EquipRandAttrMsg { AttrType = 10002, ValueType = 1, AttrValue = 9, AttrPos = 1 };
+        net.GS2CIdentifyEquipRetMsg(new Pb.GS2CIdentifyEquipRetMsg { EquipID = 42, AttrInfo = attr }.ToByteArray());
+        EngineHost.Run(0.5f);
+        Assert.Contains("HideAttrText \"力道 <color='#14A309FF'>+9</color>\\n<color=#64554b>未鉴定</color>\"", EngineHost.Dump());
+
+        var tip = Tip();
+        info.OnClickIdentifyBtn();
+        Assert.Equal("鉴定符不足", tip());
+    }
+
+    [Fact]
+    public void ARerollKeepsTheLockedAttributeAndIsAcceptedUntilTheSilverRunsOut()
+    {
+        var net = OpenBlade(200, out var info, new Pb.EquipRandAttrMsg { AttrType = 10004, ValueType = 1, AttrValue = 4, AttrPos = 1 },
+            new Pb.EquipRandAttrMsg { AttrType = 10002, ValueType = 1, AttrValue = 9, AttrPos = 2 });
+        info.OnChangePanel(1);
+        info.RandomPanel.CurAttrItems[0].Toggle.isOn = true;
+        info.RandomPanel.OnSelectValueChanged();
+        Assert.Contains("_text \"200\"", EngineHost.Dump()); // EquipRandomAttrCost 2 (one lock): 200 silver
+
+        info.OnClickRandomAttrBtn();
+        var rolled = new Pb.GS2CRandGetEquipAttrMsg { EquipID = 42 };
+        rolled.AttrList.Add(new Pb.EquipRandAttrMsg { AttrType = 10004, ValueType = 1, AttrValue = 4, AttrPos = 1 });
+        rolled.AttrList.Add(new Pb.EquipRandAttrMsg { AttrType = 10005, ValueType = 1, AttrValue = 7, AttrPos = 2 });
+        net.GS2CRandGetEquipAttrMsg(rolled.ToByteArray());
+        EngineHost.Run(0.5f);
+        Assert.Contains("Label \"身法<color=#14A309FF>  +7</color>\"", EngineHost.Dump());
+
+        info.OnClickReplaceRandomAttrBtn();
+        net.GS2CUpdateMoneyMsgResponse(new Pb.GS2CUpdateMoneyMsg { Silver = 0 }.ToByteArray());
+        net.GS2CReplaceRandattrRetMsg(new Pb.GS2CReplaceRandattrRetMsg { EquipID = 42, AttrList = { rolled.AttrList } }.ToByteArray());
+        EngineHost.Run(0.5f);
+        Assert.Equal(PropTag.ShenFa, GameMainManager.instance.userData.GetEquipInAll(42).GetRandomAttr(2).Attribute.Type);
+        Assert.Contains("ReplaceBtn [Button disabled]", EngineHost.Dump());
+
+        var tip = Tip();
+        info.OnClickRandomAttrBtn();
+        Assert.Equal("银两不足", tip());
+    }
 }
