@@ -154,4 +154,36 @@ public class EquipmentTests
         info.OnClickRandomAttrBtn();
         Assert.Equal("银两不足", tip());
     }
+
+    [Fact]
+    public void TheFilterKeepsTheChosenQualityAndShowsItWhenOpenedAgain()
+    {
+        var net = TestGame.LoggedIn(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester" },
+            "prefabs/ui/uiequipmentview", "prefabs/ui/uiequipmentfilterview", "spriteatlas/icon_equips");
+        var heroes = new Pb.GS2CHeroListMsg();
+        heroes.HeroList.Add(new Pb.HeroInfoMsg { ID = 11, TypeID = 1, Lev = 1, Sex = 1 });
+        net.GS2CHeroListMsg(heroes.ToByteArray());
+        var equips = new Pb.GS2CEquipPackageMsg();
+        equips.EquipList.Add(new Pb.EquipInfoMsg { ID = 41, TypeID = Sword, Qua = 2, Dura = 1000 });
+        equips.EquipList.Add(new Pb.EquipInfoMsg { ID = 42, TypeID = Blade, Qua = 3, Dura = 1000 });
+        net.GS2CEquipPackageMsg(equips.ToByteArray());
+        GameMainManager.instance.uiManager.OpenWindow(UISettings.UIViewID.UIEquipmentView);
+        EngineHost.Run(0.5f);
+        var view = EngineHost.FindPath("UIEquipmentView").GetComponent<UIEquipmentViewCtr>();
+        Assert.Contains("玄铁刀", EngineHost.Dump());
+
+        view.OnClickFilterBtn();
+        EngineHost.Run(0.5f);
+        var filter = EngineHost.FindPath("UIEquipmentFilterView").GetComponent<UIEquipmentFilterViewCtr>();
+        filter.QuaToggles[1].isOn = true; // green
+        filter.OnClickOkBtn();
+        EngineHost.Run(0.5f);
+        string screen = EngineHost.Dump();
+        Assert.Contains("_nameText \"<color=#47E55A>青锋剑</color>\"", screen);
+        Assert.DoesNotContain("玄铁刀", screen);
+
+        view.OnClickFilterBtn();
+        EngineHost.Run(0.5f);
+        Assert.Contains("QuaToggles1 [Toggle on]", EngineHost.Dump());
+    }
 }
