@@ -160,7 +160,7 @@ public class UIEquipmentViewCtr: UIBaseViewCtr
 				StrengthenPanel.SetData(selectPos);
 				break;
             case MsgDef.GS2CDecomEquipRetMsg_ID:
-			Gride.SetData(allEquipment);
+			UpdateUI();
 			break;
  		}
 	}

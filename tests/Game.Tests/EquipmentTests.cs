@@ -186,4 +186,43 @@ public class EquipmentTests
         EngineHost.Run(0.5f);
         Assert.Contains("QuaToggles1 [Toggle on]", EngineHost.Dump());
     }
+
+    [Fact]
+    public void ABrokenDownBladeLeavesBothGridsAndAGreenPieceCannotBeBrokenDown()
+    {
+        var net = TestGame.LoggedIn(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester" },
+            "prefabs/ui/uiequipmentview", "prefabs/ui/uidecomposeview", "spriteatlas/icon_equips", "spriteatlas/icon_items");
+        var heroes = new Pb.GS2CHeroListMsg();
+        heroes.HeroList.Add(new Pb.HeroInfoMsg { ID = 11, TypeID = 1, Lev = 30, Sex = 1 });
+        net.GS2CHeroListMsg(heroes.ToByteArray());
+        var equips = new Pb.GS2CEquipPackageMsg();
+        equips.EquipList.Add(new Pb.EquipInfoMsg { ID = 41, TypeID = Sword, Qua = 2, Dura = 1000 });
+        equips.EquipList.Add(new Pb.EquipInfoMsg { ID = 42, TypeID = Blade, Qua = 3, Dura = 1000 });
+        net.GS2CEquipPackageMsg(equips.ToByteArray());
+        GameMainManager.instance.uiManager.OpenWindow(UISettings.UIViewID.UIEquipmentView);
+        EngineHost.Run(0.5f);
+        EngineHost.FindPath("UIEquipmentView").GetComponent<UIEquipmentViewCtr>().OnRongLianTabChange(true);
+        EngineHost.Run(0.5f);
+
+        var view = EngineHost.FindPath("UIDecomposeView").GetComponent<UIDecomposeViewCtr>();
+        var blade = EngineHost.FindPath("UIDecomposeView/Gride/scrollRect/Viewport/Content/itemTemplate1").GetComponent<UIDecomposeItem>();
+        blade.IsSelected = true;
+        view.OnSelecteValueChange(blade);
+        Assert.Contains("_nameText \"<color=#00EBFF>精铁</color>\"", EngineHost.Dump()); // EquipDecom: blue gives 精铁
+
+        view.OnClickDecomposeBtn();
+        // The server's answer to 20033: the piece taken, the 精铁 given, then the reply 20034.
+        net.GS2CDelEquipMsg(new Pb.GS2CDelEquipMsg { EquipID = 42 }.ToByteArray());
+        net.GS2CDecomEquipRetMsg(new Pb.GS2CDecomEquipRetMsg { EquipID = 42 }.ToByteArray());
+        EngineHost.Run(0.5f);
+        Assert.Null(EngineHost.FindPath("Content/itemTemplate1")); // in neither grid
+        Assert.Contains("_nameText \"<color=#47E55A>青锋剑</color>\"", EngineHost.Dump());
+
+        var sword = EngineHost.FindPath("UIDecomposeView/Gride/scrollRect/Viewport/Content/itemTemplate0").GetComponent<UIDecomposeItem>();
+        sword.IsSelected = true;
+        view.OnSelecteValueChange(sword);
+        var tip = Tip();
+        view.OnClickDecomposeBtn();
+        Assert.Equal("装备不能分解", tip());
+    }
 }
