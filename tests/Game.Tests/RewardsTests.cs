@@ -5,7 +5,8 @@ using pellanix.ui;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The HUD's resources bar follows the money push (20084).</summary>
+/// <summary>The HUD's resources bar follows the money push (20084); money gained shows on the get-items screen; a
+/// lottery draw turns up its reward cards.</summary>
 [Collection("engine")]
 public class RewardsTests
 {
@@ -26,5 +27,47 @@ public class RewardsTests
         string screen = EngineHost.Dump();
         Assert.Contains("SilverText \"4990\"", screen);
         Assert.Contains("GoldText \"100\"", screen);
+    }
+
+    [Fact]
+    public void MoneyGainedShowsOnTheGetItemsScreen()
+    {
+        var net = TestGame.LoggedIn(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester", Silver = 50, Diamond = 5 },
+            "prefabs/ui/uigetitemsview", "spriteatlas/icon_items");
+        net.GS2CUpdateMoneyMsgResponse(new Pb.GS2CUpdateMoneyMsg { Silver = 150, Diamond = 15 }.ToByteArray());
+        EngineHost.Run(1.5f);
+        string screen = EngineHost.Dump();
+        Assert.Contains("UIGetItemsView", screen);
+        Assert.Contains("_text \"100\"\n        _nameText \"<color=#DBDBDB>银两</color>\"", screen);
+        Assert.Contains("_nameText \"<color=#00EBFF>金钱</color>\"", screen);
+    }
+
+    [Fact]
+    public void ADrawOfTheSecondTierTurnsUpItsRewardsAndTheThirdWantsMoreDiamonds()
+    {
+        var net = TestGame.LoggedIn(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester", Diamond = 30 },
+            "prefabs/ui/uiworshipview", "spriteatlas/icon_items", "spriteatlas/icon_equips");
+        GameMainManager.instance.uiManager.OpenWindow(UISettings.UIViewID.UIWorshipView);
+        EngineHost.Run(0.5f);
+        var view = EngineHost.FindPath("UIWorshipView").GetComponent<WorshipView>();
+        Assert.Contains("Count2 \"20\"", EngineHost.Dump()); // Global WorshipRank2Cost: 20 diamonds (no 檀香 in the bag)
+
+        view.Btn2.onClick.Invoke();
+        var reply = new Pb.GS2CDrawLotteryRetMsg { Rank = 2 };
+        reply.InfoList.Add(new Pb.GS2CDrawLotteryRetMsg.Types.ItemInfo { Category = 1, TypeID = 100102, Count = 1 });
+        reply.InfoList.Add(new Pb.GS2CDrawLotteryRetMsg.Types.ItemInfo { Category = 2, TypeID = 200002, Count = 1 });
+        net.GS2CUpdateMoneyMsgResponse(new Pb.GS2CUpdateMoneyMsg { Diamond = 10 }.ToByteArray());
+        net.GS2CDrawLotteryRetMsgResponse(reply.ToByteArray());
+        EngineHost.Run(4f); // the chest's fall (2.1 s), the panel, the cards' turn
+        string screen = EngineHost.Dump();
+        Assert.Contains("Name \"精铁x1\"", screen);
+        Assert.Contains("Name \"玄铁刀x1\"", screen);
+        Assert.Contains("GetBtn [Button]", screen);
+
+        string tip = null;
+        pellanix.events.EventDispatcher.instance.AddEventListener<string>(EventEnum.SHOW_TIPS, s => tip = s);
+        view.Btn3.onClick.Invoke();
+        EngineHost.Frame();
+        Assert.Equal("元宝不足", tip);
     }
 }
