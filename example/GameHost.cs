@@ -21,11 +21,11 @@ public static class GameHost
         UnityEngine.SceneManagement.SceneManager.LoadScene("UpdateAssets");
     }
 
-    // The Battle scene: both panels' skill and exercise slots, a HudSlider on each Slider with a "num" label, the monster's
+    // The Battle scene: the countdown on its bar, both panels' skill and exercise slots, a HudSlider on each Slider with a "num" label, the monster's
     // fading effect layer; the HUD's pools (set on the pool component in the editor) get one prefab each.
     static void BattleScene()
     {
-        string text = "root BattleScene\nmonsterPanel/EffCompt CanvasGroup\n";
+        string text = "root BattleScene\nmonsterPanel/EffCompt CanvasGroup\nchild TimeBar/BattleTime Text\n";
         foreach (var p in new[] { "heroPanel", "monsterPanel" })
         {
             text += p + "/SkillItems 6\n" + p + "/ExItems 4\n";

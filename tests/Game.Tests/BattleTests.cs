@@ -89,7 +89,7 @@ public class BattleTests
 
     // The Battle scene as a prefab text: both panels' skill and exercise slots; each HudSlider sits on a Slider with a "num" label;
     // the monster's effect layer fades (CanvasGroup).
-    static readonly string Prefab = "root BattleScene\nmonsterPanel/EffCompt CanvasGroup\n" + string.Concat(new[] { "heroPanel", "monsterPanel" }.Select(p =>
+    static readonly string Prefab = "root BattleScene\nmonsterPanel/EffCompt CanvasGroup\nchild TimeBar/BattleTime Text\n" + string.Concat(new[] { "heroPanel", "monsterPanel" }.Select(p =>
         p + "/SkillItems 6\n" + p + "/ExItems 4\n" + string.Concat(new[] { "QXSld1", "QXSld2", "HDSld", "ZQSld" }.Select(s =>
             "child " + p + "/" + s + "/num Text\n" + p + "/" + s + " Slider\n"))));
 
