@@ -52,8 +52,10 @@ namespace GameServer
             On<C2GSDirectEnterTowerFloorMsg>((s, m) =>
             {
                 var tower = s.player.Get<GS2CTowerInfoMsg>();
-                tower.CurFloor = tower.MaxPassedFloor + 1;
-                s.Send(new GS2CDirectEnterTowerFloorRetMsg { CurFloor = tower.CurFloor });
+                int floor = tower.MaxPassedFloor - tower.MaxPassedFloor % 10; // the highest tenth floor passed, fought again
+                if (floor <= tower.CurFloor) { s.Send(new GS2CDirectEnterTowerFloorRetMsg { ErrorCode = 509 }); return; }
+                tower.CurFloor = floor - 1;
+                s.Send(new GS2CDirectEnterTowerFloorRetMsg { CurFloor = floor });
             });
 
             // ------------------------------------------------------------ arena

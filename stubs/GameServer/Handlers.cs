@@ -239,6 +239,7 @@ namespace GameServer
             {
                 var r = new GS2CStartBattleMsg { StageID = m.StageID, NpcID = m.NpcID, BattleID = s.world.NewId(), RandSeed = random.Next(1, int.MaxValue) };
                 s.battles[r.BattleID] = m.StageID;
+                s.modeBattles[r.BattleID] = m;
                 s.Send(r);
             });
             On<C2GSVerifyBattleMsg>((s, m) =>
@@ -256,6 +257,7 @@ namespace GameServer
                     s.GiveReward(Config.Int(row, "DropClassID"));
                     s.Send(info);
                 }
+                if (r.ErrorCode == 0 && s.modeBattles.Remove(m.BattleID, out var start)) s.EndModeBattle(start, m);
                 s.Send(r);
             });
 
