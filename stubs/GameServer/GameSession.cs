@@ -104,6 +104,7 @@ namespace GameServer
             Register();
             RegisterMore();
             RegisterBag();
+            RegisterBattle();
         }
 
         void Login(C2GSLoginMsg m)
