@@ -103,6 +103,7 @@ namespace GameServer
             On<C2GSCreatePlayerMsg>((s, m) => s.CreatePlayer(m));
             Register();
             RegisterMore();
+            RegisterHome();
         }
 
         void Login(C2GSLoginMsg m)

@@ -516,9 +516,19 @@ namespace UnityEngine
 
     public class AndroidJavaObject : IDisposable
     {
-        public AndroidJavaObject(string className, params object[] args) { }
-        public T Call<T>(string method, params object[] args) => default;
-        public void Call(string method, params object[] args) { }
+        // The Java class's stand-in of the same full name (stubs/UnityEngine/AndroidDevice.cs), called by method name.
+        readonly object instance;
+        public AndroidJavaObject(string className, params object[] args)
+        {
+            var type = typeof(AndroidJavaObject).Assembly.GetType(className);
+            instance = type == null ? null : Activator.CreateInstance(type, args);
+        }
+        public T Call<T>(string method, params object[] args)
+        {
+            var m = instance?.GetType().GetMethod(method);
+            return m == null ? default : (T)m.Invoke(instance, args);
+        }
+        public void Call(string method, params object[] args) => Call<object>(method, args);
         public T CallStatic<T>(string method, params object[] args) => default;
         public T Get<T>(string field) => default;
         public void Dispose() { }
