@@ -105,6 +105,7 @@ namespace GameServer
             RegisterMore();
             RegisterBag();
             RegisterBattle();
+            RegisterHome();
         }
 
         void Login(C2GSLoginMsg m)
