@@ -103,6 +103,7 @@ namespace GameServer
             On<C2GSCreatePlayerMsg>((s, m) => s.CreatePlayer(m));
             Register();
             RegisterMore();
+            RegisterWorld();
         }
 
         void Login(C2GSLoginMsg m)

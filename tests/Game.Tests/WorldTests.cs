@@ -109,4 +109,75 @@ public class WorldTests
         pellanix.events.EventDispatcher.instance.RemoveEventListener(EventEnum.SHOW_TIPS, onTip);
         Assert.Equal("任务id错误", tip);
     }
+    // Sent requests as the client logs them, while the action runs.
+    static string Sends(Action action)
+    {
+        var sent = new System.Text.StringBuilder();
+        Application.LogCallback onLog = (text, trace, type) => { if (text.Contains("send msg")) sent.AppendLine(text); };
+        Application.logMessageReceived += onLog;
+        try { action(); }
+        finally { Application.logMessageReceived -= onLog; }
+        return sent.ToString();
+    }
+
+    static string TipOf(Action action)
+    {
+        string tip = null;
+        Action<string> onTip = s => tip = s;
+        pellanix.events.EventDispatcher.instance.AddEventListener(EventEnum.SHOW_TIPS, onTip);
+        action();
+        EngineHost.Run(0.5f);
+        pellanix.events.EventDispatcher.instance.RemoveEventListener(EventEnum.SHOW_TIPS, onTip);
+        return tip;
+    }
+
+    // The server's error as the game words it (ErrorCodeManager's text for the code).
+    static string ErrorOf(Action action)
+    {
+        NetErrorEvent got = null;
+        Action<NetErrorEvent> onError = e => got = e;
+        pellanix.events.EventDispatcher.instance.AddEventListener(EventEnum.NET_ERROR, onError);
+        action();
+        EngineHost.Frame();
+        pellanix.events.EventDispatcher.instance.RemoveEventListener(EventEnum.NET_ERROR, onError);
+        return got?.ErrorStr;
+    }
+
+    [Fact]
+    public void GoToLeadsToTheQuestsNpcWhoseTalkIsReportedAndTheQuestHandedIn()
+    {
+        var ui = LoggedIn("UIQuestView", "UIZonesMapView", "UIZonesSceneView", "UIZonesNpcView", "../component/customstage", "../component/customsaydialog");
+        Application.dataPath = Path.Combine(AppContext.BaseDirectory, "assets"); // the dialog's flowchart in Resources
+        var net = NetReceiveMgr.getInstance();
+        Assert.True(net.GS2CQuestInfoMsgResponse(new Pb.GS2CQuestInfoMsg().ToByteArray()));
+        Assert.True(net.GS2CAcceptQuestMsgResponse(new Pb.GS2CAcceptQuestMsg { Info = new Pb.QuestInfoMsg { QuestID = 1601 } }.ToByteArray()));
+        ui.OpenWindow(UISettings.UIViewID.UIQuestView);
+        EngineHost.Run(1f);
+        EngineHost.Command("call UIQuestViewCtr.OnClickGoToBtn");
+        EngineHost.Run(1f);
+        Assert.True(ui.WindowIsOpen(UISettings.UIViewID.UIZonesSceneView));
+        EngineHost.Command("call UIZonesSceneViewCtr.OnClickNpcBtn NpcPool/Npc_1001");
+        EngineHost.Run(1f);
+        string sent = Sends(() =>
+        {
+            EngineHost.Command("call UIZonesNpcViewCtr.OnCliclSelectBtn UIZonesNpcView/ItemPool/Quest_1601");
+            EngineHost.Run(1f);
+            Assert.Contains("storyText \"客官初来乍到吧？镇口常有山贼，小心为上。\"", EngineHost.Dump());
+            EngineHost.Command("call CustomSayDialog.OnClickJumpToNextCommand");
+            EngineHost.Run(1f);
+        });
+        Assert.Contains("C2GSQuestNpcFinishedDialogMsg_ID\n data:{ \"NpcID\": 1001, \"DialogID\": 160101 }", sent);
+
+        // The server's progress push (20107) meets the target: the quest is handed in (20105), and 20106 completes it.
+        var met = new Pb.GS2CUpdateQuestInfoMsg { InfoList = { new Pb.QuestInfoMsg { QuestID = 1601, Param1 = 1001, Param2 = 160101 } } };
+        sent = Sends(() => Assert.True(net.GS2CUpdateQuestInfoMsgResponse(met.ToByteArray())));
+        Assert.Contains("C2GSDisposeQuestMsg_ID\n data:{ \"QuestID\": 1601 }", sent);
+        Assert.True(net.GS2CDisposeQuestRetMsgResponse(new Pb.GS2CDisposeQuestRetMsg { QuestID = 1601 }.ToByteArray()));
+        ui.OpenWindow(UISettings.UIViewID.UIQuestView);
+        EngineHost.Run(1f);
+        Assert.Contains("StateLabel \"<color=#372823>已完成</color>\"", EngineHost.Dump());
+
+        // The mistake: handing it in again; the server says it is handed in already.
+        Assert.Equal("任务已交", ErrorOf(() => net.GS2CDisposeQuestRetMsgResponse(new Pb.GS2CDisposeQuestRetMsg { QuestID = 1601, ErrorCode = 2351 }.ToByteArray())));
+    }
 }
