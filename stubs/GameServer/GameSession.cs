@@ -106,6 +106,7 @@ namespace GameServer
             RegisterBag();
             RegisterBattle();
             RegisterHome();
+            RegisterWorld();
         }
 
         void Login(C2GSLoginMsg m)
