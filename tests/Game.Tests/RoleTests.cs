@@ -119,7 +119,7 @@ public class RoleTests
     public void MartialArtLearntFromAManualGoesToASlotAndLevelsPastTheHeroShowATip()
     {
         var net = LoggedIn("UIGestView", "UIGestLvUpView", "UITipsView");
-        net.GS2CAddItemMsg(new Pb.GS2CAddItemMsg { Info = { new Pb.ItemInfoMsg { ID = 115, TypeID = 140001, Count = 1 } } }.ToByteArray());
+        net.GS2CAddItemMsg(new Pb.GS2CAddItemMsg { Info = { new Pb.ItemInfoMsg { ID = 115, TypeID = 140101, Count = 1 } } }.ToByteArray());
         var ui = GameMainManager.instance.uiManager;
         ui.OpenWindow(UISettings.UIViewID.UIGestView);
         Assert.True(EngineHost.RunUntil(() => ui.WindowIsOpen(UISettings.UIViewID.UIGestView)));

@@ -147,7 +147,8 @@ public class WorldTests
     public void GoToLeadsToTheQuestsNpcWhoseTalkIsReportedAndTheQuestHandedIn()
     {
         var ui = LoggedIn("UIQuestView", "UIZonesMapView", "UIZonesSceneView", "UIZonesNpcView", "../component/customstage", "../component/customsaydialog");
-        Application.dataPath = Path.Combine(AppContext.BaseDirectory, "assets"); // the dialog's flowchart in Resources
+        Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources/Prefabs")); // the dialog's flowchart ships in the player's Resources
+        File.Copy(Path.Combine(AppContext.BaseDirectory, "assets/Resources/Prefabs/Flowchart"), Path.Combine(Application.dataPath, "Resources/Prefabs/Flowchart"), true);
         var net = NetReceiveMgr.getInstance();
         Assert.True(net.GS2CQuestInfoMsgResponse(new Pb.GS2CQuestInfoMsg().ToByteArray()));
         Assert.True(net.GS2CAcceptQuestMsgResponse(new Pb.GS2CAcceptQuestMsg { Info = new Pb.QuestInfoMsg { QuestID = 1601 } }.ToByteArray()));
