@@ -83,7 +83,7 @@ namespace GameServer
             });
             On<C2GSSetSkillGroupMsg>((s, m) =>
             {
-                var list = m.GroupType == 2 ? s.player.Get<GS2CTowerInfoMsg>().SkillList : s.player.Get<GS2CReqArenaInfoRetMsg>().SkillList;
+                var list = m.GroupType == 3 ? s.player.Get<GS2CTowerInfoMsg>().SkillList : s.player.Get<GS2CReqArenaInfoRetMsg>().SkillList; // the client's SkillSettingGroupType: 1 arena, 3 tower
                 list.Clear();
                 list.Add(m.InfoList);
                 s.Send(Protocol.Echo<GS2CSetSkillGroupRetMsg>(m));

@@ -176,4 +176,27 @@ public class RoleTests
         EngineHost.Run(0.1f);
         Assert.Contains("lvText \"0/2\"", EngineHost.Dump());
     }
+
+    [Fact]
+    public void TowerLoadoutSavedShowsOnReopeningAndWithoutHealthTheBattleShowsATip()
+    {
+        var net = LoggedIn("UITowerSkillSettingView", "UITipsView");
+        net.GS2CUpdateHeroSkillMsgResponse(new Pb.GS2CUpdateHeroSkillMsg { HeroID = 101, Gest = new Pb.GestInfo { ID = 201, TypeID = 20001, GestLv = 1, HeroID = 101 } }.ToByteArray());
+        net.GS2CTowerInfoMsgResponse(new Pb.GS2CTowerInfoMsg { CurFloor = 1, RemainQiXue = 0 }.ToByteArray());
+        var ui = GameMainManager.instance.uiManager;
+        ui.OpenWindow(UISettings.UIViewID.UITowerSkillSettingView);
+        Assert.True(EngineHost.RunUntil(() => ui.WindowIsOpen(UISettings.UIViewID.UITowerSkillSettingView)));
+        EngineHost.Run(0.1f);
+        Assert.Equal("", EngineHost.Command("call UISkillsSettingPanel.OnClickGestListItem UITowerSkillSettingView/panel/gestGrid/scrollRect/Viewport/Content/itemTemplate0"));
+        Assert.Equal("", EngineHost.Command("call UITowerSkillSettingViewCtr.OnClickBattleBtn")); // the tower's health is 0 (pushed)
+        Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"气血不足\"")));
+
+        // The server's answer to saving the tower's loadout (20132 -> 20133): 狂风刀法 in its first slot.
+        net.GS2CSetSkillGroupRetMsgResponse(new Pb.GS2CSetSkillGroupRetMsg { GroupType = 3, InfoList = { new Pb.PlayerSkillMsg { Pos = 1, SkillType = 1, SKillID = 201, SkillTypeID = 20001 } } }.ToByteArray());
+        ui.CloseWindow(UISettings.UIViewID.UITowerSkillSettingView);
+        EngineHost.Run(0.5f);
+        ui.OpenWindow(UISettings.UIViewID.UITowerSkillSettingView);
+        EngineHost.Run(0.5f);
+        Assert.Contains("lvText \"1级\"\n        nameText \"狂风刀法\"\n      selectedGestCells1", EngineHost.Dump());
+    }
 }
