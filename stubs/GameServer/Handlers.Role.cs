@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the character's steps (a manual learnt, martial arts costs, talent points); see
+// Stand-in for the game's servers: the character's steps (a manual learnt, martial and inner arts costs, talent points); see
 // GameSession and Handlers.cs.
 using System.Linq;
 using System.Text.Json.Nodes;
@@ -17,7 +17,7 @@ namespace GameServer
             if (gest != 0 && hero.GestList.All(g => g.TypeID != gest))
                 hero.GestList.Add(m.Gest = new GestInfo { ID = world.NewId(), TypeID = gest, GestLv = 1, HeroID = hero.ID });
             if (pet != 0 && hero.ExerciseList.All(e => e.TypeID != pet))
-                hero.ExerciseList.Add(m.Exercise = new ExerciseInfoMsg { ID = world.NewId(), TypeID = pet, Lev = 1, HeroID = hero.ID });
+                hero.ExerciseList.Add(m.Exercise = new ExerciseInfoMsg { ID = world.NewId(), TypeID = pet, Lev = 1, Layer = 1, Ceng = 1, HeroID = hero.ID });
             Send(m);
         }
 
@@ -67,6 +67,36 @@ namespace GameServer
             var row = Config.Row("TalentPoint", rowId);
             return player.Get<GS2CTalentPointMsg>().PointList.FirstOrDefault(x => Config.Row("TalentPoint", x.PointID) is JsonNode had
                 && Config.Int(had, "PointID") == Config.Int(row, "PointID") && Config.Int(had, "Lv") + 1 == Config.Int(row, "Lv"));
+        }
+    
+        /// <summary>An inner art's next level (ExerciseLevCost row: silver and 修为), below the hero's level.</summary>
+        int PetLvUp(HeroInfoMsg hero, ExerciseInfoMsg p)
+        {
+            var row = Config.Row("ExerciseLevCost", p.Lev + 1);
+            if (row == null || p.Lev >= hero.Lev) return 509;
+            if (player.Info.XiuWei < Config.Int(row, "CostXiuWei")) return NotEnough;
+            int error = Spend(Config.Int(row, "CostSilver"), 0);
+            if (error != 0) return error;
+            player.Info.XiuWei -= Config.Int(row, "CostXiuWei");
+            PushMoney(0);
+            p.Lev++;
+            return 0;
+        }
+
+        /// <summary>An inner art's next layer (Ceng; five to a rank, Layer): the ExerciseLayerCost row the client reads
+        /// (rank and layer as one index, plus three) takes its item and the art's manual.</summary>
+        int PetLayerUp(ExerciseInfoMsg p)
+        {
+            var row = Config.Row("ExerciseLayerCost", (p.Layer - 1) * 5 + p.Ceng + 2);
+            int manual = Config.Int(Config.Row("Exercise", p.TypeID), "ExerciseItemID");
+            if (row == null) return 509;
+            if (player.Items.Where(x => x.TypeID == Config.Int(row, "CostItem1")).Sum(x => x.Count) < Config.Int(row, "CostItemCount1")
+                || player.Items.Where(x => x.TypeID == manual).Sum(x => x.Count) < Config.Int(row, "CostExerciseCount")) return ItemNotEnough;
+            TakeItemType(Config.Int(row, "CostItem1"), Config.Int(row, "CostItemCount1"));
+            TakeItemType(manual, Config.Int(row, "CostExerciseCount"));
+            if (p.Ceng < 5) p.Ceng++;
+            else { p.Layer++; p.Ceng = 1; }
+            return 0;
         }
     }
 }

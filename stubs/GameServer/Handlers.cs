@@ -229,16 +229,17 @@ namespace GameServer
                     r.BreakCount = ++p.BreakCount;
                 s.Send(r);
             });
-            On<C2GSExerciseUpLevMsg>((s, m) => s.WithPet(m.HeroID, m.ExerciseID, Protocol.Echo<GS2CExerciseUpLevRetMsg>(m), (p, r) => r.Lev = ++p.Lev));
+            On<C2GSExerciseUpLevMsg>((s, m) => s.WithPet(m.HeroID, m.ExerciseID, Protocol.Echo<GS2CExerciseUpLevRetMsg>(m), (p, r) => { r.ErrorCode = s.PetLvUp(s.player.Hero(m.HeroID), p); r.Lev = p.Lev; }));
             On<C2GSExerciseUpLayerMsg>((s, m) => s.WithPet(m.HeroID, m.ExerciseID, Protocol.Echo<GS2CExerciseUpLayerRetMsg>(m), (p, r) =>
             {
-                r.Layer = ++p.Layer;
+                r.ErrorCode = s.PetLayerUp(p);
+                r.Layer = p.Layer;
                 r.Ceng = p.Ceng;
             }));
             On<C2GSAddQiHaiMsg>((s, m) =>
             {
                 var p = s.player.Hero(m.HeroID)?.ExerciseList.FirstOrDefault(x => x.ID == m.ExerciseID);
-                if (p != null) s.Send(new GS2CUpdateExerciseQiHaiMsg { HeroID = m.HeroID, ExerciseID = p.ID, QiHai = ++p.QiHai });
+                if (p != null && s.TakeItemType(Config.Int(Config.Row("Exercise", p.TypeID), "AddQiHaiID"), 1) == 0) s.Send(new GS2CUpdateExerciseQiHaiMsg { HeroID = m.HeroID, ExerciseID = p.ID, QiHai = p.QiHai = Math.Min(1000, p.QiHai + 100) });
             });
             On<C2GSExerciseReplaceMsg>((s, m) => s.WithPet(m.HeroID, m.ExerciseID, Protocol.Echo<GS2CExerciseReplaceRetMsg>(m), (p, r) =>
             {

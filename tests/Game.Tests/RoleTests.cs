@@ -199,4 +199,29 @@ public class RoleTests
         EngineHost.Run(0.5f);
         Assert.Contains("lvText \"1级\"\n        nameText \"狂风刀法\"\n      selectedGestCells1", EngineHost.Dump());
     }
+
+    [Fact]
+    public void InnerArtGoesToASlotGainsQiLevelAndLayerAndPastTheHeroShowsATip()
+    {
+        var net = LoggedIn("UIPetView", "UITipsView");
+        net.GS2CUpdateHeroSkillMsgResponse(new Pb.GS2CUpdateHeroSkillMsg { HeroID = 101, Exercise = new Pb.ExerciseInfoMsg { ID = 301, TypeID = 30001, Lev = 1, Layer = 1, Ceng = 1, HeroID = 101 } }.ToByteArray());
+        var ui = GameMainManager.instance.uiManager;
+        ui.OpenWindow(UISettings.UIViewID.UIPetView);
+        Assert.True(EngineHost.RunUntil(() => ui.WindowIsOpen(UISettings.UIViewID.UIPetView)));
+        EngineHost.Run(0.1f);
+        Assert.Equal("", EngineHost.Command("call UIPetViewCtr.OnClickLvUpBtn")); // the hero is level 1 too
+        Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"内功等级不能大于角色等级\"")));
+
+        // The server's answers: 吐纳术 to slot 2 (20073 -> 20074), Qi added (20071 -> 20072), a level (20067 -> 20068), a layer (20069 -> 20070).
+        net.GS2CExerciseReplaceRetMsgResponse(new Pb.GS2CExerciseReplaceRetMsg { HeroID = 101, ExerciseID = 301, Pos = 2 }.ToByteArray());
+        net.GS2CUpdateExerciseQiHaiMsgResponse(new Pb.GS2CUpdateExerciseQiHaiMsg { HeroID = 101, ExerciseID = 301, QiHai = 100 }.ToByteArray());
+        net.GS2CExerciseUpLevRetMsgResponse(new Pb.GS2CExerciseUpLevRetMsg { HeroID = 101, ExerciseID = 301, Lev = 2 }.ToByteArray());
+        net.GS2CExerciseUpLayerRetMsgResponse(new Pb.GS2CExerciseUpLayerRetMsg { HeroID = 101, ExerciseID = 301, Layer = 1, Ceng = 2 }.ToByteArray());
+        EngineHost.Run(0.1f);
+        string screen = EngineHost.Dump();
+        Assert.Contains("2\n        equipedCells1 <ItemCell>\n          _BGImg\n          _iconImg\n          _text \"\"\n          _nameText \"吐纳术\"", screen);
+        Assert.Contains("qiHaiLabel \"10/100\"", screen);
+        Assert.Contains("lvLabel \"等级：2\"", screen);
+        Assert.Contains("LayerNameLabel \"<内功特效>  人阶：2重\"", screen);
+    }
 }
