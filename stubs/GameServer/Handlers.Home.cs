@@ -84,10 +84,10 @@ namespace GameServer
                 for (int n = 0; r.ErrorCode == 0 && n < m.Count; n++)
                 {
                     int w = random.Next(Math.Max(1, rows.Sum(x => Config.Int(x, "Weight"))));
-                    var row = rows.FirstOrDefault(x => (w -= Config.Int(x, "Weight")) < 0) ?? rows[0];
-                    r.FishPondIDList.Add(Config.Int(row, "ID"));
-                    if (Config.Int(row, "ItemTypeID") > 0) s.AddItem(Config.Int(row, "ItemTypeID"), Config.Int(row, "ItemCount"));
+                    r.FishPondIDList.Add(Config.Int(rows.FirstOrDefault(x => (w -= Config.Int(x, "Weight")) < 0) ?? rows[0], "ID"));
                 }
+                foreach (var g in r.FishPondIDList.Select(id => Config.Row("FishPond", id)).Where(x => Config.Int(x, "ItemTypeID") > 0).GroupBy(x => Config.Int(x, "ItemTypeID")))
+                    s.AddItem(g.Key, g.Sum(x => Config.Int(x, "ItemCount")));
                 s.Send(r);
             });
 

@@ -83,4 +83,42 @@ public class HomeTests
         EngineHost.Run(1f);
         Assert.Equal(Game.Data.CountDownItem.State.Free, cell.GetData().ItemState);
     }
+
+    [Fact]
+    public void FishingTenTimesTakesTheBaitAndTooLittleBaitShowsATip()
+    {
+        var net = LoggedIn("UIFishPondView");
+        GameMainManager.instance.uiManager.OpenWindow(UISettings.UIViewID.UIFishPondView);
+        EngineHost.Run(1f);
+        Assert.Contains("nameText \"寒潭\"", EngineHost.Dump());
+        // The mistake: ten casts in 寒潭 take 50 bait.
+        Assert.Contains("\"鱼饵不足\"", Call("call UIFishPondViewCtr.OnClickTenBtn 2"));
+
+        // The server's answer to ten casts in 浅塘 (20190 -> 20191): the bait taken, ten fish.
+        net.GS2CDelItemMsg(new Pb.GS2CDelItemMsg { ItemID = 122, Count = 10 }.ToByteArray());
+        net.GS2CFishingRetMsgResponse(new Pb.GS2CFishingRetMsg { Category = 1, Count = 10, FishPondIDList = { Enumerable.Repeat(1, 10) } }.ToByteArray());
+        EngineHost.Run(1f);
+        Assert.Contains("tipsText \"鱼饵 x0\"", EngineHost.Dump());
+    }
+
+    [Fact]
+    public void BedPlacedInThePracticeRoomRaisesItsExpRate()
+    {
+        var net = LoggedIn("UIPracticeRoomView", "UIPracticeFurnitureView");
+        net.GS2CFurnitureInfoMsgResponse(new Pb.GS2CFurnitureInfoMsg { InfoList = { new Pb.FurnitureInfoMsg { ID = 120, TypeID = 150001, Dura = 600 } } }.ToByteArray());
+        net.GS2CTrainingRoomInfoMsgResponse(new Pb.GS2CTrainingRoomInfoMsg { Lev = 1, ExpCache = 120 }.ToByteArray());
+        GameMainManager.instance.uiManager.OpenWindow(UISettings.UIViewID.UIPracticeRoomView);
+        EngineHost.Run(1f);
+        Assert.Contains("profitText \"经验：600/小时\"", EngineHost.Dump());
+        Assert.Contains("durableText \"耐久度：600\"", Call("call UIPracticeRoomViewCtr.OnClickFurniture UIPracticeRoomView/pool/target0"));
+
+        // The server's answer to placing the bed (20197 -> 20198): the room pushed with it; its exp +5 a minute.
+        net.GS2CTrainingRoomInfoMsgResponse(new Pb.GS2CTrainingRoomInfoMsg { Lev = 1, BedID = 120, StartTraingTime = Now, ExpCache = 120 }.ToByteArray());
+        net.GS2CPutFurnitureRetMsgResponse(new Pb.GS2CPutFurnitureRetMsg { ID = 120 }.ToByteArray());
+        EngineHost.Run(1f);
+        string screen = EngineHost.Dump();
+        Assert.Contains("nameText \"木床\"", screen);
+        Assert.Contains("profitText \"经验：900/小时\"", screen);
+        Assert.Contains("numText \"120\"", screen);
+    }
 }
