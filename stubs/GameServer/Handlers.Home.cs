@@ -239,5 +239,33 @@ namespace GameServer
             Send(t);
             return true;
         }
+
+        /// <summary>The events of a finished adventure, drawn as the client draws them from the seed (RandomGenerator;
+        /// one event per ExploreZoneLev interval, by the zone's ExploreZoneEvent weights), and their drops given:
+        /// 1 silver, 2 diamonds, 3 items. An adventure still running gives the error.</summary>
+        int GiveAdventure(GS2CExploreZoneInfoMsg z)
+        {
+            int Effect(int category, int lev) => Config.Int(Config.Rows("ExploreZoneLev").FirstOrDefault(x => Config.Int(x, "Category") == category && Config.Int(x, "Lev") == lev), "EffectValue");
+            int time = Effect(1, z.ExploreTimeLev), span = Math.Max(1, Effect(2, z.ExploreIntervalLev));
+            if (Now - z.StartExploreTime < time) return Busy;
+            float drop = Effect(3, z.ExploreDiamondLev) / 10000f;
+            var events = Config.Rows("ExploreZoneEvent").Where(e => Config.Int(e, "ExploreZoneID") == z.ExploreZoneID)
+                .Select(e => (row: e, weight: Config.Int(e, "DropType") == 2 ? (int)Math.Floor(Config.Int(e, "Weight") * drop) : Config.Int(e, "Weight"))).ToList();
+            var rng = RandomGenerator.GetInstance();
+            rng.SetSeed(z.RandomSeed);
+            for (int n = time / span; n > 0; n--)
+            {
+                int w = rng.Range(1, events.Sum(e => e.weight)), max = 0;
+                var e = events.First(x => (max += x.weight) >= w).row;
+                string value = Config.Str(e, "DropValue");
+                switch (Config.Int(e, "DropType"))
+                {
+                    case 1: player.Info.Silver += int.Parse(value); PushMoney(0); break;
+                    case 2: player.Info.Diamond += int.Parse(value); PushMoney(0); break;
+                    case 3: foreach (var (type, count) in Config.Pairs(value)) AddItem(type, count); break;
+                }
+            }
+            return 0;
+        }
     }
 }

@@ -157,27 +157,32 @@ namespace GameServer
                 var r = Protocol.Echo<GS2CExploreZoneRetMsg>(m);
                 var z = s.player.Get<GS2CExploreZoneInfoMsg>();
                 if (z.ExploreZoneID != 0) r.ErrorCode = 509;
-                else { z.ExploreZoneID = m.ExploreZoneID; z.StartExploreTime = Now; r.RandomSeed = z.RandomSeed = random.Next(1, int.MaxValue); }
+                else { z.ExploreZoneID = m.ExploreZoneID; z.StartExploreTime = Now; r.RandomSeed = z.RandomSeed = random.Next(1, int.MaxValue); s.Send(z); }
                 s.Send(r);
             });
             On<C2GSAcquireExploreZoneRewardMsg>((s, m) =>
             {
                 var z = s.player.Get<GS2CExploreZoneInfoMsg>();
-                var r = new GS2CAcquireExploreZoneRewardRetMsg { ErrorCode = z.ExploreZoneID == 0 ? NoData : 0 };
-                z.ExploreZoneID = 0;
-                z.StartExploreTime = 0;
+                var r = new GS2CAcquireExploreZoneRewardRetMsg { ErrorCode = z.ExploreZoneID == 0 ? NoData : s.GiveAdventure(z) };
+                if (r.ErrorCode == 0) { z.ExploreZoneID = 0; z.StartExploreTime = 0; s.Send(z); }
                 s.Send(r);
             });
             On<C2GSExploreZoneUpLevMsg>((s, m) =>
             {
                 var z = s.player.Get<GS2CExploreZoneInfoMsg>();
                 var r = Protocol.Echo<GS2CExploreZoneUpLevRetMsg>(m);
-                switch (m.Category)
+                int lev = m.Category == 1 ? z.ExploreTimeLev : m.Category == 2 ? z.ExploreIntervalLev : z.ExploreDiamondLev;
+                var row = Config.Rows("ExploreZoneLev").FirstOrDefault(x => Config.Int(x, "Category") == m.Category && Config.Int(x, "Lev") == lev + 1);
+                r.ErrorCode = row == null ? NotExist : s.Spend(0, Config.Int(row, "CostDiamond"));
+                if (r.ErrorCode == 0)
                 {
-                    case 1: z.ExploreTimeLev++; break;
-                    case 2: z.ExploreIntervalLev++; break;
-                    case 3: z.ExploreDiamondLev++; break;
-                    default: r.ErrorCode = NotExist; break;
+                    switch (m.Category)
+                    {
+                        case 1: z.ExploreTimeLev++; break;
+                        case 2: z.ExploreIntervalLev++; break;
+                        case 3: z.ExploreDiamondLev++; break;
+                    }
+                    s.Send(z);
                 }
                 s.Send(r);
             });

@@ -16,7 +16,7 @@ public class HomeTests
     static NetReceiveMgr LoggedIn(params string[] views)
     {
         var net = TestGame.LoggedIn(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester", Silver = 5000, Diamond = 100, ServerTime = Now },
-            views.Append("UITipsView").Select(name => "prefabs/ui/" + name.ToLower()).Append("spriteatlas/icon_items").ToArray());
+            views.Append("UITipsView").Select(name => "prefabs/ui/" + name.ToLower()).Concat(new[] { "spriteatlas/icon_items", "spriteatlas/icon_mapicons" }).ToArray());
         GameMainManager.instance.Init(new GameObject("mono").AddComponent<Tips>()); // its tip listener, as GameStarter does
         net.GS2CHeroListMsg(new Pb.GS2CHeroListMsg { HeroList = { new Pb.HeroInfoMsg { ID = 101, TypeID = 1, Lev = 1, Sex = 1 } } }.ToByteArray());
         net.GS2CItemPackageMsg(new Pb.GS2CItemPackageMsg { ItemList = { new Pb.ItemInfoMsg { ID = 121, TypeID = 140001, Count = 5 }, new Pb.ItemInfoMsg { ID = 122, TypeID = 140004, Count = 10 } } }.ToByteArray());
@@ -120,5 +120,37 @@ public class HomeTests
         Assert.Contains("nameText \"木床\"", screen);
         Assert.Contains("profitText \"经验：900/小时\"", screen);
         Assert.Contains("numText \"120\"", screen);
+    }
+
+    [Fact]
+    public void FinishedAdventureShowsItsLogAndBagAndTooFewDiamondsForAnUpgradeShowATip()
+    {
+        var net = LoggedIn("UIAdventureView", "UIAdventureLogView", "UIAdventureBagView", "UIAdventureLvUpView");
+        // Pushed at login (20213): 落云关 began ten minutes ago, one event a minute from seed 12345.
+        var zone = new Pb.GS2CExploreZoneInfoMsg { ExploreTimeLev = 1, ExploreIntervalLev = 1, ExploreDiamondLev = 1, ExploreZoneID = 1, RandomSeed = 12345, StartExploreTime = Now - 600 };
+        net.GS2CExploreZoneInfoMsgResponse(zone.ToByteArray());
+        var ui = GameMainManager.instance.uiManager;
+        ui.OpenWindow(UISettings.UIViewID.UIAdventureView); // a running or finished adventure opens its log instead
+        EngineHost.Run(1f);
+        string screen = EngineHost.Dump();
+        Assert.Contains("timeText \"已完成\"", screen);
+        Assert.Contains(">>2 山中采得<color=#47E55A>灵草 x1</color>", screen);
+        screen = Call("call UIAdventureLogViewCtr.OnClickBagBtn");
+        Assert.Contains("_text \"6\"", screen);
+        Assert.Contains("_text \"80\"", screen);
+
+        // Collecting (20218): the server pushes the adventure over (20213) and answers 20219; the zones show again.
+        Call("call UIAdventureBagViewCtr.OnClickGetBtn");
+        zone.ExploreZoneID = 0;
+        zone.StartExploreTime = 0;
+        net.GS2CExploreZoneInfoMsgResponse(zone.ToByteArray());
+        net.GS2CAcquireExploreZoneRewardRetMsgResponse(new Pb.GS2CAcquireExploreZoneRewardRetMsg().ToByteArray());
+        ui.OpenWindow(UISettings.UIViewID.UIAdventureView);
+        EngineHost.Run(1f);
+        Assert.Contains("text \"落云关\"", EngineHost.Dump());
+
+        // The mistake: a better drop rate costs 500 diamonds; the player has 100.
+        Call("call UIAdventureViewCtr.OnClickLvUpBtn");
+        Assert.Contains("\"元宝不足\"", Call("call UIAdventureLvUpViewCtr.OnClickLvUpBtn UIAdventureLvUpView/pool/target2"));
     }
 }
