@@ -153,4 +153,26 @@ public class HomeTests
         Call("call UIAdventureViewCtr.OnClickLvUpBtn");
         Assert.Contains("\"元宝不足\"", Call("call UIAdventureLvUpViewCtr.OnClickLvUpBtn UIAdventureLvUpView/pool/target2"));
     }
+
+    [Fact]
+    public void PharmacyListsItsRecipesAndRisesALevelAndTheWorkshopListsFurniture()
+    {
+        var net = LoggedIn("UIPharmacyView", "UIHomeLvUpView", "UIWorkshopView");
+        net.GS2CAlchemyRoomInfoMsgResponse(new Pb.GS2CAlchemyRoomInfoMsg { Lev = 1 }.ToByteArray());
+        net.GS2CItemFactoryInfoMsgResponse(new Pb.GS2CItemFactoryInfoMsg { Lev = 1 }.ToByteArray());
+        GameMainManager.instance.uiManager.OpenWindow(UISettings.UIViewID.UIPharmacyView);
+        EngineHost.Run(1f);
+        Assert.Contains("text \"<color=#808080>回气丹</color>\"", EngineHost.Dump()); // no 灵草 for it in the bag
+        Assert.Contains("title \"可制作丹药\"", Call("call UIPharmacyViewCtr.OnClickLvUpBtnHandle"));
+        // The server's answer to 20165 for the pharmacy (20166).
+        net.GS2CHomeFactoryUpLevRetMsgResponse(new Pb.GS2CHomeFactoryUpLevRetMsg { BuildType = 5, Lev = 2 }.ToByteArray());
+        EngineHost.Run(1f);
+        Assert.Contains("titleText \"草药房 Lv.2\"", EngineHost.Dump());
+
+        Call("call UIHomeLvUpViewCtr.OnClickClose");
+        Call("call UIPharmacyViewCtr.OnClickClose");
+        GameMainManager.instance.uiManager.OpenWindow(UISettings.UIViewID.UIWorkshopView);
+        EngineHost.Run(1f);
+        Assert.Contains("text \"床\"", Call("call UIWorkshopViewCtr.OnSelectedFurniture true"));
+    }
 }
