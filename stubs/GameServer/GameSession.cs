@@ -104,6 +104,9 @@ namespace GameServer
             Register();
             RegisterMore();
             RegisterBag();
+            RegisterBattle();
+            RegisterHome();
+            RegisterWorld();
         }
 
         void Login(C2GSLoginMsg m)

@@ -186,8 +186,8 @@ namespace GameServer
                 }
                 s.Send(r);
             });
-            On<C2GSGestLvUpMsg>((s, m) => s.WithGest(m.HeroID, m.GestID, Protocol.Echo<GS2CGestLvUpRetMsg>(m), (g, r) => r.GestLv = ++g.GestLv));
-            On<C2GSGestLayerUpMsg>((s, m) => s.WithGest(m.HeroID, m.GestID, Protocol.Echo<GS2CGestLayerUpRetMsg>(m), (g, r) => r.GestLayer = ++g.GestLayer));
+            On<C2GSGestLvUpMsg>((s, m) => s.WithGest(m.HeroID, m.GestID, Protocol.Echo<GS2CGestLvUpRetMsg>(m), (g, r) => { r.ErrorCode = s.GestLvUp(s.player.Hero(m.HeroID), g); r.GestLv = g.GestLv; }));
+            On<C2GSGestLayerUpMsg>((s, m) => s.WithGest(m.HeroID, m.GestID, Protocol.Echo<GS2CGestLayerUpRetMsg>(m), (g, r) => { r.ErrorCode = s.GestLayerUp(g); r.GestLayer = g.GestLayer; }));
             On<C2GSGestReplaceMsg>((s, m) => s.WithGest(m.HeroID, m.GestID, Protocol.Echo<GS2CGestReplaceRetMsg>(m), (g, r) =>
             {
                 var old = s.player.Hero(m.HeroID).GestList.FirstOrDefault(x => x.Pos == m.Pos && x.ID != g.ID);
@@ -220,8 +220,13 @@ namespace GameServer
             {
                 var r = Protocol.Echo<GS2CUpGestPhaseRetMsg>(m);
                 var h = s.player.Hero(m.HeroID);
+                var p = h == null ? null : s.GestPhase(h, m.GestType);
+                var row = p == null ? null : Config.Rows("GestPhase").FirstOrDefault(x => Config.Int(x, "GestType") == m.GestType && Config.Int(x, "BreakCount") == p.BreakCount + 1);
                 if (h == null) r.ErrorCode = HeroNotExist;
-                else r.BreakCount = ++s.GestPhase(h, m.GestType).BreakCount;
+                else if (row == null || p.Lev / 10 <= p.BreakCount) r.ErrorCode = 509;
+                else if ((r.ErrorCode = s.TakeItemType(Config.Int(row, "NeedItemTypeID"), Config.Int(row, "NeedItemCount"))) == 0
+                    && (r.ErrorCode = s.TakeItemType(Config.Int(row, "NeedItemTypeID2"), Config.Int(row, "NeedItemCount2"))) == 0)
+                    r.BreakCount = ++p.BreakCount;
                 s.Send(r);
             });
             On<C2GSExerciseUpLevMsg>((s, m) => s.WithPet(m.HeroID, m.ExerciseID, Protocol.Echo<GS2CExerciseUpLevRetMsg>(m), (p, r) => r.Lev = ++p.Lev));
@@ -247,6 +252,7 @@ namespace GameServer
             {
                 var r = new GS2CStartBattleMsg { StageID = m.StageID, NpcID = m.NpcID, BattleID = s.world.NewId(), RandSeed = random.Next(1, int.MaxValue) };
                 s.battles[r.BattleID] = m.StageID;
+                s.modeBattles[r.BattleID] = m;
                 s.Send(r);
             });
             On<C2GSVerifyBattleMsg>((s, m) =>
@@ -264,6 +270,7 @@ namespace GameServer
                     s.GiveReward(Config.Int(row, "DropClassID"));
                     s.Send(info);
                 }
+                if (r.ErrorCode == 0 && s.modeBattles.Remove(m.BattleID, out var start)) s.EndModeBattle(start, m);
                 s.Send(r);
             });
 
