@@ -103,7 +103,10 @@ namespace GameServer
             On<C2GSCreatePlayerMsg>((s, m) => s.CreatePlayer(m));
             Register();
             RegisterMore();
+            RegisterBag();
+            RegisterBattle();
             RegisterHome();
+            RegisterWorld();
         }
 
         void Login(C2GSLoginMsg m)
