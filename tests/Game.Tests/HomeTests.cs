@@ -16,7 +16,7 @@ public class HomeTests
     static NetReceiveMgr LoggedIn(params string[] views)
     {
         var net = TestGame.LoggedIn(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester", Silver = 5000, Diamond = 100, ServerTime = Now },
-            views.Append("UITipsView").Select(name => "prefabs/ui/" + name.ToLower()).Append("spriteatlas/icon_items").ToArray());
+            views.Append("UITipsView").Select(name => "prefabs/ui/" + name.ToLower()).Concat(new[] { "spriteatlas/icon_items", "spriteatlas/icon_mapicons" }).ToArray());
         GameMainManager.instance.Init(new GameObject("mono").AddComponent<Tips>()); // its tip listener, as GameStarter does
         net.GS2CHeroListMsg(new Pb.GS2CHeroListMsg { HeroList = { new Pb.HeroInfoMsg { ID = 101, TypeID = 1, Lev = 1, Sex = 1 } } }.ToByteArray());
         net.GS2CItemPackageMsg(new Pb.GS2CItemPackageMsg { ItemList = { new Pb.ItemInfoMsg { ID = 121, TypeID = 140001, Count = 5 }, new Pb.ItemInfoMsg { ID = 122, TypeID = 140004, Count = 10 } } }.ToByteArray());
@@ -82,5 +82,97 @@ public class HomeTests
         net.GS2CAcquireFarmingRewardRetMsgResponse(new Pb.GS2CAcquireFarmingRewardRetMsg { IDList = { 140 } }.ToByteArray());
         EngineHost.Run(1f);
         Assert.Equal(Game.Data.CountDownItem.State.Free, cell.GetData().ItemState);
+    }
+
+    [Fact]
+    public void FishingTenTimesTakesTheBaitAndTooLittleBaitShowsATip()
+    {
+        var net = LoggedIn("UIFishPondView");
+        GameMainManager.instance.uiManager.OpenWindow(UISettings.UIViewID.UIFishPondView);
+        EngineHost.Run(1f);
+        Assert.Contains("nameText \"寒潭\"", EngineHost.Dump());
+        // The mistake: ten casts in 寒潭 take 50 bait.
+        Assert.Contains("\"鱼饵不足\"", Call("call UIFishPondViewCtr.OnClickTenBtn 2"));
+
+        // The server's answer to ten casts in 浅塘 (20190 -> 20191): the bait taken, ten fish.
+        net.GS2CDelItemMsg(new Pb.GS2CDelItemMsg { ItemID = 122, Count = 10 }.ToByteArray());
+        net.GS2CFishingRetMsgResponse(new Pb.GS2CFishingRetMsg { Category = 1, Count = 10, FishPondIDList = { Enumerable.Repeat(1, 10) } }.ToByteArray());
+        EngineHost.Run(1f);
+        Assert.Contains("tipsText \"鱼饵 x0\"", EngineHost.Dump());
+    }
+
+    [Fact]
+    public void BedPlacedInThePracticeRoomRaisesItsExpRate()
+    {
+        var net = LoggedIn("UIPracticeRoomView", "UIPracticeFurnitureView");
+        net.GS2CFurnitureInfoMsgResponse(new Pb.GS2CFurnitureInfoMsg { InfoList = { new Pb.FurnitureInfoMsg { ID = 120, TypeID = 150001, Dura = 600 } } }.ToByteArray());
+        net.GS2CTrainingRoomInfoMsgResponse(new Pb.GS2CTrainingRoomInfoMsg { Lev = 1, ExpCache = 120 }.ToByteArray());
+        GameMainManager.instance.uiManager.OpenWindow(UISettings.UIViewID.UIPracticeRoomView);
+        EngineHost.Run(1f);
+        Assert.Contains("profitText \"经验：600/小时\"", EngineHost.Dump());
+        Assert.Contains("durableText \"耐久度：600\"", Call("call UIPracticeRoomViewCtr.OnClickFurniture UIPracticeRoomView/pool/target0"));
+
+        // The server's answer to placing the bed (20197 -> 20198): the room pushed with it; its exp +5 a minute.
+        net.GS2CTrainingRoomInfoMsgResponse(new Pb.GS2CTrainingRoomInfoMsg { Lev = 1, BedID = 120, StartTraingTime = Now, ExpCache = 120 }.ToByteArray());
+        net.GS2CPutFurnitureRetMsgResponse(new Pb.GS2CPutFurnitureRetMsg { ID = 120 }.ToByteArray());
+        EngineHost.Run(1f);
+        string screen = EngineHost.Dump();
+        Assert.Contains("nameText \"木床\"", screen);
+        Assert.Contains("profitText \"经验：900/小时\"", screen);
+        Assert.Contains("numText \"120\"", screen);
+    }
+
+    [Fact]
+    public void FinishedAdventureShowsItsLogAndBagAndTooFewDiamondsForAnUpgradeShowATip()
+    {
+        var net = LoggedIn("UIAdventureView", "UIAdventureLogView", "UIAdventureBagView", "UIAdventureLvUpView");
+        // Pushed at login (20213): 落云关 began ten minutes ago, one event a minute from seed 12345.
+        var zone = new Pb.GS2CExploreZoneInfoMsg { ExploreTimeLev = 1, ExploreIntervalLev = 1, ExploreDiamondLev = 1, ExploreZoneID = 1, RandomSeed = 12345, StartExploreTime = Now - 600 };
+        net.GS2CExploreZoneInfoMsgResponse(zone.ToByteArray());
+        var ui = GameMainManager.instance.uiManager;
+        ui.OpenWindow(UISettings.UIViewID.UIAdventureView); // a running or finished adventure opens its log instead
+        EngineHost.Run(1f);
+        string screen = EngineHost.Dump();
+        Assert.Contains("timeText \"已完成\"", screen);
+        Assert.Contains(">>2 山中采得<color=#47E55A>灵草 x1</color>", screen);
+        screen = Call("call UIAdventureLogViewCtr.OnClickBagBtn");
+        Assert.Contains("_text \"6\"", screen);
+        Assert.Contains("_text \"80\"", screen);
+
+        // Collecting (20218): the server pushes the adventure over (20213) and answers 20219; the zones show again.
+        Call("call UIAdventureBagViewCtr.OnClickGetBtn");
+        zone.ExploreZoneID = 0;
+        zone.StartExploreTime = 0;
+        net.GS2CExploreZoneInfoMsgResponse(zone.ToByteArray());
+        net.GS2CAcquireExploreZoneRewardRetMsgResponse(new Pb.GS2CAcquireExploreZoneRewardRetMsg().ToByteArray());
+        ui.OpenWindow(UISettings.UIViewID.UIAdventureView);
+        EngineHost.Run(1f);
+        Assert.Contains("text \"落云关\"", EngineHost.Dump());
+
+        // The mistake: a better drop rate costs 500 diamonds; the player has 100.
+        Call("call UIAdventureViewCtr.OnClickLvUpBtn");
+        Assert.Contains("\"元宝不足\"", Call("call UIAdventureLvUpViewCtr.OnClickLvUpBtn UIAdventureLvUpView/pool/target2"));
+    }
+
+    [Fact]
+    public void PharmacyListsItsRecipesAndRisesALevelAndTheWorkshopListsFurniture()
+    {
+        var net = LoggedIn("UIPharmacyView", "UIHomeLvUpView", "UIWorkshopView");
+        net.GS2CAlchemyRoomInfoMsgResponse(new Pb.GS2CAlchemyRoomInfoMsg { Lev = 1 }.ToByteArray());
+        net.GS2CItemFactoryInfoMsgResponse(new Pb.GS2CItemFactoryInfoMsg { Lev = 1 }.ToByteArray());
+        GameMainManager.instance.uiManager.OpenWindow(UISettings.UIViewID.UIPharmacyView);
+        EngineHost.Run(1f);
+        Assert.Contains("text \"<color=#808080>回气丹</color>\"", EngineHost.Dump()); // no 灵草 for it in the bag
+        Assert.Contains("title \"可制作丹药\"", Call("call UIPharmacyViewCtr.OnClickLvUpBtnHandle"));
+        // The server's answer to 20165 for the pharmacy (20166).
+        net.GS2CHomeFactoryUpLevRetMsgResponse(new Pb.GS2CHomeFactoryUpLevRetMsg { BuildType = 5, Lev = 2 }.ToByteArray());
+        EngineHost.Run(1f);
+        Assert.Contains("titleText \"草药房 Lv.2\"", EngineHost.Dump());
+
+        Call("call UIHomeLvUpViewCtr.OnClickClose");
+        Call("call UIPharmacyViewCtr.OnClickClose");
+        GameMainManager.instance.uiManager.OpenWindow(UISettings.UIViewID.UIWorkshopView);
+        EngineHost.Run(1f);
+        Assert.Contains("text \"床\"", Call("call UIWorkshopViewCtr.OnSelectedFurniture true"));
     }
 }
