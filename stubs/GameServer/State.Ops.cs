@@ -28,8 +28,8 @@ namespace GameServer
             return 0;
         }
 
-        /// <summary>Price types of the config: 1 silver, 2 diamonds.</summary>
-        int Pay(int priceType, int price) => priceType == 2 ? Spend(0, price) : Spend(price, 0);
+        /// <summary>Price types of the config (the client's CurrencyType): 1 gold (the diamonds), 2 silver.</summary>
+        int Pay(int priceType, int price) => priceType == 1 ? Spend(0, price) : Spend(price, 0);
 
         ItemInfoMsg AddItem(int typeId, int count, int source = 0)
         {

@@ -23,7 +23,8 @@ namespace UnityEngine
         ///   FIELD N                    an array/list field of the root gets N children;
         ///   FIELD TYPE [TYPE...]       the child made for FIELD carries those components (e.g. a pool template);
         ///   FIELD VALUE                a number/text/enum field of the root gets VALUE.
-        ///   FIELD/SUB ...              the same for a field of a [Serializable] class the root holds (made, never null).
+        ///   FIELD/SUB ...              the same for a field of a [Serializable] class the root holds (made, never null);
+        ///   set PATH MEMBER TARGET     a reference the editor sets: MEMBER of a component at PATH is the object at TARGET.
         /// Every public or [SerializeField] field of an engine type (GameObject, Transform, Text, Button, Image,
         /// Toggle...) or a game component is filled with a child object named after the field, as a prefab would.
         /// Art (Sprite, Material, Font, AudioClip...) fields get blank placeholders. '#' starts a comment.
@@ -35,6 +36,7 @@ namespace UnityEngine
             var rt = (RectTransform)root.transform;
             rt.anchorMin = Vector2.zero; rt.anchorMax = Vector2.one; rt.sizeDelta = Vector2.zero;
             var extra = new Dictionary<string, string[]>();
+            var sets = new List<string[]>();
             foreach (var raw in text.Split('\n'))
             {
                 var line = raw.Split('#')[0].Trim();
@@ -48,9 +50,24 @@ namespace UnityEngine
                         if (Furnish(c.AddComponent(ResolveType(t))) is MonoBehaviour mb && mb.GetType().Assembly != engine) // its lines "PATH/FIELD ..." come before
                             Fill(mb, extra.Where(kv => kv.Key.StartsWith(parts[1] + "/")).ToDictionary(kv => kv.Key.Substring(parts[1].Length + 1), kv => kv.Value), 1);
                 }
+                else if (parts[0] == "set") sets.Add(parts);
                 else extra[parts[0]] = parts.Skip(1).ToArray();
             }
             foreach (var c in root.components.OfType<MonoBehaviour>().ToArray()) Fill(c, extra, 0);
+            foreach (var p in sets)
+            {
+                var target = root.transform.Find(p[3]).go;
+                foreach (var c in root.transform.Find(p[1]).go.components)
+                {
+                    var prop = c.GetType().GetProperty(p[2]);
+                    var field = c.GetType().GetField(p[2]);
+                    var type = prop?.PropertyType ?? field?.FieldType;
+                    if (type == null) continue;
+                    object value = type == typeof(GameObject) ? target : target.GetComponent(type);
+                    if (prop != null) prop.SetValue(c, value); else field.SetValue(c, value);
+                    break;
+                }
+            }
             return root;
         });
 

@@ -180,4 +180,34 @@ public class WorldTests
         // The mistake: handing it in again; the server says it is handed in already.
         Assert.Equal("任务已交", ErrorOf(() => net.GS2CDisposeQuestRetMsgResponse(new Pb.GS2CDisposeQuestRetMsg { QuestID = 1601, ErrorCode = 2351 }.ToByteArray())));
     }
+    [Fact]
+    public void TheNpcShopSellsAChosenQuantityAndCountsDownItsLimit()
+    {
+        var ui = LoggedIn("UIZonesNpcView", "UINpcShopView");
+        var net = NetReceiveMgr.getInstance();
+        Assert.True(net.GS2CNpcShopInfoMsgResponse(new Pb.GS2CNpcShopInfoMsg { InfoList = { new Pb.NpcShopInfoMsg { NpcShopID = 1, RemainCount = 3 } } }.ToByteArray())); // asked for at login
+        ui.OpenWindow(UISettings.UIViewID.UIZonesNpcView, GameMainManager.instance.config.ZonesNpc.Find(n => n.ID == 1001));
+        EngineHost.Run(1f);
+        EngineHost.Command("call UIZonesNpcViewCtr.OnCliclSelectBtn UIZonesNpcView/ItemPool/Facility_JiaoYi");
+        EngineHost.Run(1f);
+        EngineHost.Command("toggle Shop_1");
+        EngineHost.Command("call UINpcShopViewCtr.OnToggleChangeValue True");
+        EngineHost.Command("call CounterControler.OnClickAdd");
+        EngineHost.Run(0.5f);
+        string screen = EngineHost.Dump();
+        Assert.Contains("goodsNameText \"小还丹 x1\"", screen);
+        Assert.Contains("numText \"2\"", screen);
+        Assert.Contains("\n    priceText \"200\"", screen);
+
+        // The mistake: 200 silver wanted, none had; the tip says so.
+        Assert.Equal("银两不足", TipOf(() => EngineHost.Command("call UINpcShopViewCtr.OnClickBuyBtn")));
+        Assert.True(net.GS2CUpdateMoneyMsgResponse(new Pb.GS2CUpdateMoneyMsg { Silver = 500 }.ToByteArray()));
+        string sent = Sends(() => EngineHost.Command("call UINpcShopViewCtr.OnClickBuyBtn"));
+        Assert.Contains("C2GSBuyNpcShopItemMsg_ID\n data:{ \"NpcShopID\": 1, \"Count\": 2 }", sent);
+        // The server's count push and reply: one left of the limit.
+        Assert.True(net.GS2CNpcShopInfoMsgResponse(new Pb.GS2CNpcShopInfoMsg { InfoList = { new Pb.NpcShopInfoMsg { NpcShopID = 1, RemainCount = 1 } } }.ToByteArray()));
+        Assert.True(net.GS2CBuyNpcShopItemMsgResponse(new Pb.GS2CBuyNpcShopItemMsg { NpcShopID = 1, Count = 2 }.ToByteArray()));
+        EngineHost.Run(0.5f);
+        Assert.Contains("_text \"1\"", EngineHost.Dump());
+    }
 }
