@@ -342,11 +342,19 @@ namespace GameServer
             On<C2GSPresentGiftMsg>((s, m) =>
             {
                 var r = Protocol.Echo<GS2CPresentGiftRetMsg>(m);
+                int type = s.player.Items.FirstOrDefault(x => x.ID == m.ItemID)?.TypeID ?? 0;
                 r.ErrorCode = s.TakeItem(m.ItemID, m.Count);
                 if (r.ErrorCode == 0)
                 {
+                    // Each liked item adds its AddFavorValue; a level's FriendLv Favor passed moves the friend up.
                     var f = s.Friend(m.FriendID);
-                    f.Favor += m.Count;
+                    var row = Config.Row("Friend", m.FriendID);
+                    for (int i = 1; i <= 5; i++) if (Config.Int(row, "LikeItem" + i) == type) f.Favor += Config.Int(row, "AddFavorValue" + i) * m.Count;
+                    for (var next = Config.Row("FriendLv", f.Lev + 1); next != null && f.Favor >= Config.Int(next, "Favor"); next = Config.Row("FriendLv", f.Lev + 1))
+                    {
+                        f.Favor -= Config.Int(next, "Favor");
+                        f.Lev++;
+                    }
                     s.Send(new GS2CNPCFriendInfoMsg { InfoList = { f } });
                 }
                 s.Send(r);
@@ -357,7 +365,11 @@ namespace GameServer
                 var f = s.Friend(m.FriendID);
                 if (f.Lev < m.Lev) r.ErrorCode = 509;
                 else if (f.FavorGiftIdxList.Contains(m.Lev)) r.ErrorCode = RewardTaken;
-                else f.FavorGiftIdxList.Add(m.Lev);
+                else
+                {
+                    f.FavorGiftIdxList.Add(m.Lev);
+                    s.GiveReward(Config.Int(Config.Row("Friend", m.FriendID), "FavorReward" + (m.Lev - 1))); // level 2's is FavorReward1
+                }
                 s.Send(r);
             });
             On<C2GSFinishFriendEventMsg>((s, m) =>
@@ -365,7 +377,11 @@ namespace GameServer
                 var list = s.player.Get<GS2CFriendEventInfoMsg>().InfoList;
                 var e = list.FirstOrDefault(x => x.FriendID == m.FriendID);
                 if (e == null) list.Add(e = new FriendEventInfoMsg { FriendID = m.FriendID });
-                if (!e.EventIdxList.Contains(m.EventIdx)) e.EventIdxList.Add(m.EventIdx);
+                if (!e.EventIdxList.Contains(m.EventIdx))
+                {
+                    e.EventIdxList.Add(m.EventIdx);
+                    s.GiveReward(Config.Int(Config.Row("Friend", m.FriendID), "EventReward" + m.EventIdx));
+                }
                 s.Send(new GS2CFriendEventInfoMsg { InfoList = { e } });
             });
             On<C2GSBuyNpcShopItemMsg>((s, m) =>
@@ -461,7 +477,7 @@ namespace GameServer
         {
             var list = player.Get<GS2CNPCFriendInfoMsg>().InfoList;
             var f = list.FirstOrDefault(x => x.FriendID == id);
-            if (f == null) list.Add(f = new NPCFriendInfoMsg { FriendID = id });
+            if (f == null) list.Add(f = new NPCFriendInfoMsg { FriendID = id, Lev = 1 });
             return f;
         }
 

@@ -210,4 +210,45 @@ public class WorldTests
         EngineHost.Run(0.5f);
         Assert.Contains("_text \"1\"", EngineHost.Dump());
     }
+    [Fact]
+    public void GiftsRaiseAnNpcsFavourWhoseEventAndLevelGiftAreTaken()
+    {
+        var ui = LoggedIn("UIZonesNpcView", "UINpcFavorView", "../component/customstage", "../component/customsaydialog");
+        Application.dataPath = Path.Combine(AppContext.BaseDirectory, "assets");
+        var net = NetReceiveMgr.getInstance();
+        Assert.True(net.GS2CItemPackageMsg(new Pb.GS2CItemPackageMsg { ItemList = { new Pb.ItemInfoMsg { ID = 104, TypeID = 100012, Count = 5 } } }.ToByteArray()));
+        ui.OpenWindow(UISettings.UIViewID.UIZonesNpcView, GameMainManager.instance.config.ZonesNpc.Find(n => n.ID == 1001));
+        EngineHost.Run(1f);
+        EngineHost.Command("call UIZonesNpcViewCtr.OnCliclSelectBtn UIZonesNpcView/ItemPool/Facility_SongLi");
+        EngineHost.Run(1f);
+        Assert.Contains("lvText \"交情等级：1\"", EngineHost.Dump());
+        string sent = Sends(() =>
+        {
+            EngineHost.Command("call UINpcFavorViewCtr.OnClickLikeItem favorItemPool/target0");
+            EngineHost.Command("call UINpcFavorViewCtr.OnClickLikeItem favorItemPool/target0");
+            EngineHost.Command("call UINpcFavorViewCtr.OnClickGivingGigtBtn");
+        });
+        Assert.Contains("C2GSPresentGiftMsg_ID\n data:{ \"FriendID\": 1, \"ItemID\": 104, \"Count\": 2 }", sent);
+        // 60 favour (20115): the event at 40 is open and must be taken before more gifts.
+        Assert.True(net.GS2CNPCFriendInfoMsgResponse(new Pb.GS2CNPCFriendInfoMsg { InfoList = { new Pb.NPCFriendInfoMsg { FriendID = 1, Lev = 1, Favor = 60 } } }.ToByteArray()));
+        EngineHost.Run(0.5f);
+        Assert.Contains("sliderText \"60/100\"", EngineHost.Dump());
+        Assert.Equal("请先击败敌人再继续送礼", TipOf(() =>
+        {
+            EngineHost.Command("call UINpcFavorViewCtr.OnClickLikeItem favorItemPool/target0");
+            EngineHost.Command("call UINpcFavorViewCtr.OnClickGivingGigtBtn");
+        }));
+        sent = Sends(() => EngineHost.Command("call UINpcFavorViewCtr.OnClickEventBtn favorEventPool/target0"));
+        Assert.Contains("C2GSFinishFriendEventMsg_ID\n data:{ \"FriendID\": 1, \"EventIdx\": 1 }", sent);
+        Assert.True(net.GS2CFriendEventInfoMsgResponse(new Pb.GS2CFriendEventInfoMsg { InfoList = { new Pb.FriendEventInfoMsg { FriendID = 1, EventIdxList = { 1 } } } }.ToByteArray()));
+
+        // Level 2 (20115): its gift is taken (20119 -> 20120).
+        Assert.True(net.GS2CNPCFriendInfoMsgResponse(new Pb.GS2CNPCFriendInfoMsg { InfoList = { new Pb.NPCFriendInfoMsg { FriendID = 1, Lev = 2, Favor = 20 } } }.ToByteArray()));
+        EngineHost.Run(0.5f);
+        Assert.Contains("lvText \"交情等级：2\"", EngineHost.Dump());
+        sent = Sends(() => EngineHost.Command("call UINpcFavorViewCtr.OnClickGetLvRewardBtn titleRewardPool/target0"));
+        Assert.Contains("C2GSGetFriendGiftMsg_ID\n data:{ \"FriendID\": 1, \"Lev\": 2 }", sent);
+        Assert.True(net.GS2CGetFriendGiftRetMsgResponse(new Pb.GS2CGetFriendGiftRetMsg { FriendID = 1, Lev = 2 }.ToByteArray()));
+        Assert.Equal(RewardState.Received, GameMainManager.instance.gameInfo.GetNpcFavorInfo(1).GetRewardInfo(2).State);
+    }
 }
