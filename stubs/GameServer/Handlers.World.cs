@@ -27,6 +27,32 @@ namespace GameServer
                 }
                 if (r.InfoList.Count > 0) s.Send(r);
             });
+
+            // ------------------------------------------------------------ map exploring
+            // An explore item's chest once its quest is handed in; a progress chest once the zone's taken items reach it.
+            On<C2GSAcquireExploreRewardMsg>((s, m) =>
+            {
+                var got = s.player.Get<GS2CExploreRewardInfoMsg>();
+                var row = Config.Row("ZonesExplore", m.ExploreID);
+                var r = new GS2CAcquireExploreRewardRetMsg();
+                if (row == null) r.ErrorCode = ConfigError;
+                else if (!s.player.Get<GS2CQuestInfoMsg>().FinishedQuestIDList.Contains(Config.Int(row, "QuestID"))) r.ErrorCode = NotEnough;
+                else r.ErrorCode = s.TakeOnce(got.ExploreRewardIDList, m.ExploreID, "ZonesExplore", "Reward");
+                if (r.ErrorCode == 0) s.Send(got);
+                s.Send(r);
+            });
+            On<C2GSAcquireExploreProgRewardMsg>((s, m) =>
+            {
+                var got = s.player.Get<GS2CExploreRewardInfoMsg>();
+                var row = Config.Row("ZonesExploreRewards", m.ScoreID);
+                int explored = Config.Rows("ZonesExplore").Where(x => Config.Int(x, "ZonesMapID") == Config.Int(row, "ZonesMapID") && got.ExploreRewardIDList.Contains(Config.Int(x, "ID"))).Sum(x => Config.Int(x, "ExploreValue"));
+                var r = new GS2CAcquireExploreProgRewardRetMsg();
+                if (row == null) r.ErrorCode = ConfigError;
+                else if (explored < Config.Int(row, "ExploreValue")) r.ErrorCode = NotEnough;
+                else r.ErrorCode = s.TakeOnce(got.ProgIDList, m.ScoreID, "ZonesExploreRewards", "Reward");
+                if (r.ErrorCode == 0) s.Send(got);
+                s.Send(r);
+            });
         }
     }
 }

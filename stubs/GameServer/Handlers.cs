@@ -482,13 +482,13 @@ namespace GameServer
         }
 
         /// <summary>A reward that can be taken once: its id joins the list and its config row's RewardID is given.</summary>
-        int TakeOnce(IList<int> taken, int id, string table)
+        int TakeOnce(IList<int> taken, int id, string table, string rewardField = "RewardID")
         {
             if (taken.Contains(id)) return RewardTaken;
             var row = Config.Row(table, id);
             if (row == null) return ConfigError;
             taken.Add(id);
-            GiveReward(Config.Int(row, "RewardID"));
+            GiveReward(Config.Int(row, rewardField));
             return 0;
         }
 

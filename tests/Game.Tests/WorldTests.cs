@@ -251,4 +251,34 @@ public class WorldTests
         Assert.True(net.GS2CGetFriendGiftRetMsgResponse(new Pb.GS2CGetFriendGiftRetMsg { FriendID = 1, Lev = 2 }.ToByteArray()));
         Assert.Equal(RewardState.Received, GameMainManager.instance.gameInfo.GetNpcFavorInfo(1).GetRewardInfo(2).State);
     }
+    [Fact]
+    public void AHandedInQuestsExploreChestAndTheZonesProgressChestAreTaken()
+    {
+        var ui = LoggedIn("UIZonesMapView", "UIZonesExploreView", "UIAlertView");
+        var net = NetReceiveMgr.getInstance();
+        Assert.True(net.GS2CQuestInfoMsgResponse(new Pb.GS2CQuestInfoMsg { FinishedQuestIDList = { 1601 } }.ToByteArray()));
+        ui.OpenWindow(UISettings.UIViewID.UIZonesMapView, GameMainManager.instance.config.GetZonesMapByID(1));
+        EngineHost.Run(1f);
+        Assert.Contains("sliderValueText \"0%\"", EngineHost.Dump());
+        EngineHost.Command("call UIZonesMapExplorePanel.OnClickBoxBtn");
+        EngineHost.Run(1f);
+        Assert.Contains("nameText \"初入江湖\"", EngineHost.Dump());
+        EngineHost.Command("call UIZonesExploreViewCtr.OnClickItemRewardBox UIZonesExploreView/gride/scrollRect/Viewport/Content/itemTemplate0");
+        EngineHost.Run(0.5f);
+        string sent = Sends(() => EngineHost.Command("call UIAlertViewCtr.OnClickOKBtn"));
+        Assert.Contains("C2GSAcquireExploreRewardMsg_ID\n data:{ \"ExploreID\": 101 }", sent);
+        // The push (20146) counts the item: 50 of 100 explored, the progress chest at 50 opens.
+        Assert.True(net.GS2CExploreRewardInfoMsgResponse(new Pb.GS2CExploreRewardInfoMsg { ExploreRewardIDList = { 101 } }.ToByteArray()));
+        Assert.True(net.GS2CAcquireExploreRewardRetMsgResponse(new Pb.GS2CAcquireExploreRewardRetMsg().ToByteArray()));
+        EngineHost.Run(0.5f);
+        Assert.Contains("slider [Slider 0.5]", EngineHost.Dump());
+        EngineHost.Command("call UIZonesExploreViewCtr.OnClickRewardBox UIZonesExploreView/pool/target0");
+        EngineHost.Run(0.5f);
+        sent = Sends(() => EngineHost.Command("call UIAlertViewCtr.OnClickOKBtn"));
+        Assert.Contains("C2GSAcquireExploreProgRewardMsg_ID\n data:{ \"ScoreID\": 1 }", sent);
+
+        // The mistake: the chest again, after the push that marks it taken.
+        Assert.True(net.GS2CExploreRewardInfoMsgResponse(new Pb.GS2CExploreRewardInfoMsg { ExploreRewardIDList = { 101 }, ProgIDList = { 1 } }.ToByteArray()));
+        Assert.Equal("奖励已领取", TipOf(() => GameMainManager.instance.GameModel.ReceiveExploreProgressReward(1, 1)));
+    }
 }

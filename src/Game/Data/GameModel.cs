@@ -2888,6 +2888,7 @@ namespace Game.Data
                     }
                 }
             }
+            info.QuestInfo.UpdateExploreState();
         }
 
         public void OnUpdateTalentInfo(int indexID, int lv)
