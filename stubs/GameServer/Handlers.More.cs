@@ -117,15 +117,17 @@ namespace GameServer
                 var rows = Config.Rows("Wanted").Where(x => Config.Int(x, "WantedType") == m.WantedType || m.WantedType == 0).ToList();
                 foreach (var old in w.InfoList.Where(x => x.Status == 0).ToList()) w.InfoList.Remove(old);
                 foreach (var row in rows.OrderBy(_ => random.Next()).Take(3))
-                    w.InfoList.Add(new WantedInfoMsg { WantedID = Config.Int(row, "ID"), WantedType = Config.Int(row, "WantedType") });
+                    w.InfoList.Add(new WantedInfoMsg { WantedID = Config.Int(row, "ID"), WantedType = Config.Int(row, "WantedType"), Status = 2 });
                 s.Send(w);
             });
             On<C2GSAcceptWantedMsg>((s, m) =>
             {
                 var r = Protocol.Echo<GS2CAcceptWantedRetMsg>(m);
                 var w = s.player.Get<GS2CWantedInfoMsg>().InfoList.FirstOrDefault(x => x.WantedID == m.WantedID);
+                // Status is the client's QuestState: 2 acceptable, 3 accepted (to capture), 4 captured (to claim).
                 if (w == null) r.ErrorCode = 2355;
-                else w.Status = 1;
+                else if (w.Status != 2) r.ErrorCode = QuestAccepted;
+                else w.Status = 3;
                 s.Send(r);
             });
             On<C2GSAcquireWantedRewardMsg>((s, m) =>
@@ -134,6 +136,7 @@ namespace GameServer
                 var list = s.player.Get<GS2CWantedInfoMsg>().InfoList;
                 var w = list.FirstOrDefault(x => x.WantedID == m.WantedID);
                 if (w == null) r.ErrorCode = 2355;
+                else if (w.Status != 4) r.ErrorCode = NotEnough;
                 else { list.Remove(w); s.GiveReward(Config.Int(Config.Row("Wanted", w.WantedID), "RewardID")); }
                 s.Send(r);
             });

@@ -281,4 +281,37 @@ public class WorldTests
         Assert.True(net.GS2CExploreRewardInfoMsgResponse(new Pb.GS2CExploreRewardInfoMsg { ExploreRewardIDList = { 101 }, ProgIDList = { 1 } }.ToByteArray()));
         Assert.Equal("奖励已领取", TipOf(() => GameMainManager.instance.GameModel.ReceiveExploreProgressReward(1, 1)));
     }
+    [Fact]
+    public void AWantedMissionIsAcceptedCapturedAndClaimed()
+    {
+        var ui = LoggedIn("UIWantedMissionView", "UIZonesNpcView");
+        var net = NetReceiveMgr.getInstance();
+        var wanted = new Pb.GS2CWantedInfoMsg { RemainRefreshCount = 3, InfoList = { new Pb.WantedInfoMsg { WantedID = 1, WantedType = 1, Status = 2 } } };
+        Assert.True(net.GS2CWantedInfosMsgResponse(wanted.ToByteArray())); // pushed at login
+        ui.OpenWindow(UISettings.UIViewID.UIWantedMissionView);
+        EngineHost.Run(1f);
+        Assert.Contains("Desc \"捉拿镇口作乱的山贼\"", EngineHost.Dump());
+        string sent = Sends(() => EngineHost.Command("click UIWantedMissionView/Item_1/ReceiptBtn"));
+        Assert.Contains("C2GSAcceptWantedMsg_ID\n data:{ \"WantedID\": 1 }", sent);
+        Assert.True(net.GS2CAcceptWantedRetMsgResponse(new Pb.GS2CAcceptWantedRetMsg { WantedID = 1 }.ToByteArray()));
+        EngineHost.Run(0.5f);
+        Assert.NotNull(EngineHost.FindPath("UIWantedMissionView/Item_1/Done")); // accepted: to capture
+        Assert.Null(EngineHost.FindPath("UIWantedMissionView/Item_1/ReceiptBtn"));
+
+        // The accepted mission's NPC offers the capture (a battle).
+        ui.OpenWindow(UISettings.UIViewID.UIZonesNpcView, GameMainManager.instance.config.ZonesNpc.Find(n => n.ID == 1010101));
+        EngineHost.Run(0.5f);
+        Assert.Contains("NameText \"抓捕\"", EngineHost.Dump());
+
+        // The mistake: claiming before the capture; the server refuses.
+        Assert.Equal("资源不足", ErrorOf(() => net.GS2CAcquireWantedRewardRetMsgResponse(new Pb.GS2CAcquireWantedRewardRetMsg { WantedID = 1, ErrorCode = 507 }.ToByteArray())));
+        wanted.InfoList[0].Status = 4; // captured (20205)
+        Assert.True(net.GS2CWantedInfosMsgResponse(wanted.ToByteArray()));
+        ui.OpenWindow(UISettings.UIViewID.UIWantedMissionView);
+        EngineHost.Run(0.5f);
+        sent = Sends(() => EngineHost.Command("click UIWantedMissionView/Item_1/RewardBtn"));
+        Assert.Contains("C2GSAcquireWantedRewardMsg_ID\n data:{ \"WantedID\": 1 }", sent);
+        Assert.True(net.GS2CAcquireWantedRewardRetMsgResponse(new Pb.GS2CAcquireWantedRewardRetMsg { WantedID = 1 }.ToByteArray()));
+        Assert.Null(GameMainManager.instance.gameInfo.wantedeInfoData.QueryData(1));
+    }
 }
