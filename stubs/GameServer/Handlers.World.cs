@@ -8,6 +8,8 @@ namespace GameServer
 {
     public partial class GameSession
     {
+        readonly System.Collections.Generic.Dictionary<int, long> gatherStarted = new System.Collections.Generic.Dictionary<int, long>(); // resource point -> start
+
         static void RegisterWorld()
         {
             // ------------------------------------------------------------ quests

@@ -294,7 +294,11 @@ namespace GameServer
                 var r = Protocol.Echo<GS2CReqGatherResourceRetMsg>(m);
                 var list = s.player.Get<GS2CGatherResourceInfoMsg>().InfoList;
                 if (list.Any(x => x.ResourcePointID == m.ResourcePointID)) r.ErrorCode = 2304;
-                else list.Add(new GatherResourceInfoMsg { ResourcePointID = m.ResourcePointID, ProduceID = m.ProduceID, RemainSecs = Config.Int(Config.Row("ResourcePointProduce", m.ProduceID), "Time") });
+                else
+                {
+                    s.gatherStarted[m.ResourcePointID] = Now;
+                    list.Add(new GatherResourceInfoMsg { ResourcePointID = m.ResourcePointID, ProduceID = m.ProduceID, RemainSecs = Config.Int(Config.Row("ResourcePointProduce", m.ProduceID), "Time") });
+                }
                 s.Send(r);
             });
             On<C2GSQuickFinishGatherResourceMsg>((s, m) =>
@@ -302,14 +306,16 @@ namespace GameServer
                 var r = Protocol.Echo<GS2CQuickFinishGatherResourceRetMsg>(m);
                 var list = s.player.Get<GS2CGatherResourceInfoMsg>().InfoList;
                 var g = list.FirstOrDefault(x => x.ResourcePointID == m.ResourcePointID);
+                // The client's price: 10 diamonds for each half hour left, counted from the start.
+                int left = g == null ? 0 : (int)Math.Max(0, g.RemainSecs - (Now - s.gatherStarted.GetValueOrDefault(g.ResourcePointID, Now)));
                 if (g == null) r.ErrorCode = NoData;
-                else
+                else if ((r.ErrorCode = s.Spend(0, (left + 1799) / 1800 * 10)) == 0)
                 {
                     list.Remove(g);
                     s.GiveReward(Config.Int(Config.Row("ResourcePointProduce", g.ProduceID), "RewardID"));
                 }
                 s.Send(r);
-                if (g != null) s.Send(new GS2CGatherResourceMsg { ResourcePointID = g.ResourcePointID, ProduceID = g.ProduceID });
+                if (r.ErrorCode == 0) s.Send(new GS2CGatherResourceMsg { ResourcePointID = g.ResourcePointID, ProduceID = g.ProduceID });
             });
 
             // ------------------------------------------------------------ quests

@@ -314,4 +314,37 @@ public class WorldTests
         Assert.True(net.GS2CAcquireWantedRewardRetMsgResponse(new Pb.GS2CAcquireWantedRewardRetMsg { WantedID = 1 }.ToByteArray()));
         Assert.Null(GameMainManager.instance.gameInfo.wantedeInfoData.QueryData(1));
     }
+    [Fact]
+    public void AResourcePointIsGatheredAndFinishedAtOnceForDiamonds()
+    {
+        var ui = LoggedIn("UIZonesMapView", "UIResourcePointView", "UIResourcePointStateView", "UIAlertView");
+        var net = NetReceiveMgr.getInstance();
+        ui.OpenWindow(UISettings.UIViewID.UIZonesMapView, GameMainManager.instance.config.GetZonesMapByID(1));
+        EngineHost.Run(1f);
+        EngineHost.Command("call UIZonesMapViewCtr.OnClickIconBtn Item_ResPoint_1");
+        EngineHost.Run(1f);
+        Assert.Contains("ActionNameLabel \"伐竹\"", EngineHost.Dump());
+        string sent = Sends(() => EngineHost.Command("call UIResourcePointViewCtr.OnClickStartBtn UIResourcePointView/pool/target0"));
+        Assert.Contains("C2GSReqGatherResourceMsg_ID\n data:{ \"ResourcePointID\": 1, \"ProduceID\": 101 }", sent);
+        Assert.True(net.GS2CReqGatherResourceRetMsgResponse(new Pb.GS2CReqGatherResourceRetMsg { ResourcePointID = 1, ProduceID = 101 }.ToByteArray()));
+        // Gathering: the point opens its state screen, an hour to go.
+        EngineHost.Command("call UIZonesMapViewCtr.OnClickIconBtn Item_ResPoint_1");
+        EngineHost.Run(1f);
+        Assert.Contains("SliderLabel \"59分5", EngineHost.Dump());
+
+        // The mistake: 20 diamonds to finish now, none had.
+        EngineHost.Command("call UIResourcePointStateViewCtr.OnClickFinishBtn");
+        EngineHost.Run(0.5f);
+        Assert.Equal("元宝不足", TipOf(() => EngineHost.Command("call UIAlertViewCtr.OnClickOKBtn")));
+        Assert.True(net.GS2CUpdateMoneyMsgResponse(new Pb.GS2CUpdateMoneyMsg { Diamond = 50 }.ToByteArray()));
+        EngineHost.Command("call UIResourcePointStateViewCtr.OnClickFinishBtn");
+        EngineHost.Run(0.5f);
+        sent = Sends(() => EngineHost.Command("call UIAlertViewCtr.OnClickOKBtn"));
+        Assert.Contains("C2GSQuickFinishGatherResourceMsg_ID\n data:{ \"ResourcePointID\": 1 }", sent);
+        Assert.True(net.GS2CQuickFinishGatherResourceRetMsgResponse(new Pb.GS2CQuickFinishGatherResourceRetMsg { ResourcePointID = 1 }.ToByteArray()));
+        Assert.True(net.GS2CGatherResourceMsgResponse(new Pb.GS2CGatherResourceMsg { ResourcePointID = 1, ProduceID = 101 }.ToByteArray()));
+        EngineHost.Run(0.5f);
+        Assert.False(ui.WindowIsOpen(UISettings.UIViewID.UIResourcePointStateView));
+        Assert.Null(GameMainManager.instance.gameInfo.GetResourcePointState(1));
+    }
 }
