@@ -46,7 +46,8 @@ namespace GameServer
                 var tower = s.player.Get<GS2CTowerInfoMsg>();
                 var row = Config.Row("TowerBreakReward", m.BreakRewardID);
                 if (Config.Int(row, "Floor") > tower.MaxPassedFloor) r.ErrorCode = 509;
-                else r.ErrorCode = s.TakeOnce(tower.AcquiredBreakRewardIDList, m.BreakRewardID, "TowerBreakReward");
+                else if (tower.AcquiredBreakRewardIDList.Contains(m.BreakRewardID)) r.ErrorCode = RewardTaken;
+                else { tower.AcquiredBreakRewardIDList.Add(m.BreakRewardID); s.GiveReward(Config.Int(row, "Reward")); }
                 s.Send(r);
             });
             On<C2GSDirectEnterTowerFloorMsg>((s, m) =>

@@ -187,4 +187,46 @@ public class BattleJobTests
         EngineHost.Frame();
         Assert.Equal("关卡流程错误", got.ErrorStr);
     }
+
+    // Tower: the first floor cleared in quick mode (start 20062 -> 20063, verify 20064 -> 20065 with push 20161 before it): the
+    // result shows the win and the floor's reward amounts, and Back leaves the tower showing floor 2 with the HP left.
+    // Checked mistake: with no HP left a floor is refused with the view's own tip.
+    [Fact]
+    public void TowerQuickClearShowsTheWinWithItsRewardsAndBackLeavesTheTowerOnTheNextFloor()
+    {
+        var net = TestGame.LoggedIn(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester" }, new[] { "uitowerview", "uibattleresultview", "uitipsview" }.Select(v => "prefabs/ui/" + v).Concat(new[] { "icon_heads", "icon_items", "icon_skills" }.Select(a => "spriteatlas/" + a)).ToArray());
+        GameMainManager.instance.Init(new GameObject("mono").AddComponent<Tips>());
+        net.GS2CHeroListMsg(new Pb.GS2CHeroListMsg { HeroList = { new Pb.HeroInfoMsg { ID = 101, TypeID = 1, Lev = 1, Sex = 1, LiDao = 10, NeiJin = 10, GenGu = 10, ShenFa = 10, GestList = { new Pb.GestInfo { ID = 102, TypeID = 10000, GestLv = 1, GestLayer = 1, Pos = 1, HeroID = 101 } } } } }.ToByteArray());
+        net.GS2CTowerInfoMsgResponse(new Pb.GS2CTowerInfoMsg { MaxPassedFloor = 10, RemainQiXue = 10000, RemainZhenQi = 10000 }.ToByteArray());
+        GameMainManager.instance.uiManager.OpenWindow(pellanix.ui.UISettings.UIViewID.UITowerView);
+        EngineHost.Run(0.5f);
+        Assert.Contains("jumpBtnText \"挑战10层\"", EngineHost.Dump());
+        // The floor's fight as the tower's skill screen starts it (quick mode): the floor's bandit against the hero at the tower's HP.
+        var config = GameMainManager.instance.config;
+        var data = new BattleBaseData { BattleType = BattleType.ClimbTowner, Floor = 1, QuickMode = true };
+        data.FriendsList.Add(new BattleHeroData(GameMainManager.instance.userData.defaultHero) { CurrHp = 10000, CurrMp = 10000 });
+        data.EnemyList.Add(new BattleHeroData(Game.Data.HeroData.Create(config.GetActorsByID(config.GetTowerByID(1).ActorID1))));
+        GameMainManager.instance.GoToBattle(data);
+
+        net.GS2CStartBattleMsgResponse(new Pb.GS2CStartBattleMsg { BattleID = 1, RandSeed = 7 }.ToByteArray());
+        net.GS2CTowerChallengeMgResponse(new Pb.GS2CTowerChallengeMg { MaxPassedFloor = 10, CurFloor = 1, RemainQiXue = 7500, RemainZhenQi = 10000 }.ToByteArray());
+        net.GS2CVeritifyBattleRetMsgResponse(new Pb.GS2CVeritifyBattleRetMsg { BattleID = 1, AtkerWin = true }.ToByteArray());
+        EngineHost.Run(2f);
+        var result = UnityEngine.Object.FindObjectOfType<UIBattleResultView>();
+        Assert.Same(result.Icons[1], result.WinIcon.sprite);
+        string screen = EngineHost.Dump();
+        Assert.Contains("YinYuan \"200\"", screen);
+        Assert.Contains("Exp \"30\"", screen);
+
+        EngineHost.Command("click ReturnBtn");
+        EngineHost.Run(1f);
+        screen = EngineHost.Dump();
+        Assert.DoesNotContain("UIBattleResultView", screen);
+        Assert.Contains("text \"第2层\"\n        tipsText \"可挑战\"", screen);
+        Assert.Contains("<b>75%</b>", screen);
+
+        net.GS2CTowerChallengeMgResponse(new Pb.GS2CTowerChallengeMg { MaxPassedFloor = 10, CurFloor = 1 }.ToByteArray());
+        EngineHost.Command("call UITowerViewCtr.OnClickTowerItem UITowerView/pool/target3");
+        Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"气血不足\"")));
+    }
 }
