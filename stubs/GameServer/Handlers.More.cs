@@ -68,9 +68,10 @@ namespace GameServer
                 foreach (var p in s.world.Players)
                 {
                     var a = p.Get<GS2CReqArenaInfoRetMsg>();
-                    if (a.Rank >= m.StartRank && a.Rank < m.StartRank + m.Count)
+                    if (a.Rank > m.StartRank - m.Count && a.Rank <= m.StartRank) // the Count ranks up to StartRank: those a rank may challenge
                         r.PlayerInfoList.Add(new ArenaPlayerInfoMsg { Rank = a.Rank, Name = p.Info.Name, Lev = p.Heroes.FirstOrDefault()?.Lev ?? 1, Head = p.Info.Head });
                 }
+                s.AddArenaRobots(r.PlayerInfoList, m.StartRank, m.Count);
                 s.Send(r);
             });
             On<C2GSSetSkillGroupMsg>((s, m) =>
@@ -86,13 +87,13 @@ namespace GameServer
                 var target = s.world.Players.FirstOrDefault(p => p != s.player && p.Get<GS2CReqArenaInfoRetMsg>().Rank == m.TargetRank);
                 var info = s.player.Get<GS2CReqArenaInfoRetMsg>();
                 if (info.RemainChallengeCount <= 0) r.ErrorCode = NotEnough;
-                else if (target == null) r.ErrorCode = 2371;
+                else if (target == null && Config.Row("ArenaRobot", m.TargetRank) == null) r.ErrorCode = 2371;
                 else
                 {
                     info.RemainChallengeCount--;
                     r.ChallengeID = s.world.NewId();
-                    r.TargetHeroInfo = target.Heroes.First().Clone();
-                    s.battles[r.ChallengeID] = 0;
+                    if (target != null) r.TargetHeroInfo = target.Heroes.First().Clone(); // none: the client fights the rank's robot
+                    s.arenaChallenges[r.ChallengeID] = m.TargetRank;
                 }
                 s.Send(r);
             });
@@ -101,7 +102,12 @@ namespace GameServer
                 var info = s.player.Get<GS2CReqArenaInfoRetMsg>();
                 var r = new GS2CAcquireArenaDailyRewardRetMsg();
                 if (DateTimeOffset.FromUnixTimeSeconds(info.AcquireDailyRewardTime).UtcDateTime.Date == DateTime.UtcNow.Date) r.ErrorCode = RewardTaken;
-                else info.AcquireDailyRewardTime = Now;
+                else
+                {
+                    info.AcquireDailyRewardTime = Now;
+                    var row = Config.Rows("ArenaReward").FirstOrDefault(x => Config.Int(x, "RewardType") == 2 && InRange(Config.Str(x, "Rank"), info.Rank));
+                    s.GiveReward(Config.Int(row, "RewardID"));
+                }
                 s.Send(r);
             });
             On<C2GSAcquireArenaRankRewardMsg>((s, m) =>

@@ -229,4 +229,35 @@ public class BattleJobTests
         EngineHost.Command("call UITowerViewCtr.OnClickTowerItem UITowerView/pool/target3");
         Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"气血不足\"")));
     }
+
+    // Arena: info (20130) and the ranks above (20128) fill the screen; a challenge's reply (20137) starts the battle with the
+    // rank's robot (ArenaRobot row). Checked mistake: with no challenges left the model refuses with its tip.
+    [Fact]
+    public void ArenaShowsTheRankAndTargetsAndAChallengeStartsTheRobotsBattle()
+    {
+        var net = TestGame.LoggedIn(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester" }, "prefabs/ui/uiarenaview", "prefabs/ui/uitipsview", "spriteatlas/icon_heads");
+        GameMainManager.instance.Init(new GameObject("mono").AddComponent<Tips>());
+        net.GS2CHeroListMsg(new Pb.GS2CHeroListMsg { HeroList = { new Pb.HeroInfoMsg { ID = 101, TypeID = 1, Lev = 1, Sex = 1 } } }.ToByteArray());
+        var ui = GameMainManager.instance.uiManager;
+        ui.OpenWindow(pellanix.ui.UISettings.UIViewID.UIArenaView);
+        EngineHost.Run(1f); // the view listens once shown
+        net.GS2CReqArenaInfoRetMsgResponse(new Pb.GS2CReqArenaInfoRetMsg { Rank = 25, RemainChallengeCount = 1 }.ToByteArray());
+        net.GS2CArenaRankInfoMsgResponse(new Pb.GS2CArenaRankInfoMsg { PlayerInfoList = { new Pb.ArenaPlayerInfoMsg { Rank = 22, Name = "山贼", Lev = 1 }, new Pb.ArenaPlayerInfoMsg { Rank = 25, Name = "tester", Lev = 1 } } }.ToByteArray());
+        EngineHost.Run(0.1f);
+        string screen = EngineHost.Dump();
+        Assert.Contains("myRankText \"25\"", screen);
+        Assert.Contains("countText \"剩余挑战次数：1\"", screen);
+        Assert.Contains("nameText \"山贼\"\n      rankText \"22\"", screen);
+        Assert.DoesNotContain("rankText \"25\"", screen);
+
+        net.GS2CReqArenaChallengeMsgResponse(new Pb.GS2CReqArenaChallengeMsg { TargetRank = 22, ChallengeID = 5 }.ToByteArray());
+        var data = BattleManager.instance.OriginBattleBaseData;
+        Assert.Equal(BattleType.Arena, data.BattleType);
+        Assert.Equal(5, data.ArenaID);
+        Assert.Equal("山贼", data.EnemyList[0].Name);
+
+        net.GS2CReqArenaInfoRetMsgResponse(new Pb.GS2CReqArenaInfoRetMsg { Rank = 25 }.ToByteArray());
+        EngineHost.Command("call UIArenaViewCtr.OnClickAttackBtn targets0");
+        Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"今日擂台挑战次数用尽\"")));
+    }
 }
