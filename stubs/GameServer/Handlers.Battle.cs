@@ -9,7 +9,7 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        const int ArenaBattle = 5, TowerBattle = 6;
+        const int ArenaBattle = 5, TowerBattle = 6, PitBattle = 8;
         readonly Dictionary<int, C2GSStartBattleMsg> modeBattles = new Dictionary<int, C2GSStartBattleMsg>(); // battle id -> its start
         readonly Dictionary<int, int> arenaChallenges = new Dictionary<int, int>();                        // challenge id -> target rank
 
@@ -23,6 +23,15 @@ namespace GameServer
                 var actor = Config.Row("Actors", Config.Int(row, "ActorID"));
                 list.Add(new ArenaPlayerInfoMsg { Rank = rank, Name = Config.Str(actor, "Name"), Lev = Math.Max(1, Config.Int(actor, "Lev")), Head = Config.Str(actor, "Icon") });
             }
+        }
+
+        /// <summary>The pits other players occupy: who, at what level (20227).</summary>
+        GS2CReqPitInfoRetMsg PitInfo()
+        {
+            var r = new GS2CReqPitInfoRetMsg();
+            foreach (var p in world.Players.Where(p => p != player && p.Get<GS2CPublicPitMsg>().PitID != 0))
+                r.InfoList.Add(new PitInfoMsg { PitID = p.Get<GS2CPublicPitMsg>().PitID, Lev = p.Heroes.FirstOrDefault()?.Lev ?? 1, PlayerName = p.Info.Name, HeadIcon = p.Info.Head });
+            return r;
         }
 
         /// <summary>A rank range "FROM,TO" (ArenaReward.Rank) holds the rank.</summary>
@@ -52,6 +61,19 @@ namespace GameServer
                         GiveReward(Config.Int(Config.Row("Tower", start.Floor), "RewardID"));
                     }
                     Send(new GS2CTowerChallengeMg { MaxPassedFloor = tower.MaxPassedFloor, CurFloor = tower.CurFloor, RemainQiXue = tower.RemainQiXue, RemainZhenQi = tower.RemainZhenQi });
+                    break;
+                case PitBattle:
+                    // A win drives the occupant out and takes the pit (pushed, 20220); the log keeps the fight either way.
+                    var occupant = world.Players.FirstOrDefault(p => p != player && p.Get<GS2CPublicPitMsg>().PitID == start.PitID);
+                    var logs = player.Get<GS2CReqPitLogRetMsg>().LogList;
+                    string pitName = Config.Str(Config.Row("PublicPit", start.PitID), "Name");
+                    logs.Add(new GS2CReqPitLogRetMsg.Types.PitLog { ID = logs.Count + 1, Log = (m.AtkerWin ? "你击败了" : "你败给了") + (occupant?.Info.Name ?? "") + "，" + (m.AtkerWin ? "占领了" : "未能占领") + pitName });
+                    if (!m.AtkerWin || occupant == null) break;
+                    occupant.Get<GS2CPublicPitMsg>().PitID = 0;
+                    var pit = player.Get<GS2CPublicPitMsg>();
+                    pit.PitID = start.PitID;
+                    pit.StartTime = Now;
+                    Send(pit);
                     break;
                 case ArenaBattle:
                     // A win over a better rank takes it; the loser (a player, or the robot) gets the winner's; both see the history.

@@ -205,7 +205,13 @@ namespace GameServer
                 pit.StartTime = 0;
                 s.Send(r);
             });
-            On<C2GSReqPitInfoMsg>((s, m) => s.Send(s.player.Get<GS2CReqPitInfoRetMsg>()));
+            On<C2GSReqPitInfoMsg>((s, m) => s.Send(s.PitInfo()));
+            On<C2GSPKPitHeroMsg>((s, m) =>
+            {
+                var occupant = s.world.Players.FirstOrDefault(p => p != s.player && p.Get<GS2CPublicPitMsg>().PitID == m.PitID);
+                if (occupant == null) { s.Send(new GS2CPKPitHeroRetMsg { PitID = m.PitID, ErrorCode = NoData }); return; }
+                s.Send(new GS2CPKPitHeroRetMsg { PitID = m.PitID, Info = occupant.Heroes.First().Clone() });
+            });
             On<C2GSReqPitLogMsg>((s, m) => s.Send(s.player.Get<GS2CReqPitLogRetMsg>()));
         }
     }

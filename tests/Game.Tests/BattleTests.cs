@@ -260,4 +260,30 @@ public class BattleJobTests
         EngineHost.Command("call UIArenaViewCtr.OnClickAttackBtn targets0");
         Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"今日擂台挑战次数用尽\"")));
     }
+
+    // Public pit: pit info (20227) shows the occupant on his pit; the attack's reply (20229) starts the battle against his hero;
+    // the win's push (20220) puts the player on the pit. Checked mistake: once on a pit, another attack is refused with its tip.
+    [Fact]
+    public void PublicPitShowsTheOccupantAndAnAttackStartsTheBattleAgainstHisHero()
+    {
+        var net = TestGame.LoggedIn(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester" }, "prefabs/ui/uipublicpitview", "prefabs/ui/uitipsview", "spriteatlas/icon_heads", "spriteatlas/icon_mapicons");
+        GameMainManager.instance.Init(new GameObject("mono").AddComponent<Tips>());
+        net.GS2CHeroListMsg(new Pb.GS2CHeroListMsg { HeroList = { new Pb.HeroInfoMsg { ID = 101, TypeID = 1, Lev = 1, Sex = 1 } } }.ToByteArray());
+        GameMainManager.instance.uiManager.OpenWindow(pellanix.ui.UISettings.UIViewID.UIPublicPitView);
+        EngineHost.Run(1f);
+        net.GS2CReqPitInfoRetMsgResponse(new Pb.GS2CReqPitInfoRetMsg { InfoList = { new Pb.PitInfoMsg { PitID = 2, Lev = 40, PlayerName = "铁匠", HeadIcon = "hero_1" } } }.ToByteArray());
+        EngineHost.Run(0.1f);
+        Assert.Contains("pitNameText \"深矿洞\"\n        playerNameText \"铁匠\"", EngineHost.Dump());
+
+        net.GS2CPKPitHeroRetMsgResponse(new Pb.GS2CPKPitHeroRetMsg { PitID = 2, Info = new Pb.HeroInfoMsg { ID = 901, TypeID = 1, Lev = 40, Name = "铁匠" } }.ToByteArray());
+        var data = BattleManager.instance.OriginBattleBaseData;
+        Assert.Equal(BattleType.PublicPit, data.BattleType);
+        Assert.Equal(2, data.PitID);
+        Assert.Equal("铁匠", data.EnemyList[0].Name);
+
+        net.GS2CPublicPitMsgResponse(new Pb.GS2CPublicPitMsg { PitID = 2, StartTime = 1 }.ToByteArray());
+        Assert.Equal("tester", GameMainManager.instance.gameInfo.PublicPitInfo.GetPitData(2).Player.Name);
+        GameMainManager.instance.GameModel.AttackPitPlayer(1);
+        Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"挂机尚未结束\"")));
+    }
 }
