@@ -55,7 +55,8 @@ namespace GameServer
                 var tower = s.player.Get<GS2CTowerInfoMsg>();
                 var row = Config.Row("TowerBreakReward", m.BreakRewardID);
                 if (Config.Int(row, "Floor") > tower.MaxPassedFloor) r.ErrorCode = 509;
-                else r.ErrorCode = s.TakeOnce(tower.AcquiredBreakRewardIDList, m.BreakRewardID, "TowerBreakReward");
+                else if (tower.AcquiredBreakRewardIDList.Contains(m.BreakRewardID)) r.ErrorCode = RewardTaken;
+                else { tower.AcquiredBreakRewardIDList.Add(m.BreakRewardID); s.GiveReward(Config.Int(row, "Reward")); }
                 s.Send(r);
             });
             On<C2GSDirectEnterTowerFloorMsg>((s, m) =>
@@ -76,9 +77,10 @@ namespace GameServer
                 foreach (var p in s.world.Players)
                 {
                     var a = p.Get<GS2CReqArenaInfoRetMsg>();
-                    if (a.Rank >= m.StartRank && a.Rank < m.StartRank + m.Count)
+                    if (a.Rank > m.StartRank - m.Count && a.Rank <= m.StartRank) // the Count ranks up to StartRank: those a rank may challenge
                         r.PlayerInfoList.Add(new ArenaPlayerInfoMsg { Rank = a.Rank, Name = p.Info.Name, Lev = p.Heroes.FirstOrDefault()?.Lev ?? 1, Head = p.Info.Head });
                 }
+                s.AddArenaRobots(r.PlayerInfoList, m.StartRank, m.Count);
                 s.Send(r);
             });
             On<C2GSSetSkillGroupMsg>((s, m) =>
@@ -94,13 +96,13 @@ namespace GameServer
                 var target = s.world.Players.FirstOrDefault(p => p != s.player && p.Get<GS2CReqArenaInfoRetMsg>().Rank == m.TargetRank);
                 var info = s.player.Get<GS2CReqArenaInfoRetMsg>();
                 if (info.RemainChallengeCount <= 0) r.ErrorCode = NotEnough;
-                else if (target == null) r.ErrorCode = 2371;
+                else if (target == null && Config.Row("ArenaRobot", m.TargetRank) == null) r.ErrorCode = 2371;
                 else
                 {
                     info.RemainChallengeCount--;
                     r.ChallengeID = s.world.NewId();
-                    r.TargetHeroInfo = target.Heroes.First().Clone();
-                    s.battles[r.ChallengeID] = 0;
+                    if (target != null) r.TargetHeroInfo = target.Heroes.First().Clone(); // none: the client fights the rank's robot
+                    s.arenaChallenges[r.ChallengeID] = m.TargetRank;
                 }
                 s.Send(r);
             });
@@ -109,7 +111,12 @@ namespace GameServer
                 var info = s.player.Get<GS2CReqArenaInfoRetMsg>();
                 var r = new GS2CAcquireArenaDailyRewardRetMsg();
                 if (DateTimeOffset.FromUnixTimeSeconds(info.AcquireDailyRewardTime).UtcDateTime.Date == DateTime.UtcNow.Date) r.ErrorCode = RewardTaken;
-                else info.AcquireDailyRewardTime = Now;
+                else
+                {
+                    info.AcquireDailyRewardTime = Now;
+                    var row = Config.Rows("ArenaReward").FirstOrDefault(x => Config.Int(x, "RewardType") == 2 && InRange(Config.Str(x, "Rank"), info.Rank));
+                    s.GiveReward(Config.Int(row, "RewardID"));
+                }
                 s.Send(r);
             });
             On<C2GSAcquireArenaRankRewardMsg>((s, m) =>
@@ -215,7 +222,13 @@ namespace GameServer
                 pit.StartTime = 0;
                 s.Send(r);
             });
-            On<C2GSReqPitInfoMsg>((s, m) => s.Send(s.player.Get<GS2CReqPitInfoRetMsg>()));
+            On<C2GSReqPitInfoMsg>((s, m) => s.Send(s.PitInfo()));
+            On<C2GSPKPitHeroMsg>((s, m) =>
+            {
+                var occupant = s.world.Players.FirstOrDefault(p => p != s.player && p.Get<GS2CPublicPitMsg>().PitID == m.PitID);
+                if (occupant == null) { s.Send(new GS2CPKPitHeroRetMsg { PitID = m.PitID, ErrorCode = NoData }); return; }
+                s.Send(new GS2CPKPitHeroRetMsg { PitID = m.PitID, Info = occupant.Heroes.First().Clone() });
+            });
             On<C2GSReqPitLogMsg>((s, m) => s.Send(s.player.Get<GS2CReqPitLogRetMsg>()));
         }
     }
