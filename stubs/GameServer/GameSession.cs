@@ -103,6 +103,10 @@ namespace GameServer
             On<C2GSCreatePlayerMsg>((s, m) => s.CreatePlayer(m));
             Register();
             RegisterMore();
+            RegisterBag();
+            RegisterBattle();
+            RegisterHome();
+            RegisterWorld();
         }
 
         /// <summary>A closed connection leaves the players online (a later login of its account kicks out no one).</summary>

@@ -89,7 +89,7 @@ public class BattleTests
 
     // The Battle scene as a prefab text: both panels' skill and exercise slots; each HudSlider sits on a Slider with a "num" label;
     // the monster's effect layer fades (CanvasGroup).
-    static readonly string Prefab = "root BattleScene\nmonsterPanel/EffCompt CanvasGroup\n" + string.Concat(new[] { "heroPanel", "monsterPanel" }.Select(p =>
+    static readonly string Prefab = "root BattleScene\nmonsterPanel/EffCompt CanvasGroup\nchild TimeBar/BattleTime Text\n" + string.Concat(new[] { "heroPanel", "monsterPanel" }.Select(p =>
         p + "/SkillItems 6\n" + p + "/ExItems 4\n" + string.Concat(new[] { "QXSld1", "QXSld2", "HDSld", "ZQSld" }.Select(s =>
             "child " + p + "/" + s + "/num Text\n" + p + "/" + s + " Slider\n"))));
 
@@ -186,5 +186,104 @@ public class BattleJobTests
         net.GS2CVeritifyBattleRetMsgResponse(new Pb.GS2CVeritifyBattleRetMsg { BattleID = 99, ErrorCode = 2301 }.ToByteArray());
         EngineHost.Frame();
         Assert.Equal("关卡流程错误", got.ErrorStr);
+    }
+
+    // Tower: the first floor cleared in quick mode (start 20062 -> 20063, verify 20064 -> 20065 with push 20161 before it): the
+    // result shows the win and the floor's reward amounts, and Back leaves the tower showing floor 2 with the HP left.
+    // Checked mistake: with no HP left a floor is refused with the view's own tip.
+    [Fact]
+    public void TowerQuickClearShowsTheWinWithItsRewardsAndBackLeavesTheTowerOnTheNextFloor()
+    {
+        var net = TestGame.LoggedIn(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester" }, new[] { "uitowerview", "uibattleresultview", "uitipsview" }.Select(v => "prefabs/ui/" + v).Concat(new[] { "icon_heads", "icon_items", "icon_skills" }.Select(a => "spriteatlas/" + a)).ToArray());
+        GameMainManager.instance.Init(new GameObject("mono").AddComponent<Tips>());
+        net.GS2CHeroListMsg(new Pb.GS2CHeroListMsg { HeroList = { new Pb.HeroInfoMsg { ID = 101, TypeID = 1, Lev = 1, Sex = 1, LiDao = 10, NeiJin = 10, GenGu = 10, ShenFa = 10, GestList = { new Pb.GestInfo { ID = 102, TypeID = 10000, GestLv = 1, GestLayer = 1, Pos = 1, HeroID = 101 } } } } }.ToByteArray());
+        net.GS2CTowerInfoMsgResponse(new Pb.GS2CTowerInfoMsg { MaxPassedFloor = 10, RemainQiXue = 10000, RemainZhenQi = 10000 }.ToByteArray());
+        GameMainManager.instance.uiManager.OpenWindow(pellanix.ui.UISettings.UIViewID.UITowerView);
+        EngineHost.Run(0.5f);
+        Assert.Contains("jumpBtnText \"挑战10层\"", EngineHost.Dump());
+        // The floor's fight as the tower's skill screen starts it (quick mode): the floor's bandit against the hero at the tower's HP.
+        var config = GameMainManager.instance.config;
+        var data = new BattleBaseData { BattleType = BattleType.ClimbTowner, Floor = 1, QuickMode = true };
+        data.FriendsList.Add(new BattleHeroData(GameMainManager.instance.userData.defaultHero) { CurrHp = 10000, CurrMp = 10000 });
+        data.EnemyList.Add(new BattleHeroData(Game.Data.HeroData.Create(config.GetActorsByID(config.GetTowerByID(1).ActorID1))));
+        GameMainManager.instance.GoToBattle(data);
+
+        net.GS2CStartBattleMsgResponse(new Pb.GS2CStartBattleMsg { BattleID = 1, RandSeed = 7 }.ToByteArray());
+        net.GS2CTowerChallengeMgResponse(new Pb.GS2CTowerChallengeMg { MaxPassedFloor = 10, CurFloor = 1, RemainQiXue = 7500, RemainZhenQi = 10000 }.ToByteArray());
+        net.GS2CVeritifyBattleRetMsgResponse(new Pb.GS2CVeritifyBattleRetMsg { BattleID = 1, AtkerWin = true }.ToByteArray());
+        EngineHost.Run(2f);
+        var result = UnityEngine.Object.FindObjectOfType<UIBattleResultView>();
+        Assert.Same(result.Icons[1], result.WinIcon.sprite);
+        string screen = EngineHost.Dump();
+        Assert.Contains("YinYuan \"200\"", screen);
+        Assert.Contains("Exp \"30\"", screen);
+
+        EngineHost.Command("click ReturnBtn");
+        EngineHost.Run(1f);
+        screen = EngineHost.Dump();
+        Assert.DoesNotContain("UIBattleResultView", screen);
+        Assert.Contains("text \"第2层\"\n        tipsText \"可挑战\"", screen);
+        Assert.Contains("<b>75%</b>", screen);
+
+        net.GS2CTowerChallengeMgResponse(new Pb.GS2CTowerChallengeMg { MaxPassedFloor = 10, CurFloor = 1 }.ToByteArray());
+        EngineHost.Command("call UITowerViewCtr.OnClickTowerItem UITowerView/pool/target3");
+        Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"气血不足\"")));
+    }
+
+    // Arena: info (20130) and the ranks above (20128) fill the screen; a challenge's reply (20137) starts the battle with the
+    // rank's robot (ArenaRobot row). Checked mistake: with no challenges left the model refuses with its tip.
+    [Fact]
+    public void ArenaShowsTheRankAndTargetsAndAChallengeStartsTheRobotsBattle()
+    {
+        var net = TestGame.LoggedIn(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester" }, "prefabs/ui/uiarenaview", "prefabs/ui/uitipsview", "spriteatlas/icon_heads");
+        GameMainManager.instance.Init(new GameObject("mono").AddComponent<Tips>());
+        net.GS2CHeroListMsg(new Pb.GS2CHeroListMsg { HeroList = { new Pb.HeroInfoMsg { ID = 101, TypeID = 1, Lev = 1, Sex = 1 } } }.ToByteArray());
+        var ui = GameMainManager.instance.uiManager;
+        ui.OpenWindow(pellanix.ui.UISettings.UIViewID.UIArenaView);
+        EngineHost.Run(1f); // the view listens once shown
+        net.GS2CReqArenaInfoRetMsgResponse(new Pb.GS2CReqArenaInfoRetMsg { Rank = 25, RemainChallengeCount = 1 }.ToByteArray());
+        net.GS2CArenaRankInfoMsgResponse(new Pb.GS2CArenaRankInfoMsg { PlayerInfoList = { new Pb.ArenaPlayerInfoMsg { Rank = 22, Name = "山贼", Lev = 1 }, new Pb.ArenaPlayerInfoMsg { Rank = 25, Name = "tester", Lev = 1 } } }.ToByteArray());
+        EngineHost.Run(0.1f);
+        string screen = EngineHost.Dump();
+        Assert.Contains("myRankText \"25\"", screen);
+        Assert.Contains("countText \"剩余挑战次数：1\"", screen);
+        Assert.Contains("nameText \"山贼\"\n      rankText \"22\"", screen);
+        Assert.DoesNotContain("rankText \"25\"", screen);
+
+        net.GS2CReqArenaChallengeMsgResponse(new Pb.GS2CReqArenaChallengeMsg { TargetRank = 22, ChallengeID = 5 }.ToByteArray());
+        var data = BattleManager.instance.OriginBattleBaseData;
+        Assert.Equal(BattleType.Arena, data.BattleType);
+        Assert.Equal(5, data.ArenaID);
+        Assert.Equal("山贼", data.EnemyList[0].Name);
+
+        net.GS2CReqArenaInfoRetMsgResponse(new Pb.GS2CReqArenaInfoRetMsg { Rank = 25 }.ToByteArray());
+        EngineHost.Command("call UIArenaViewCtr.OnClickAttackBtn targets0");
+        Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"今日擂台挑战次数用尽\"")));
+    }
+
+    // Public pit: pit info (20227) shows the occupant on his pit; the attack's reply (20229) starts the battle against his hero;
+    // the win's push (20220) puts the player on the pit. Checked mistake: once on a pit, another attack is refused with its tip.
+    [Fact]
+    public void PublicPitShowsTheOccupantAndAnAttackStartsTheBattleAgainstHisHero()
+    {
+        var net = TestGame.LoggedIn(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester" }, "prefabs/ui/uipublicpitview", "prefabs/ui/uitipsview", "spriteatlas/icon_heads", "spriteatlas/icon_mapicons");
+        GameMainManager.instance.Init(new GameObject("mono").AddComponent<Tips>());
+        net.GS2CHeroListMsg(new Pb.GS2CHeroListMsg { HeroList = { new Pb.HeroInfoMsg { ID = 101, TypeID = 1, Lev = 1, Sex = 1 } } }.ToByteArray());
+        GameMainManager.instance.uiManager.OpenWindow(pellanix.ui.UISettings.UIViewID.UIPublicPitView);
+        EngineHost.Run(1f);
+        net.GS2CReqPitInfoRetMsgResponse(new Pb.GS2CReqPitInfoRetMsg { InfoList = { new Pb.PitInfoMsg { PitID = 2, Lev = 40, PlayerName = "铁匠", HeadIcon = "hero_1" } } }.ToByteArray());
+        EngineHost.Run(0.1f);
+        Assert.Contains("pitNameText \"深矿洞\"\n        playerNameText \"铁匠\"", EngineHost.Dump());
+
+        net.GS2CPKPitHeroRetMsgResponse(new Pb.GS2CPKPitHeroRetMsg { PitID = 2, Info = new Pb.HeroInfoMsg { ID = 901, TypeID = 1, Lev = 40, Name = "铁匠" } }.ToByteArray());
+        var data = BattleManager.instance.OriginBattleBaseData;
+        Assert.Equal(BattleType.PublicPit, data.BattleType);
+        Assert.Equal(2, data.PitID);
+        Assert.Equal("铁匠", data.EnemyList[0].Name);
+
+        net.GS2CPublicPitMsgResponse(new Pb.GS2CPublicPitMsg { PitID = 2, StartTime = 1 }.ToByteArray());
+        Assert.Equal("tester", GameMainManager.instance.gameInfo.PublicPitInfo.GetPitData(2).Player.Name);
+        GameMainManager.instance.GameModel.AttackPitPlayer(1);
+        Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"挂机尚未结束\"")));
     }
 }
