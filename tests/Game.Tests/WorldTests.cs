@@ -215,7 +215,8 @@ public class WorldTests
     public void GiftsRaiseAnNpcsFavourWhoseEventAndLevelGiftAreTaken()
     {
         var ui = LoggedIn("UIZonesNpcView", "UINpcFavorView", "../component/customstage", "../component/customsaydialog");
-        Application.dataPath = Path.Combine(AppContext.BaseDirectory, "assets");
+        Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources/Prefabs"));
+        File.Copy(Path.Combine(AppContext.BaseDirectory, "assets/Resources/Prefabs/Flowchart"), Path.Combine(Application.dataPath, "Resources/Prefabs/Flowchart"), true);
         var net = NetReceiveMgr.getInstance();
         Assert.True(net.GS2CItemPackageMsg(new Pb.GS2CItemPackageMsg { ItemList = { new Pb.ItemInfoMsg { ID = 104, TypeID = 100012, Count = 5 } } }.ToByteArray()));
         ui.OpenWindow(UISettings.UIViewID.UIZonesNpcView, GameMainManager.instance.config.ZonesNpc.Find(n => n.ID == 1001));
@@ -264,7 +265,7 @@ public class WorldTests
         EngineHost.Command("call UIZonesMapExplorePanel.OnClickBoxBtn");
         EngineHost.Run(1f);
         Assert.Contains("nameText \"初入江湖\"", EngineHost.Dump());
-        EngineHost.Command("call UIZonesExploreViewCtr.OnClickItemRewardBox UIZonesExploreView/gride/scrollRect/Viewport/Content/itemTemplate0");
+        EngineHost.Command("call UIZonesExploreViewCtr.OnClickItemRewardBox UIZonesExploreView/gride/scrollRect/Viewport/Content/itemTemplate1"); // 山贼之患 (quest 1602 open) sorts first
         EngineHost.Run(0.5f);
         string sent = Sends(() => EngineHost.Command("call UIAlertViewCtr.OnClickOKBtn"));
         Assert.Contains("C2GSAcquireExploreRewardMsg_ID\n data:{ \"ExploreID\": 101 }", sent);
