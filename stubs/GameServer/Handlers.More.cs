@@ -16,7 +16,7 @@ namespace GameServer
                 var r = Protocol.Echo<GS2CActiveTalentPointRetMsg>(m);
                 var points = s.player.Get<GS2CTalentPointMsg>().PointList;
                 if (points.Any(x => x.PointID == m.PointID)) r.ErrorCode = 509;
-                else
+                else if ((r.ErrorCode = s.PayTalentPoint(m.PointID)) == 0)
                 {
                     var p = new TalentPointMsg { PointID = m.PointID, Lev = 1 };
                     points.Add(p);
@@ -27,16 +27,25 @@ namespace GameServer
             On<C2GSUplevTalentPointMsg>((s, m) =>
             {
                 var r = Protocol.Echo<GS2CUplevTalentPointRetMsg>(m);
-                var p = s.player.Get<GS2CTalentPointMsg>().PointList.FirstOrDefault(x => x.PointID == m.PointID);
+                var p = s.TalentPointBelow(m.PointID); // the request names the next level's row
                 if (p == null) r.ErrorCode = NotExist;
-                else { p.Lev++; s.Send(new GS2CTalentPointMsg { PointList = { p } }); }
+                else if ((r.ErrorCode = s.PayTalentPoint(m.PointID)) == 0) { p.PointID = m.PointID; p.Lev++; s.Send(new GS2CTalentPointMsg { PointList = { p } }); }
                 s.Send(r);
             });
             On<C2GSForgetTalentPointMsg>((s, m) =>
             {
+                var r = Protocol.Echo<GS2CForgetTalentPointRetMsg>(m);
                 var points = s.player.Get<GS2CTalentPointMsg>().PointList;
-                foreach (var p in points.Where(x => Config.Int(Config.Row("TalentPoint", x.PointID), "TalentID") == m.TalentID).ToList()) points.Remove(p);
-                s.Send(Protocol.Echo<GS2CForgetTalentPointRetMsg>(m));
+                var tree = points.Where(x => Config.Int(Config.Row("TalentPoint", x.PointID), "TalentID") == m.TalentID).ToList();
+                var cost = tree.Select(x => Config.Row("TalentPoint", x.PointID)).GroupBy(x => Config.Int(x, "ResetItem")).Where(g => g.Key != 0).ToDictionary(g => g.Key, g => g.Sum(x => Config.Int(x, "ResetItemCount")));
+                if (tree.Count == 0) r.ErrorCode = NotExist;
+                else if (cost.Any(c => s.player.Items.Where(x => x.TypeID == c.Key).Sum(x => x.Count) < c.Value)) r.ErrorCode = ItemNotEnough;
+                else
+                {
+                    foreach (var c in cost) s.TakeItemType(c.Key, c.Value);
+                    foreach (var p in tree) points.Remove(p);
+                }
+                s.Send(r);
             });
 
             // ------------------------------------------------------------ tower
@@ -76,7 +85,7 @@ namespace GameServer
             });
             On<C2GSSetSkillGroupMsg>((s, m) =>
             {
-                var list = m.GroupType == 2 ? s.player.Get<GS2CTowerInfoMsg>().SkillList : s.player.Get<GS2CReqArenaInfoRetMsg>().SkillList;
+                var list = m.GroupType == 3 ? s.player.Get<GS2CTowerInfoMsg>().SkillList : s.player.Get<GS2CReqArenaInfoRetMsg>().SkillList; // the client's SkillSettingGroupType: 1 arena, 3 tower
                 list.Clear();
                 list.Add(m.InfoList);
                 s.Send(Protocol.Echo<GS2CSetSkillGroupRetMsg>(m));
@@ -126,15 +135,17 @@ namespace GameServer
                 var rows = Config.Rows("Wanted").Where(x => Config.Int(x, "WantedType") == m.WantedType || m.WantedType == 0).ToList();
                 foreach (var old in w.InfoList.Where(x => x.Status == 0).ToList()) w.InfoList.Remove(old);
                 foreach (var row in rows.OrderBy(_ => random.Next()).Take(3))
-                    w.InfoList.Add(new WantedInfoMsg { WantedID = Config.Int(row, "ID"), WantedType = Config.Int(row, "WantedType") });
+                    w.InfoList.Add(new WantedInfoMsg { WantedID = Config.Int(row, "ID"), WantedType = Config.Int(row, "WantedType"), Status = 2 });
                 s.Send(w);
             });
             On<C2GSAcceptWantedMsg>((s, m) =>
             {
                 var r = Protocol.Echo<GS2CAcceptWantedRetMsg>(m);
                 var w = s.player.Get<GS2CWantedInfoMsg>().InfoList.FirstOrDefault(x => x.WantedID == m.WantedID);
+                // Status is the client's QuestState: 2 acceptable, 3 accepted (to capture), 4 captured (to claim).
                 if (w == null) r.ErrorCode = 2355;
-                else w.Status = 1;
+                else if (w.Status != 2) r.ErrorCode = QuestAccepted;
+                else w.Status = 3;
                 s.Send(r);
             });
             On<C2GSAcquireWantedRewardMsg>((s, m) =>
@@ -143,6 +154,7 @@ namespace GameServer
                 var list = s.player.Get<GS2CWantedInfoMsg>().InfoList;
                 var w = list.FirstOrDefault(x => x.WantedID == m.WantedID);
                 if (w == null) r.ErrorCode = 2355;
+                else if (w.Status != 4) r.ErrorCode = NotEnough;
                 else { list.Remove(w); s.GiveReward(Config.Int(Config.Row("Wanted", w.WantedID), "RewardID")); }
                 s.Send(r);
             });
@@ -166,27 +178,32 @@ namespace GameServer
                 var r = Protocol.Echo<GS2CExploreZoneRetMsg>(m);
                 var z = s.player.Get<GS2CExploreZoneInfoMsg>();
                 if (z.ExploreZoneID != 0) r.ErrorCode = 509;
-                else { z.ExploreZoneID = m.ExploreZoneID; z.StartExploreTime = Now; r.RandomSeed = z.RandomSeed = random.Next(1, int.MaxValue); }
+                else { z.ExploreZoneID = m.ExploreZoneID; z.StartExploreTime = Now; r.RandomSeed = z.RandomSeed = random.Next(1, int.MaxValue); s.Send(z); }
                 s.Send(r);
             });
             On<C2GSAcquireExploreZoneRewardMsg>((s, m) =>
             {
                 var z = s.player.Get<GS2CExploreZoneInfoMsg>();
-                var r = new GS2CAcquireExploreZoneRewardRetMsg { ErrorCode = z.ExploreZoneID == 0 ? NoData : 0 };
-                z.ExploreZoneID = 0;
-                z.StartExploreTime = 0;
+                var r = new GS2CAcquireExploreZoneRewardRetMsg { ErrorCode = z.ExploreZoneID == 0 ? NoData : s.GiveAdventure(z) };
+                if (r.ErrorCode == 0) { z.ExploreZoneID = 0; z.StartExploreTime = 0; s.Send(z); }
                 s.Send(r);
             });
             On<C2GSExploreZoneUpLevMsg>((s, m) =>
             {
                 var z = s.player.Get<GS2CExploreZoneInfoMsg>();
                 var r = Protocol.Echo<GS2CExploreZoneUpLevRetMsg>(m);
-                switch (m.Category)
+                int lev = m.Category == 1 ? z.ExploreTimeLev : m.Category == 2 ? z.ExploreIntervalLev : z.ExploreDiamondLev;
+                var row = Config.Rows("ExploreZoneLev").FirstOrDefault(x => Config.Int(x, "Category") == m.Category && Config.Int(x, "Lev") == lev + 1);
+                r.ErrorCode = row == null ? NotExist : s.Spend(0, Config.Int(row, "CostDiamond"));
+                if (r.ErrorCode == 0)
                 {
-                    case 1: z.ExploreTimeLev++; break;
-                    case 2: z.ExploreIntervalLev++; break;
-                    case 3: z.ExploreDiamondLev++; break;
-                    default: r.ErrorCode = NotExist; break;
+                    switch (m.Category)
+                    {
+                        case 1: z.ExploreTimeLev++; break;
+                        case 2: z.ExploreIntervalLev++; break;
+                        case 3: z.ExploreDiamondLev++; break;
+                    }
+                    s.Send(z);
                 }
                 s.Send(r);
             });

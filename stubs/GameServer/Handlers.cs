@@ -229,16 +229,17 @@ namespace GameServer
                     r.BreakCount = ++p.BreakCount;
                 s.Send(r);
             });
-            On<C2GSExerciseUpLevMsg>((s, m) => s.WithPet(m.HeroID, m.ExerciseID, Protocol.Echo<GS2CExerciseUpLevRetMsg>(m), (p, r) => r.Lev = ++p.Lev));
+            On<C2GSExerciseUpLevMsg>((s, m) => s.WithPet(m.HeroID, m.ExerciseID, Protocol.Echo<GS2CExerciseUpLevRetMsg>(m), (p, r) => { r.ErrorCode = s.PetLvUp(s.player.Hero(m.HeroID), p); r.Lev = p.Lev; }));
             On<C2GSExerciseUpLayerMsg>((s, m) => s.WithPet(m.HeroID, m.ExerciseID, Protocol.Echo<GS2CExerciseUpLayerRetMsg>(m), (p, r) =>
             {
-                r.Layer = ++p.Layer;
+                r.ErrorCode = s.PetLayerUp(p);
+                r.Layer = p.Layer;
                 r.Ceng = p.Ceng;
             }));
             On<C2GSAddQiHaiMsg>((s, m) =>
             {
                 var p = s.player.Hero(m.HeroID)?.ExerciseList.FirstOrDefault(x => x.ID == m.ExerciseID);
-                if (p != null) s.Send(new GS2CUpdateExerciseQiHaiMsg { HeroID = m.HeroID, ExerciseID = p.ID, QiHai = ++p.QiHai });
+                if (p != null && s.TakeItemType(Config.Int(Config.Row("Exercise", p.TypeID), "AddQiHaiID"), 1) == 0) s.Send(new GS2CUpdateExerciseQiHaiMsg { HeroID = m.HeroID, ExerciseID = p.ID, QiHai = p.QiHai = Math.Min(1000, p.QiHai + 100) });
             });
             On<C2GSExerciseReplaceMsg>((s, m) => s.WithPet(m.HeroID, m.ExerciseID, Protocol.Echo<GS2CExerciseReplaceRetMsg>(m), (p, r) =>
             {
@@ -309,7 +310,11 @@ namespace GameServer
                 var r = Protocol.Echo<GS2CReqGatherResourceRetMsg>(m);
                 var list = s.player.Get<GS2CGatherResourceInfoMsg>().InfoList;
                 if (list.Any(x => x.ResourcePointID == m.ResourcePointID)) r.ErrorCode = 2304;
-                else list.Add(new GatherResourceInfoMsg { ResourcePointID = m.ResourcePointID, ProduceID = m.ProduceID, RemainSecs = Config.Int(Config.Row("ResourcePointProduce", m.ProduceID), "Time") });
+                else
+                {
+                    s.gatherStarted[m.ResourcePointID] = Now;
+                    list.Add(new GatherResourceInfoMsg { ResourcePointID = m.ResourcePointID, ProduceID = m.ProduceID, RemainSecs = Config.Int(Config.Row("ResourcePointProduce", m.ProduceID), "Time") });
+                }
                 s.Send(r);
             });
             On<C2GSQuickFinishGatherResourceMsg>((s, m) =>
@@ -317,14 +322,16 @@ namespace GameServer
                 var r = Protocol.Echo<GS2CQuickFinishGatherResourceRetMsg>(m);
                 var list = s.player.Get<GS2CGatherResourceInfoMsg>().InfoList;
                 var g = list.FirstOrDefault(x => x.ResourcePointID == m.ResourcePointID);
+                // The client's price: 10 diamonds for each half hour left, counted from the start.
+                int left = g == null ? 0 : (int)Math.Max(0, g.RemainSecs - (Now - s.gatherStarted.GetValueOrDefault(g.ResourcePointID, Now)));
                 if (g == null) r.ErrorCode = NoData;
-                else
+                else if ((r.ErrorCode = s.Spend(0, (left + 1799) / 1800 * 10)) == 0)
                 {
                     list.Remove(g);
                     s.GiveReward(Config.Int(Config.Row("ResourcePointProduce", g.ProduceID), "RewardID"));
                 }
                 s.Send(r);
-                if (g != null) s.Send(new GS2CGatherResourceMsg { ResourcePointID = g.ResourcePointID, ProduceID = g.ProduceID });
+                if (r.ErrorCode == 0) s.Send(new GS2CGatherResourceMsg { ResourcePointID = g.ResourcePointID, ProduceID = g.ProduceID });
             });
 
             // ------------------------------------------------------------ quests
@@ -357,11 +364,19 @@ namespace GameServer
             On<C2GSPresentGiftMsg>((s, m) =>
             {
                 var r = Protocol.Echo<GS2CPresentGiftRetMsg>(m);
+                int type = s.player.Items.FirstOrDefault(x => x.ID == m.ItemID)?.TypeID ?? 0;
                 r.ErrorCode = s.TakeItem(m.ItemID, m.Count);
                 if (r.ErrorCode == 0)
                 {
+                    // Each liked item adds its AddFavorValue; a level's FriendLv Favor passed moves the friend up.
                     var f = s.Friend(m.FriendID);
-                    f.Favor += m.Count;
+                    var row = Config.Row("Friend", m.FriendID);
+                    for (int i = 1; i <= 5; i++) if (Config.Int(row, "LikeItem" + i) == type) f.Favor += Config.Int(row, "AddFavorValue" + i) * m.Count;
+                    for (var next = Config.Row("FriendLv", f.Lev + 1); next != null && f.Favor >= Config.Int(next, "Favor"); next = Config.Row("FriendLv", f.Lev + 1))
+                    {
+                        f.Favor -= Config.Int(next, "Favor");
+                        f.Lev++;
+                    }
                     s.Send(new GS2CNPCFriendInfoMsg { InfoList = { f } });
                 }
                 s.Send(r);
@@ -372,7 +387,11 @@ namespace GameServer
                 var f = s.Friend(m.FriendID);
                 if (f.Lev < m.Lev) r.ErrorCode = 509;
                 else if (f.FavorGiftIdxList.Contains(m.Lev)) r.ErrorCode = RewardTaken;
-                else f.FavorGiftIdxList.Add(m.Lev);
+                else
+                {
+                    f.FavorGiftIdxList.Add(m.Lev);
+                    s.GiveReward(Config.Int(Config.Row("Friend", m.FriendID), "FavorReward" + (m.Lev - 1))); // level 2's is FavorReward1
+                }
                 s.Send(r);
             });
             On<C2GSFinishFriendEventMsg>((s, m) =>
@@ -380,7 +399,11 @@ namespace GameServer
                 var list = s.player.Get<GS2CFriendEventInfoMsg>().InfoList;
                 var e = list.FirstOrDefault(x => x.FriendID == m.FriendID);
                 if (e == null) list.Add(e = new FriendEventInfoMsg { FriendID = m.FriendID });
-                if (!e.EventIdxList.Contains(m.EventIdx)) e.EventIdxList.Add(m.EventIdx);
+                if (!e.EventIdxList.Contains(m.EventIdx))
+                {
+                    e.EventIdxList.Add(m.EventIdx);
+                    s.GiveReward(Config.Int(Config.Row("Friend", m.FriendID), "EventReward" + m.EventIdx));
+                }
                 s.Send(new GS2CFriendEventInfoMsg { InfoList = { e } });
             });
             On<C2GSBuyNpcShopItemMsg>((s, m) =>
@@ -476,18 +499,18 @@ namespace GameServer
         {
             var list = player.Get<GS2CNPCFriendInfoMsg>().InfoList;
             var f = list.FirstOrDefault(x => x.FriendID == id);
-            if (f == null) list.Add(f = new NPCFriendInfoMsg { FriendID = id });
+            if (f == null) list.Add(f = new NPCFriendInfoMsg { FriendID = id, Lev = 1 });
             return f;
         }
 
         /// <summary>A reward that can be taken once: its id joins the list and its config row's RewardID is given.</summary>
-        int TakeOnce(IList<int> taken, int id, string table)
+        int TakeOnce(IList<int> taken, int id, string table, string rewardField = "RewardID")
         {
             if (taken.Contains(id)) return RewardTaken;
             var row = Config.Row(table, id);
             if (row == null) return ConfigError;
             taken.Add(id);
-            GiveReward(Config.Int(row, "RewardID"));
+            GiveReward(Config.Int(row, rewardField));
             return 0;
         }
 

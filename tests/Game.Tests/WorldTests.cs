@@ -181,4 +181,171 @@ public class WorldTests
         // The mistake: handing it in again; the server says it is handed in already.
         Assert.Equal("任务已交", ErrorOf(() => net.GS2CDisposeQuestRetMsgResponse(new Pb.GS2CDisposeQuestRetMsg { QuestID = 1601, ErrorCode = 2351 }.ToByteArray())));
     }
+    [Fact]
+    public void TheNpcShopSellsAChosenQuantityAndCountsDownItsLimit()
+    {
+        var ui = LoggedIn("UIZonesNpcView", "UINpcShopView");
+        var net = NetReceiveMgr.getInstance();
+        Assert.True(net.GS2CNpcShopInfoMsgResponse(new Pb.GS2CNpcShopInfoMsg { InfoList = { new Pb.NpcShopInfoMsg { NpcShopID = 1, RemainCount = 3 } } }.ToByteArray())); // asked for at login
+        ui.OpenWindow(UISettings.UIViewID.UIZonesNpcView, GameMainManager.instance.config.ZonesNpc.Find(n => n.ID == 1001));
+        EngineHost.Run(1f);
+        EngineHost.Command("call UIZonesNpcViewCtr.OnCliclSelectBtn UIZonesNpcView/ItemPool/Facility_JiaoYi");
+        EngineHost.Run(1f);
+        EngineHost.Command("toggle Shop_1");
+        EngineHost.Command("call UINpcShopViewCtr.OnToggleChangeValue True");
+        EngineHost.Command("call CounterControler.OnClickAdd");
+        EngineHost.Run(0.5f);
+        string screen = EngineHost.Dump();
+        Assert.Contains("goodsNameText \"小还丹 x1\"", screen);
+        Assert.Contains("numText \"2\"", screen);
+        Assert.Contains("\n    priceText \"200\"", screen);
+
+        // The mistake: 200 silver wanted, none had; the tip says so.
+        Assert.Equal("银两不足", TipOf(() => EngineHost.Command("call UINpcShopViewCtr.OnClickBuyBtn")));
+        Assert.True(net.GS2CUpdateMoneyMsgResponse(new Pb.GS2CUpdateMoneyMsg { Silver = 500 }.ToByteArray()));
+        string sent = Sends(() => EngineHost.Command("call UINpcShopViewCtr.OnClickBuyBtn"));
+        Assert.Contains("C2GSBuyNpcShopItemMsg_ID\n data:{ \"NpcShopID\": 1, \"Count\": 2 }", sent);
+        // The server's count push and reply: one left of the limit.
+        Assert.True(net.GS2CNpcShopInfoMsgResponse(new Pb.GS2CNpcShopInfoMsg { InfoList = { new Pb.NpcShopInfoMsg { NpcShopID = 1, RemainCount = 1 } } }.ToByteArray()));
+        Assert.True(net.GS2CBuyNpcShopItemMsgResponse(new Pb.GS2CBuyNpcShopItemMsg { NpcShopID = 1, Count = 2 }.ToByteArray()));
+        EngineHost.Run(0.5f);
+        Assert.Contains("_text \"1\"", EngineHost.Dump());
+    }
+    [Fact]
+    public void GiftsRaiseAnNpcsFavourWhoseEventAndLevelGiftAreTaken()
+    {
+        var ui = LoggedIn("UIZonesNpcView", "UINpcFavorView", "../component/customstage", "../component/customsaydialog");
+        Application.dataPath = Path.Combine(AppContext.BaseDirectory, "assets");
+        var net = NetReceiveMgr.getInstance();
+        Assert.True(net.GS2CItemPackageMsg(new Pb.GS2CItemPackageMsg { ItemList = { new Pb.ItemInfoMsg { ID = 104, TypeID = 100012, Count = 5 } } }.ToByteArray()));
+        ui.OpenWindow(UISettings.UIViewID.UIZonesNpcView, GameMainManager.instance.config.ZonesNpc.Find(n => n.ID == 1001));
+        EngineHost.Run(1f);
+        EngineHost.Command("call UIZonesNpcViewCtr.OnCliclSelectBtn UIZonesNpcView/ItemPool/Facility_SongLi");
+        EngineHost.Run(1f);
+        Assert.Contains("lvText \"交情等级：1\"", EngineHost.Dump());
+        string sent = Sends(() =>
+        {
+            EngineHost.Command("call UINpcFavorViewCtr.OnClickLikeItem favorItemPool/target0");
+            EngineHost.Command("call UINpcFavorViewCtr.OnClickLikeItem favorItemPool/target0");
+            EngineHost.Command("call UINpcFavorViewCtr.OnClickGivingGigtBtn");
+        });
+        Assert.Contains("C2GSPresentGiftMsg_ID\n data:{ \"FriendID\": 1, \"ItemID\": 104, \"Count\": 2 }", sent);
+        // 60 favour (20115): the event at 40 is open and must be taken before more gifts.
+        Assert.True(net.GS2CNPCFriendInfoMsgResponse(new Pb.GS2CNPCFriendInfoMsg { InfoList = { new Pb.NPCFriendInfoMsg { FriendID = 1, Lev = 1, Favor = 60 } } }.ToByteArray()));
+        EngineHost.Run(0.5f);
+        Assert.Contains("sliderText \"60/100\"", EngineHost.Dump());
+        Assert.Equal("请先击败敌人再继续送礼", TipOf(() =>
+        {
+            EngineHost.Command("call UINpcFavorViewCtr.OnClickLikeItem favorItemPool/target0");
+            EngineHost.Command("call UINpcFavorViewCtr.OnClickGivingGigtBtn");
+        }));
+        sent = Sends(() => EngineHost.Command("call UINpcFavorViewCtr.OnClickEventBtn favorEventPool/target0"));
+        Assert.Contains("C2GSFinishFriendEventMsg_ID\n data:{ \"FriendID\": 1, \"EventIdx\": 1 }", sent);
+        Assert.True(net.GS2CFriendEventInfoMsgResponse(new Pb.GS2CFriendEventInfoMsg { InfoList = { new Pb.FriendEventInfoMsg { FriendID = 1, EventIdxList = { 1 } } } }.ToByteArray()));
+
+        // Level 2 (20115): its gift is taken (20119 -> 20120).
+        Assert.True(net.GS2CNPCFriendInfoMsgResponse(new Pb.GS2CNPCFriendInfoMsg { InfoList = { new Pb.NPCFriendInfoMsg { FriendID = 1, Lev = 2, Favor = 20 } } }.ToByteArray()));
+        EngineHost.Run(0.5f);
+        Assert.Contains("lvText \"交情等级：2\"", EngineHost.Dump());
+        sent = Sends(() => EngineHost.Command("call UINpcFavorViewCtr.OnClickGetLvRewardBtn titleRewardPool/target0"));
+        Assert.Contains("C2GSGetFriendGiftMsg_ID\n data:{ \"FriendID\": 1, \"Lev\": 2 }", sent);
+        Assert.True(net.GS2CGetFriendGiftRetMsgResponse(new Pb.GS2CGetFriendGiftRetMsg { FriendID = 1, Lev = 2 }.ToByteArray()));
+        Assert.Equal(RewardState.Received, GameMainManager.instance.gameInfo.GetNpcFavorInfo(1).GetRewardInfo(2).State);
+    }
+    [Fact]
+    public void AHandedInQuestsExploreChestAndTheZonesProgressChestAreTaken()
+    {
+        var ui = LoggedIn("UIZonesMapView", "UIZonesExploreView", "UIAlertView");
+        var net = NetReceiveMgr.getInstance();
+        Assert.True(net.GS2CQuestInfoMsgResponse(new Pb.GS2CQuestInfoMsg { FinishedQuestIDList = { 1601 } }.ToByteArray()));
+        ui.OpenWindow(UISettings.UIViewID.UIZonesMapView, GameMainManager.instance.config.GetZonesMapByID(1));
+        EngineHost.Run(1f);
+        Assert.Contains("sliderValueText \"0%\"", EngineHost.Dump());
+        EngineHost.Command("call UIZonesMapExplorePanel.OnClickBoxBtn");
+        EngineHost.Run(1f);
+        Assert.Contains("nameText \"初入江湖\"", EngineHost.Dump());
+        EngineHost.Command("call UIZonesExploreViewCtr.OnClickItemRewardBox UIZonesExploreView/gride/scrollRect/Viewport/Content/itemTemplate0");
+        EngineHost.Run(0.5f);
+        string sent = Sends(() => EngineHost.Command("call UIAlertViewCtr.OnClickOKBtn"));
+        Assert.Contains("C2GSAcquireExploreRewardMsg_ID\n data:{ \"ExploreID\": 101 }", sent);
+        // The push (20146) counts the item: 50 of 100 explored, the progress chest at 50 opens.
+        Assert.True(net.GS2CExploreRewardInfoMsgResponse(new Pb.GS2CExploreRewardInfoMsg { ExploreRewardIDList = { 101 } }.ToByteArray()));
+        Assert.True(net.GS2CAcquireExploreRewardRetMsgResponse(new Pb.GS2CAcquireExploreRewardRetMsg().ToByteArray()));
+        EngineHost.Run(0.5f);
+        Assert.Contains("slider [Slider 0.5]", EngineHost.Dump());
+        EngineHost.Command("call UIZonesExploreViewCtr.OnClickRewardBox UIZonesExploreView/pool/target0");
+        EngineHost.Run(0.5f);
+        sent = Sends(() => EngineHost.Command("call UIAlertViewCtr.OnClickOKBtn"));
+        Assert.Contains("C2GSAcquireExploreProgRewardMsg_ID\n data:{ \"ScoreID\": 1 }", sent);
+
+        // The mistake: the chest again, after the push that marks it taken.
+        Assert.True(net.GS2CExploreRewardInfoMsgResponse(new Pb.GS2CExploreRewardInfoMsg { ExploreRewardIDList = { 101 }, ProgIDList = { 1 } }.ToByteArray()));
+        Assert.Equal("奖励已领取", TipOf(() => GameMainManager.instance.GameModel.ReceiveExploreProgressReward(1, 1)));
+    }
+    [Fact]
+    public void AWantedMissionIsAcceptedCapturedAndClaimed()
+    {
+        var ui = LoggedIn("UIWantedMissionView", "UIZonesNpcView");
+        var net = NetReceiveMgr.getInstance();
+        var wanted = new Pb.GS2CWantedInfoMsg { RemainRefreshCount = 3, InfoList = { new Pb.WantedInfoMsg { WantedID = 1, WantedType = 1, Status = 2 } } };
+        Assert.True(net.GS2CWantedInfosMsgResponse(wanted.ToByteArray())); // pushed at login
+        ui.OpenWindow(UISettings.UIViewID.UIWantedMissionView);
+        EngineHost.Run(1f);
+        Assert.Contains("Desc \"捉拿镇口作乱的山贼\"", EngineHost.Dump());
+        string sent = Sends(() => EngineHost.Command("click UIWantedMissionView/Item_1/ReceiptBtn"));
+        Assert.Contains("C2GSAcceptWantedMsg_ID\n data:{ \"WantedID\": 1 }", sent);
+        Assert.True(net.GS2CAcceptWantedRetMsgResponse(new Pb.GS2CAcceptWantedRetMsg { WantedID = 1 }.ToByteArray()));
+        EngineHost.Run(0.5f);
+        Assert.NotNull(EngineHost.FindPath("UIWantedMissionView/Item_1/Done")); // accepted: to capture
+        Assert.Null(EngineHost.FindPath("UIWantedMissionView/Item_1/ReceiptBtn"));
+
+        // The accepted mission's NPC offers the capture (a battle).
+        ui.OpenWindow(UISettings.UIViewID.UIZonesNpcView, GameMainManager.instance.config.ZonesNpc.Find(n => n.ID == 1010101));
+        EngineHost.Run(0.5f);
+        Assert.Contains("NameText \"抓捕\"", EngineHost.Dump());
+
+        // The mistake: claiming before the capture; the server refuses.
+        Assert.Equal("资源不足", ErrorOf(() => net.GS2CAcquireWantedRewardRetMsgResponse(new Pb.GS2CAcquireWantedRewardRetMsg { WantedID = 1, ErrorCode = 507 }.ToByteArray())));
+        wanted.InfoList[0].Status = 4; // captured (20205)
+        Assert.True(net.GS2CWantedInfosMsgResponse(wanted.ToByteArray()));
+        ui.OpenWindow(UISettings.UIViewID.UIWantedMissionView);
+        EngineHost.Run(0.5f);
+        sent = Sends(() => EngineHost.Command("click UIWantedMissionView/Item_1/RewardBtn"));
+        Assert.Contains("C2GSAcquireWantedRewardMsg_ID\n data:{ \"WantedID\": 1 }", sent);
+        Assert.True(net.GS2CAcquireWantedRewardRetMsgResponse(new Pb.GS2CAcquireWantedRewardRetMsg { WantedID = 1 }.ToByteArray()));
+        Assert.Null(GameMainManager.instance.gameInfo.wantedeInfoData.QueryData(1));
+    }
+    [Fact]
+    public void AResourcePointIsGatheredAndFinishedAtOnceForDiamonds()
+    {
+        var ui = LoggedIn("UIZonesMapView", "UIResourcePointView", "UIResourcePointStateView", "UIAlertView");
+        var net = NetReceiveMgr.getInstance();
+        ui.OpenWindow(UISettings.UIViewID.UIZonesMapView, GameMainManager.instance.config.GetZonesMapByID(1));
+        EngineHost.Run(1f);
+        EngineHost.Command("call UIZonesMapViewCtr.OnClickIconBtn Item_ResPoint_1");
+        EngineHost.Run(1f);
+        Assert.Contains("ActionNameLabel \"伐竹\"", EngineHost.Dump());
+        string sent = Sends(() => EngineHost.Command("call UIResourcePointViewCtr.OnClickStartBtn UIResourcePointView/pool/target0"));
+        Assert.Contains("C2GSReqGatherResourceMsg_ID\n data:{ \"ResourcePointID\": 1, \"ProduceID\": 101 }", sent);
+        Assert.True(net.GS2CReqGatherResourceRetMsgResponse(new Pb.GS2CReqGatherResourceRetMsg { ResourcePointID = 1, ProduceID = 101 }.ToByteArray()));
+        // Gathering: the point opens its state screen, an hour to go.
+        EngineHost.Command("call UIZonesMapViewCtr.OnClickIconBtn Item_ResPoint_1");
+        EngineHost.Run(1f);
+        Assert.Contains("SliderLabel \"59分5", EngineHost.Dump());
+
+        // The mistake: 20 diamonds to finish now, none had.
+        EngineHost.Command("call UIResourcePointStateViewCtr.OnClickFinishBtn");
+        EngineHost.Run(0.5f);
+        Assert.Equal("元宝不足", TipOf(() => EngineHost.Command("call UIAlertViewCtr.OnClickOKBtn")));
+        Assert.True(net.GS2CUpdateMoneyMsgResponse(new Pb.GS2CUpdateMoneyMsg { Diamond = 50 }.ToByteArray()));
+        EngineHost.Command("call UIResourcePointStateViewCtr.OnClickFinishBtn");
+        EngineHost.Run(0.5f);
+        sent = Sends(() => EngineHost.Command("call UIAlertViewCtr.OnClickOKBtn"));
+        Assert.Contains("C2GSQuickFinishGatherResourceMsg_ID\n data:{ \"ResourcePointID\": 1 }", sent);
+        Assert.True(net.GS2CQuickFinishGatherResourceRetMsgResponse(new Pb.GS2CQuickFinishGatherResourceRetMsg { ResourcePointID = 1 }.ToByteArray()));
+        Assert.True(net.GS2CGatherResourceMsgResponse(new Pb.GS2CGatherResourceMsg { ResourcePointID = 1, ProduceID = 101 }.ToByteArray()));
+        EngineHost.Run(0.5f);
+        Assert.False(ui.WindowIsOpen(UISettings.UIViewID.UIResourcePointStateView));
+        Assert.Null(GameMainManager.instance.gameInfo.GetResourcePointState(1));
+    }
 }
