@@ -55,6 +55,29 @@ namespace GameServer
                 if (r.ErrorCode == 0) s.Send(got);
                 s.Send(r);
             });
+
+            // ------------------------------------------------------------ instance zones
+            // A sweep of a stage passed with three stars: a challenge spent, its drops given, the stage info pushed (20087).
+            On<C2GSQuickChallengeMsg>((s, m) =>
+            {
+                var r = Protocol.Echo<GS2CQuickChallengeRetMsg>(m);
+                var info = s.player.Get<GS2CStageInfoMsg>();
+                var stage = info.InfoList.FirstOrDefault(x => x.StageID == m.Param1);
+                var row = Config.Row("ZoneStage", m.Param1);
+                bool elite = Config.Int(row, "StageType") == 2;
+                if (row == null) r.ErrorCode = ConfigError;
+                else if (stage == null || stage.Star < 3) r.ErrorCode = StageFlowError;
+                else if ((elite ? info.EliteStageCount : info.StageCount) <= 0) r.ErrorCode = NotEnough;
+                else
+                {
+                    if (elite) info.EliteStageCount--; else info.StageCount--;
+                    foreach (var drop in Config.Rows("DropItem").Where(x => Config.Int(x, "ClassID") == Config.Int(row, "DropClassID")))
+                        if (Config.Int(drop, "ItemCategroy") == 2) s.AddEquip(Config.Int(drop, "ItemTypeID"));
+                        else s.AddItem(Config.Int(drop, "ItemTypeID"), Math.Max(1, Config.Int(drop, "DropCount")));
+                    s.Send(info);
+                }
+                s.Send(r);
+            });
         }
     }
 }

@@ -286,7 +286,11 @@ namespace GameServer
             On<C2GSAcquireStarRewardMsg>((s, m) =>
             {
                 var r = Protocol.Echo<GS2CAcquireStarRewardRetMsg>(m);
-                r.ErrorCode = s.TakeOnce(s.player.Get<GS2CReqStageStarRewardMsg>().StarRewardIDList, m.StageStartRewardID, "ZonesStageStarRewards");
+                var row = Config.Row("ZonesStageStarRewards", m.StageStartRewardID);
+                int stars = s.player.Get<GS2CStageInfoMsg>().InfoList.Where(x => Config.Int(Config.Row("ZoneStage", x.StageID), "ChapterID") == Config.Int(row, "ChapterID")).Sum(x => x.Star);
+                if (row != null && stars < Config.Int(row, "StarCount")) r.ErrorCode = NotEnough;
+                else r.ErrorCode = s.TakeOnce(s.player.Get<GS2CReqStageStarRewardMsg>().StarRewardIDList, m.StageStartRewardID, "ZonesStageStarRewards", "Reward");
+                if (r.ErrorCode == 0) s.Send(s.player.Get<GS2CReqStageStarRewardMsg>());
                 s.Send(r);
             });
             On<C2GSReqGatherResourceMsg>((s, m) =>

@@ -347,4 +347,41 @@ public class WorldTests
         Assert.False(ui.WindowIsOpen(UISettings.UIViewID.UIResourcePointStateView));
         Assert.Null(GameMainManager.instance.gameInfo.GetResourcePointState(1));
     }
+
+    [Fact]
+    public void AnInstanceStagePassedWithThreeStarsIsSweptAndItsChapterStarsRewarded()
+    {
+        var ui = LoggedIn("UIZonesMapView", "UIInstanceZonesView", "UIInstanceStarRewardView", "../../spriteatlas/icon_skills");
+        var net = NetReceiveMgr.getInstance();
+        var stages = new Pb.GS2CStageInfoMsg { StageCount = 10, EliteStageCount = 3, InfoList = { new Pb.StageInfoMsg { StageID = 10101, Star = 3 } } };
+        Assert.True(net.GS2CStageInfoMsgResponse(stages.ToByteArray())); // asked for at login
+        ui.OpenWindow(UISettings.UIViewID.UIZonesMapView, GameMainManager.instance.config.GetZonesMapByID(1));
+        EngineHost.Run(1f);
+        EngineHost.Command("call UIZonesMapViewCtr.OnClickIconBtn Item_Instance_1");
+        EngineHost.Run(1f);
+        EngineHost.Command("call UIInstanceZonesViewCtr.OnCommonTabValueChange True");
+        EngineHost.Run(0.5f);
+        Assert.Contains("Label \"聚义厅\"", EngineHost.Dump()); // the stages, the open one previewed with its drops
+        Assert.Contains("_nameText \"<color=#47E55A>铁矿</color>\"", EngineHost.Dump());
+
+        // The mistake: 聚义厅 is not passed with three stars; it cannot be swept.
+        Assert.Equal("只有三星通关的关卡可以扫荡", TipOf(() => GameMainManager.instance.GameModel.ClearBattle(ET.ClearBattleType.EliteInstance, 10102)));
+        EngineHost.Command("call UIInstanceZonesViewCtr.OnSelectedCheckPoint UIInstanceZonesView/CommonPool/target0");
+        string sent = Sends(() => EngineHost.Command("call UIInstanceZonesViewCtr.OnClickClearBtn"));
+        Assert.Contains("C2GSQuickChallengeMsg_ID\n data:{ \"ChallengeType\": 1, \"Param1\": 10101 }", sent);
+        stages.StageCount = 9; // the sweep's count push (20087) and reply
+        Assert.True(net.GS2CStageInfoMsgResponse(stages.ToByteArray()));
+        Assert.True(net.GS2CQuickChallengeRetMsgResponse(new Pb.GS2CQuickChallengeRetMsg { ChallengeType = 1, Param1 = 10101 }.ToByteArray()));
+        Assert.Equal(9, GameMainManager.instance.gameInfo.StageInfo.Common);
+
+        // Three stars in chapter 1: its star reward is taken (20090 -> 20091, push 20089).
+        EngineHost.Command("call UIInstanceZonesViewCtr.OnClickStarRewardBtn");
+        EngineHost.Run(1f);
+        sent = Sends(() => EngineHost.Command("call UIInstanceStarRewardViewCtr.OnClickGetRewardBtn UIInstanceStarRewardView/grid/scrollRect/Viewport/Content/itemTemplate0"));
+        Assert.Contains("C2GSAcquireStarRewardMsg_ID\n data:{ \"StageStartRewardID\": 1 }", sent);
+        Assert.True(net.GS2CReqStageStarRewardMsgResponse(new Pb.GS2CReqStageStarRewardMsg { StarRewardIDList = { 1 } }.ToByteArray()));
+        Assert.True(net.GS2CAcquireStarRewardRetMsgResponse(new Pb.GS2CAcquireStarRewardRetMsg { StageStartRewardID = 1 }.ToByteArray()));
+        EngineHost.Run(0.5f);
+        Assert.Null(EngineHost.FindPath("itemTemplate0/receivebtn"));
+    }
 }
