@@ -11,7 +11,9 @@ public static class GameHost
         Application.dataPath = assets;
         EngineHost.Scenes["UpdateAssets"] = () =>
         {
-            new GameObject("GameStarter").AddComponent<GameStarter>();
+            var starter = new GameObject("GameStarter");
+            starter.AddComponent(EngineHost.ResolveType("DebugTools")); // the log console (a tap at the bottom-left corner) and the log file
+            starter.AddComponent<GameStarter>();
             Hold("UIGameUpdateView", "root UIGameUpdateViewCtr");
         };
         EngineHost.Scenes["Loading"] = () => Hold("UILoadingView", "root UILoadingViewCtr");
@@ -21,11 +23,11 @@ public static class GameHost
         UnityEngine.SceneManagement.SceneManager.LoadScene("UpdateAssets");
     }
 
-    // The Battle scene: both panels' skill and exercise slots, a HudSlider on each Slider with a "num" label, the monster's
+    // The Battle scene: the countdown on its bar, both panels' skill and exercise slots, a HudSlider on each Slider with a "num" label, the monster's
     // fading effect layer; the HUD's pools (set on the pool component in the editor) get one prefab each.
     static void BattleScene()
     {
-        string text = "root BattleScene\nmonsterPanel/EffCompt CanvasGroup\n";
+        string text = "root BattleScene\nmonsterPanel/EffCompt CanvasGroup\nchild TimeBar/BattleTime Text\n";
         foreach (var p in new[] { "heroPanel", "monsterPanel" })
         {
             text += p + "/SkillItems 6\n" + p + "/ExItems 4\n";

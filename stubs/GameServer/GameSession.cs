@@ -103,7 +103,16 @@ namespace GameServer
             On<C2GSCreatePlayerMsg>((s, m) => s.CreatePlayer(m));
             Register();
             RegisterMore();
+            RegisterBag();
+            RegisterBattle();
+            RegisterHome();
             RegisterWorld();
+        }
+
+        /// <summary>A closed connection leaves the players online (a later login of its account kicks out no one).</summary>
+        public override void Closed()
+        {
+            if (account != null && world.Online.TryGetValue(account, out var s) && s == this) world.Online.Remove(account);
         }
 
         void Login(C2GSLoginMsg m)

@@ -94,24 +94,31 @@ namespace GameServer
             {
                 var r = Protocol.Echo<GS2CEquipUpStageRetMsg>(m);
                 var e = s.FindEquip(m.EquipID, out _);
+                var cost = e == null ? null : Config.Row("EquipStageCost", e.StageLev + 1);
                 if (e == null) r.ErrorCode = EquipNotExist;
-                else r.StageLev = ++e.StageLev;
+                else if (cost == null) r.ErrorCode = ConfigError;
+                else if ((r.ErrorCode = s.Spend(Config.Int(cost, "Silver"), 0)) == 0 && (r.ErrorCode = s.TakeItemType(Config.Int(cost, "ItemTypeID"), Config.Int(cost, "ItemCount"))) == 0)
+                    r.StageLev = ++e.StageLev;
                 s.Send(r);
             });
             On<C2GSIdentifyEquipMsg>((s, m) =>
             {
                 var r = Protocol.Echo<GS2CIdentifyEquipRetMsg>(m);
                 var e = s.FindEquip(m.EquipID, out _);
+                var cost = e == null ? null : Config.Rows("EquipIdentify").FirstOrDefault(x => Config.Int(x, "Qua") == e.Qua);
                 if (e == null) r.ErrorCode = EquipNotExist;
-                else e.AttrList.Add(r.AttrInfo = RandomAttr(e.AttrList.Count + 1));
+                else if ((r.ErrorCode = cost == null ? 0 : s.TakeItemType(Config.Int(cost, "ItemTypeID"), Config.Int(cost, "Count"))) == 0)
+                    e.AttrList.Add(r.AttrInfo = RandomAttr(e.AttrList.Count + 1));
                 s.Send(r);
             });
             On<C2GSRandGetEquipAttrMsg>((s, m) =>
             {
                 var r = Protocol.Echo<GS2CRandGetEquipAttrMsg>(m);
                 var e = s.FindEquip(m.EquipID, out _);
+                var cost = Config.Row("EquipRandomAttrCost", m.LockPosList.Count + 1);
                 if (e == null) r.ErrorCode = EquipNotExist;
-                else
+                else if (cost == null) r.ErrorCode = ConfigError;
+                else if ((r.ErrorCode = s.Spend(Config.Int(cost, "Silver"), 0)) == 0 && (r.ErrorCode = s.TakeItemType(Config.Int(cost, "ItemTypeID"), Config.Int(cost, "ItemCount"))) == 0)
                 {
                     var list = e.AttrList.Select(a => m.LockPosList.Contains(a.AttrPos) ? a.Clone() : RandomAttr(a.AttrPos)).ToList();
                     s.rolled[e.ID] = list;
@@ -137,7 +144,8 @@ namespace GameServer
                 {
                     s.player.Equips.Remove(e);
                     s.Send(new GS2CDelEquipMsg { EquipID = e.ID });
-                    s.GiveReward(Config.Int(Config.Row("EquipDecom", e.TypeID), "RewardID"));
+                    var decom = Config.Rows("EquipDecom").FirstOrDefault(x => Config.Int(x, "Qua") == e.Qua);
+                    if (decom != null) s.AddItem(Config.Int(decom, "ItemTypeID"), Config.Int(decom, "Count"));
                 }
                 s.Send(r);
             });
@@ -178,8 +186,8 @@ namespace GameServer
                 }
                 s.Send(r);
             });
-            On<C2GSGestLvUpMsg>((s, m) => s.WithGest(m.HeroID, m.GestID, Protocol.Echo<GS2CGestLvUpRetMsg>(m), (g, r) => r.GestLv = ++g.GestLv));
-            On<C2GSGestLayerUpMsg>((s, m) => s.WithGest(m.HeroID, m.GestID, Protocol.Echo<GS2CGestLayerUpRetMsg>(m), (g, r) => r.GestLayer = ++g.GestLayer));
+            On<C2GSGestLvUpMsg>((s, m) => s.WithGest(m.HeroID, m.GestID, Protocol.Echo<GS2CGestLvUpRetMsg>(m), (g, r) => { r.ErrorCode = s.GestLvUp(s.player.Hero(m.HeroID), g); r.GestLv = g.GestLv; }));
+            On<C2GSGestLayerUpMsg>((s, m) => s.WithGest(m.HeroID, m.GestID, Protocol.Echo<GS2CGestLayerUpRetMsg>(m), (g, r) => { r.ErrorCode = s.GestLayerUp(g); r.GestLayer = g.GestLayer; }));
             On<C2GSGestReplaceMsg>((s, m) => s.WithGest(m.HeroID, m.GestID, Protocol.Echo<GS2CGestReplaceRetMsg>(m), (g, r) =>
             {
                 var old = s.player.Hero(m.HeroID).GestList.FirstOrDefault(x => x.Pos == m.Pos && x.ID != g.ID);
@@ -212,20 +220,26 @@ namespace GameServer
             {
                 var r = Protocol.Echo<GS2CUpGestPhaseRetMsg>(m);
                 var h = s.player.Hero(m.HeroID);
+                var p = h == null ? null : s.GestPhase(h, m.GestType);
+                var row = p == null ? null : Config.Rows("GestPhase").FirstOrDefault(x => Config.Int(x, "GestType") == m.GestType && Config.Int(x, "BreakCount") == p.BreakCount + 1);
                 if (h == null) r.ErrorCode = HeroNotExist;
-                else r.BreakCount = ++s.GestPhase(h, m.GestType).BreakCount;
+                else if (row == null || p.Lev / 10 <= p.BreakCount) r.ErrorCode = 509;
+                else if ((r.ErrorCode = s.TakeItemType(Config.Int(row, "NeedItemTypeID"), Config.Int(row, "NeedItemCount"))) == 0
+                    && (r.ErrorCode = s.TakeItemType(Config.Int(row, "NeedItemTypeID2"), Config.Int(row, "NeedItemCount2"))) == 0)
+                    r.BreakCount = ++p.BreakCount;
                 s.Send(r);
             });
-            On<C2GSExerciseUpLevMsg>((s, m) => s.WithPet(m.HeroID, m.ExerciseID, Protocol.Echo<GS2CExerciseUpLevRetMsg>(m), (p, r) => r.Lev = ++p.Lev));
+            On<C2GSExerciseUpLevMsg>((s, m) => s.WithPet(m.HeroID, m.ExerciseID, Protocol.Echo<GS2CExerciseUpLevRetMsg>(m), (p, r) => { r.ErrorCode = s.PetLvUp(s.player.Hero(m.HeroID), p); r.Lev = p.Lev; }));
             On<C2GSExerciseUpLayerMsg>((s, m) => s.WithPet(m.HeroID, m.ExerciseID, Protocol.Echo<GS2CExerciseUpLayerRetMsg>(m), (p, r) =>
             {
-                r.Layer = ++p.Layer;
+                r.ErrorCode = s.PetLayerUp(p);
+                r.Layer = p.Layer;
                 r.Ceng = p.Ceng;
             }));
             On<C2GSAddQiHaiMsg>((s, m) =>
             {
                 var p = s.player.Hero(m.HeroID)?.ExerciseList.FirstOrDefault(x => x.ID == m.ExerciseID);
-                if (p != null) s.Send(new GS2CUpdateExerciseQiHaiMsg { HeroID = m.HeroID, ExerciseID = p.ID, QiHai = ++p.QiHai });
+                if (p != null && s.TakeItemType(Config.Int(Config.Row("Exercise", p.TypeID), "AddQiHaiID"), 1) == 0) s.Send(new GS2CUpdateExerciseQiHaiMsg { HeroID = m.HeroID, ExerciseID = p.ID, QiHai = p.QiHai = Math.Min(1000, p.QiHai + 100) });
             });
             On<C2GSExerciseReplaceMsg>((s, m) => s.WithPet(m.HeroID, m.ExerciseID, Protocol.Echo<GS2CExerciseReplaceRetMsg>(m), (p, r) =>
             {
@@ -239,6 +253,7 @@ namespace GameServer
             {
                 var r = new GS2CStartBattleMsg { StageID = m.StageID, NpcID = m.NpcID, BattleID = s.world.NewId(), RandSeed = random.Next(1, int.MaxValue) };
                 s.battles[r.BattleID] = m.StageID;
+                s.modeBattles[r.BattleID] = m;
                 s.Send(r);
             });
             On<C2GSVerifyBattleMsg>((s, m) =>
@@ -256,6 +271,7 @@ namespace GameServer
                     s.GiveReward(Config.Int(row, "DropClassID"));
                     s.Send(info);
                 }
+                if (r.ErrorCode == 0 && s.modeBattles.Remove(m.BattleID, out var start)) s.EndModeBattle(start, m);
                 s.Send(r);
             });
 

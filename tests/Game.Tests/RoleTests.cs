@@ -13,9 +13,9 @@ public class RoleTests
     static NetReceiveMgr LoggedIn(params string[] views)
     {
         var net = TestGame.LoggedIn(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester" },
-            views.Select(name => "prefabs/ui/" + name.ToLower()).Append("spriteatlas/icon_items").ToArray());
+            views.Select(name => "prefabs/ui/" + name.ToLower()).Append("spriteatlas/icon_items").Append("spriteatlas/icon_skills").ToArray());
         GameMainManager.instance.Init(new GameObject("mono").AddComponent<Tips>()); // its tip listener, as GameStarter does
-        net.GS2CHeroListMsg(new Pb.GS2CHeroListMsg { HeroList = { new Pb.HeroInfoMsg { ID = 101, TypeID = 1, Lev = 1, Sex = 1, LiDao = 10, GestPhaseList = { new Pb.GestPhaseMsg { ID = 108, GestType = 1, Lev = 1 } } } } }.ToByteArray());
+        net.GS2CHeroListMsg(new Pb.GS2CHeroListMsg { HeroList = { new Pb.HeroInfoMsg { ID = 101, TypeID = 1, Lev = 1, Sex = 1, LiDao = 10, GestPhaseList = { new Pb.GestPhaseMsg { ID = 108, GestType = 1, Lev = 1 }, new Pb.GestPhaseMsg { ID = 109, GestType = 2, Lev = 10 } } } } }.ToByteArray());
         net.GS2CItemPackageMsg(new Pb.GS2CItemPackageMsg { ItemList = { new Pb.ItemInfoMsg { ID = 106, TypeID = 130001, Count = 1 } } }.ToByteArray());
         return net;
     }
@@ -91,5 +91,137 @@ public class RoleTests
         string screen = EngineHost.Dump();
         Assert.Contains("力道:  </color><color=#875032ff>28<", screen);
         Assert.Contains("xisuiCountLabel \"洗髓次数: 1/1\"", screen);
+    }
+
+    [Fact]
+    public void RealmBreaksAtLevelTenAndWithoutThePillShowsATip()
+    {
+        var net = LoggedIn("UIRoleView", "UIGestPhaseBreakView", "UITipsView");
+        var ui = GameMainManager.instance.uiManager;
+        ui.OpenWindow(UISettings.UIViewID.UIRoleView);
+        Assert.True(EngineHost.RunUntil(() => ui.WindowIsOpen(UISettings.UIViewID.UIRoleView)));
+        Assert.Equal("", EngineHost.Command("call UIRoleViewCtr.OnClickAddJingJie 2")); // 剑法 at level 10: its break
+        Assert.True(EngineHost.RunUntil(() => ui.WindowIsOpen(UISettings.UIViewID.UIGestPhaseBreakWindow)));
+        EngineHost.Run(1f);
+        Assert.Contains("titleNextLabel \"登堂入室\"", EngineHost.Dump());
+
+        Assert.Equal("", EngineHost.Command("call UIGestPhaseBreakViewCtr.OnClickBreakUpBtn")); // no 破境丹
+        Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"境界突破所需物品不足\"")));
+
+        // The server's answer to 20050: 剑法 broken once (20051).
+        net.GS2CUpGestPhaseRetMsg(new Pb.GS2CUpGestPhaseRetMsg { GestType = 2, BreakCount = 1 }.ToByteArray());
+        EngineHost.Run(0.1f);
+        Assert.False(ui.WindowIsOpen(UISettings.UIViewID.UIGestPhaseBreakWindow));
+        Assert.Contains("titleLabel \"登堂入室\"", EngineHost.Dump());
+    }
+
+    [Fact]
+    public void MartialArtLearntFromAManualGoesToASlotAndLevelsPastTheHeroShowATip()
+    {
+        var net = LoggedIn("UIGestView", "UIGestLvUpView", "UITipsView");
+        net.GS2CAddItemMsg(new Pb.GS2CAddItemMsg { Info = { new Pb.ItemInfoMsg { ID = 115, TypeID = 140101, Count = 1 } } }.ToByteArray());
+        var ui = GameMainManager.instance.uiManager;
+        ui.OpenWindow(UISettings.UIViewID.UIGestView);
+        Assert.True(EngineHost.RunUntil(() => ui.WindowIsOpen(UISettings.UIViewID.UIGestView)));
+        EngineHost.Run(0.1f);
+        Assert.Contains("nameLabel \"狂风刀法\"", EngineHost.Dump()); // to learn from its manual
+        Assert.Equal("", EngineHost.Command("call UIGestViewCtr.OnChangeJianFaToggle true"));
+        Assert.DoesNotContain("狂风刀法", EngineHost.Dump());
+        Assert.Equal("", EngineHost.Command("call UIGestViewCtr.OnChangeDaoFaToggle true"));
+
+        // The server's answers: the manual read (20060 -> 20083, the gest learnt), the gest put in slot 2 (20045 -> 20046).
+        net.GS2CUpdateHeroSkillMsgResponse(new Pb.GS2CUpdateHeroSkillMsg { HeroID = 101, Gest = new Pb.GestInfo { ID = 201, TypeID = 20001, GestLv = 1, HeroID = 101 } }.ToByteArray());
+        net.GS2CGestReplaceRetMsgResponse(new Pb.GS2CGestReplaceRetMsg { HeroID = 101, GestID = 201, Pos = 2 }.ToByteArray());
+        EngineHost.Run(0.1f);
+        string screen = EngineHost.Dump();
+        Assert.Contains("slots\n      1\n        Gest_10000", screen);
+        Assert.Contains("2\n        Gest_20001 <UIGestCell>\n          levelLabel \"1/1\"", screen);
+
+        Assert.Equal("", EngineHost.Command("click UIGestView/slots/2/Gest_20001"));
+        Assert.True(EngineHost.RunUntil(() => ui.WindowIsOpen(UISettings.UIViewID.UIGestLvUpView)));
+        EngineHost.Run(0.1f);
+        Assert.Equal("", EngineHost.Command("call UIGestLvUpViewCtr.OnClickLvUpBtn")); // the hero is level 1
+        Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"武功已达上限\"")));
+        net.GS2CUpdateHeroInfoMsgResponse(new Pb.GS2CUpdateHeroInfoMsg { HeroID = 101, Lev = 2, LiDao = 10 }.ToByteArray());
+        net.GS2CGestLvUpRetMsgResponse(new Pb.GS2CGestLvUpRetMsg { HeroID = 101, GestID = 201, GestLv = 2 }.ToByteArray()); // 20041 -> 20042
+        EngineHost.Run(0.1f);
+        Assert.Contains("curSkillDescLabel \"<color=#372823><当前等级>\\n</color><color=#591e00>造成105%外功伤害</color>\"", EngineHost.Dump());
+    }
+
+    [Fact]
+    public void TalentPointLitLevelledAndResetBelowLevelFiftyTheScreenShowsATip()
+    {
+        var net = LoggedIn("UITalentView", "UITipsView");
+        var ui = GameMainManager.instance.uiManager;
+        ui.OpenWindow(UISettings.UIViewID.UITalentView);
+        Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"经脉50级开放\"")));
+
+        net.GS2CUpdateHeroInfoMsgResponse(new Pb.GS2CUpdateHeroInfoMsg { HeroID = 101, Lev = 50, LiDao = 10 }.ToByteArray());
+        ui.OpenWindow(UISettings.UIViewID.UITalentView);
+        Assert.True(EngineHost.RunUntil(() => ui.WindowIsOpen(UISettings.UIViewID.UITalentView)));
+        EngineHost.Run(0.1f);
+        Assert.Equal("", EngineHost.Command("call UITalentViewCtr.OnTalentToggleChangeValue true")); // 任脉, its toggle on
+        Assert.Contains("nameText \"承浆\"", EngineHost.Dump());
+
+        // The server's answers: 承浆 lit (20147 -> 20148, push 20154), then raised (20149 -> 20150, push 20154), then the tree reset (20151 -> 20152).
+        net.GS2CActiveTalentPointRetMsgResponse(new Pb.GS2CActiveTalentPointRetMsg { PointID = 1101 }.ToByteArray());
+        net.GS2CTalentPointMsgResponse(new Pb.GS2CTalentPointMsg { PointList = { new Pb.TalentPointMsg { PointID = 1101, Lev = 1 } } }.ToByteArray());
+        EngineHost.Run(0.1f);
+        Assert.Contains("lvText \"1/2\"", EngineHost.Dump());
+        net.GS2CTalentPointMsgResponse(new Pb.GS2CTalentPointMsg { PointList = { new Pb.TalentPointMsg { PointID = 1102, Lev = 2 } } }.ToByteArray());
+        net.GS2CUplevTalentPointRetMsgResponse(new Pb.GS2CUplevTalentPointRetMsg { PointID = 1102 }.ToByteArray());
+        EngineHost.Run(0.1f);
+        Assert.Contains("lvText \"2/2\"", EngineHost.Dump());
+        net.GS2CForgetTalentPointRetMsgResponse(new Pb.GS2CForgetTalentPointRetMsg { TalentID = 1 }.ToByteArray());
+        EngineHost.Run(0.1f);
+        Assert.Contains("lvText \"0/2\"", EngineHost.Dump());
+    }
+
+    [Fact]
+    public void TowerLoadoutSavedShowsOnReopeningAndWithoutHealthTheBattleShowsATip()
+    {
+        var net = LoggedIn("UITowerSkillSettingView", "UITipsView");
+        net.GS2CUpdateHeroSkillMsgResponse(new Pb.GS2CUpdateHeroSkillMsg { HeroID = 101, Gest = new Pb.GestInfo { ID = 201, TypeID = 20001, GestLv = 1, HeroID = 101 } }.ToByteArray());
+        net.GS2CTowerInfoMsgResponse(new Pb.GS2CTowerInfoMsg { CurFloor = 1, RemainQiXue = 0 }.ToByteArray());
+        var ui = GameMainManager.instance.uiManager;
+        ui.OpenWindow(UISettings.UIViewID.UITowerSkillSettingView);
+        Assert.True(EngineHost.RunUntil(() => ui.WindowIsOpen(UISettings.UIViewID.UITowerSkillSettingView)));
+        EngineHost.Run(0.1f);
+        Assert.Equal("", EngineHost.Command("call UISkillsSettingPanel.OnClickGestListItem UITowerSkillSettingView/panel/gestGrid/scrollRect/Viewport/Content/itemTemplate0"));
+        Assert.Equal("", EngineHost.Command("call UITowerSkillSettingViewCtr.OnClickBattleBtn")); // the tower's health is 0 (pushed)
+        Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"气血不足\"")));
+
+        // The server's answer to saving the tower's loadout (20132 -> 20133): 狂风刀法 in its first slot.
+        net.GS2CSetSkillGroupRetMsgResponse(new Pb.GS2CSetSkillGroupRetMsg { GroupType = 3, InfoList = { new Pb.PlayerSkillMsg { Pos = 1, SkillType = 1, SKillID = 201, SkillTypeID = 20001 } } }.ToByteArray());
+        ui.CloseWindow(UISettings.UIViewID.UITowerSkillSettingView);
+        EngineHost.Run(0.5f);
+        ui.OpenWindow(UISettings.UIViewID.UITowerSkillSettingView);
+        EngineHost.Run(0.5f);
+        Assert.Contains("lvText \"1级\"\n        nameText \"狂风刀法\"\n      selectedGestCells1", EngineHost.Dump());
+    }
+
+    [Fact]
+    public void InnerArtGoesToASlotGainsQiLevelAndLayerAndPastTheHeroShowsATip()
+    {
+        var net = LoggedIn("UIPetView", "UITipsView");
+        net.GS2CUpdateHeroSkillMsgResponse(new Pb.GS2CUpdateHeroSkillMsg { HeroID = 101, Exercise = new Pb.ExerciseInfoMsg { ID = 301, TypeID = 30001, Lev = 1, Layer = 1, Ceng = 1, HeroID = 101 } }.ToByteArray());
+        var ui = GameMainManager.instance.uiManager;
+        ui.OpenWindow(UISettings.UIViewID.UIPetView);
+        Assert.True(EngineHost.RunUntil(() => ui.WindowIsOpen(UISettings.UIViewID.UIPetView)));
+        EngineHost.Run(0.1f);
+        Assert.Equal("", EngineHost.Command("call UIPetViewCtr.OnClickLvUpBtn")); // the hero is level 1 too
+        Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"内功等级不能大于角色等级\"")));
+
+        // The server's answers: 吐纳术 to slot 2 (20073 -> 20074), Qi added (20071 -> 20072), a level (20067 -> 20068), a layer (20069 -> 20070).
+        net.GS2CExerciseReplaceRetMsgResponse(new Pb.GS2CExerciseReplaceRetMsg { HeroID = 101, ExerciseID = 301, Pos = 2 }.ToByteArray());
+        net.GS2CUpdateExerciseQiHaiMsgResponse(new Pb.GS2CUpdateExerciseQiHaiMsg { HeroID = 101, ExerciseID = 301, QiHai = 100 }.ToByteArray());
+        net.GS2CExerciseUpLevRetMsgResponse(new Pb.GS2CExerciseUpLevRetMsg { HeroID = 101, ExerciseID = 301, Lev = 2 }.ToByteArray());
+        net.GS2CExerciseUpLayerRetMsgResponse(new Pb.GS2CExerciseUpLayerRetMsg { HeroID = 101, ExerciseID = 301, Layer = 1, Ceng = 2 }.ToByteArray());
+        EngineHost.Run(0.1f);
+        string screen = EngineHost.Dump();
+        Assert.Contains("2\n        equipedCells1 <ItemCell>\n          _BGImg\n          _iconImg\n          _text \"\"\n          _nameText \"吐纳术\"", screen);
+        Assert.Contains("qiHaiLabel \"10/100\"", screen);
+        Assert.Contains("lvLabel \"等级：2\"", screen);
+        Assert.Contains("LayerNameLabel \"<内功特效>  人阶：2重\"", screen);
     }
 }
