@@ -9,7 +9,7 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        const int ArenaBattle = 5, TowerBattle = 6, PitBattle = 8;
+        const int ArenaBattle = 5, TowerBattle = 6, WantedBattle = 7, PitBattle = 8;
         readonly Dictionary<int, C2GSStartBattleMsg> modeBattles = new Dictionary<int, C2GSStartBattleMsg>(); // battle id -> its start
         readonly Dictionary<int, int> arenaChallenges = new Dictionary<int, int>();                        // challenge id -> target rank
 
@@ -90,6 +90,14 @@ namespace GameServer
                     var histories = player.Get<GS2CArenaChallengeHistoryMsg>();
                     histories.InfoList.Add(history);
                     Send(new GS2CArenaChallengeHistoryMsg { InfoList = { history } });
+                    break;
+                case WantedBattle:
+                    // A won capture makes the accepted mission claimable (the client's QuestState 4), pushed (20205).
+                    var wanted = player.Get<GS2CWantedInfoMsg>();
+                    var mission = wanted.InfoList.FirstOrDefault(x => x.WantedID == start.WantedID && x.Status == 3);
+                    if (!m.AtkerWin || mission == null) break;
+                    mission.Status = 4;
+                    Send(wanted);
                     break;
             }
         }
