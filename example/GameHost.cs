@@ -9,6 +9,13 @@ public static class GameHost
     {
         EngineHost.SetPaths(root);
         Application.dataPath = assets;
+        Scenes();
+        UnityEngine.SceneManagement.SceneManager.LoadScene("UpdateAssets");
+    }
+
+    /// <summary>What each scene holds, by the scene's name.</summary>
+    public static void Scenes()
+    {
         EngineHost.Scenes["UpdateAssets"] = () =>
         {
             var starter = new GameObject("GameStarter");
@@ -20,7 +27,7 @@ public static class GameHost
         EngineHost.Scenes["MainScene"] = () => { };
         EngineHost.Scenes["Battle"] = BattleScene;
         EngineHost.Scenes["CreateRole"] = () => Hold("CreateRole", "root Fungus.Flowchart CreateRoleDialog");
-        UnityEngine.SceneManagement.SceneManager.LoadScene("UpdateAssets");
+        EngineHost.Scenes["Story1"] = StoryScene;
     }
 
     // The Battle scene: the countdown on its bar, both panels' skill and exercise slots, a HudSlider on each Slider with a "num" label, the monster's
@@ -38,6 +45,14 @@ public static class GameHost
             new[] { "dmg_normal_text DmgNormalText", "dmg_jump_text DmgJumpText", "buffTip_hud BuffTipItem", "statusTip_hud StatusTipItem", "jumpfont JumpWord" },
             l => new LanlaFen.Utils.PoolInfo { poolName = l.Split(' ')[0], poolSize = 2, prefab = EngineHost.ReadPrefab(l.Split(' ')[0], "root " + l.Split(' ')[1]) });
         Object.Instantiate(prefab).name = "BattleScene";
+    }
+
+    // A story scene (a quest's cutscene): a flowchart whose block runs when the scene starts; its shots and lines are
+    // not written, so the block ends at once and the game's StoryManager goes on (back to the map, or the battle).
+    static void StoryScene()
+    {
+        var block = new GameObject("StoryFlowchart").AddComponent<Fungus.Flowchart>().CreateBlock(Vector2.zero);
+        block.gameObject.AddComponent<Fungus.GameStarted>().ParentBlock = block;
     }
 
     static void Hold(string name, string prefab)

@@ -1,5 +1,6 @@
-// Stand-in for the Fungus flowchart runtime: Flowchart, Block, Command, variables, the block signals and the
-// command attributes. A block runs its commands in order on a coroutine; each command calls Continue to go on.
+// Stand-in for the Fungus flowchart runtime: Flowchart, Block, Command, variables, the block signals, the command
+// attributes and the game-started event. A block runs its commands in order on a coroutine; each command calls
+// Continue to go on.
 // Compiled into the game itself, beside the project's Fungus enums (src/Fungus/FungusEnums.cs).
 using System;
 using System.Collections;
@@ -128,6 +129,19 @@ namespace Fungus
             if (!IsExecuting()) return;
             stopRequested = true;
             State = ExecutionState.Idle;
+        }
+    }
+
+    /// <summary>A block's "game started" event: runs the block once the scene that holds it has started (a frame on,
+    /// when the load that brought the scene is done).</summary>
+    public class GameStarted : MonoBehaviour
+    {
+        public Block ParentBlock { get; set; }
+
+        IEnumerator Start()
+        {
+            yield return null;
+            ParentBlock.GetFlowchart().ExecuteBlock(ParentBlock);
         }
     }
 

@@ -172,6 +172,32 @@ public class SystemTests
     }
 
     [Fact]
+    public void AQuestsStoryScenePlaysAndThenItsBattleStarts()
+    {
+        var net = TestGame.LoggedIn(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester" }, "prefabs/ui/uizonesnpcview", "scenes/story1", "sprites/story/bg_story_cwdh"); // the NPC screen, the story scene, the loading screen's art
+        if (!File.Exists(FilePathTools.manifestPath)) File.WriteAllText(FilePathTools.manifestPath, "scenes/story1:\n"); // as the update step leaves it
+        GameHost.Scenes();
+        net.GS2CHeroListMsg(new Pb.GS2CHeroListMsg { HeroList = { new Pb.HeroInfoMsg { ID = 101, TypeID = 1, Lev = 1, Sex = 1 } } }.ToByteArray());
+        net.GS2CQuestInfoMsgResponse(new Pb.GS2CQuestInfoMsg { QuestList = { new Pb.QuestInfoMsg { QuestID = 1602 } } }.ToByteArray());
+        var log = new System.Collections.Generic.List<string>();
+        Application.LogCallback onLog = (text, trace, type) => log.Add(text);
+        Application.logMessageReceived += onLog;
+        try
+        {
+            GameMainManager.instance.uiManager.OpenWindow(UISettings.UIViewID.UIZonesNpcView, GameMainManager.instance.config.GetZonesNpcByID(1010101));
+            EngineHost.Run(0.5f);
+            // 清剿山贼 (target 1010101:0:1): its story's scene plays, its flowchart ends, then the quest's battle is asked for.
+            Assert.Equal("", EngineHost.Command("call UIZonesNpcViewCtr.OnCliclSelectBtn UIZonesNpcView/ItemPool/Quest_1602"));
+            Assert.True(EngineHost.RunUntil(() => log.Exists(x => x.Contains("send msg:C2GSStartBattleMsg_ID"))), string.Join("\n", log));
+        }
+        finally { Application.logMessageReceived -= onLog; }
+        int loaded = log.FindIndex(x => x.Contains("加载场景 Story1 完成")), ended = log.IndexOf("剧情结束结束");
+        Assert.InRange(loaded, 0, ended);
+        Assert.True(ended < log.FindIndex(x => x.Contains("send msg:C2GSStartBattleMsg_ID")));
+        Assert.Equal(1602, BattleManager.instance.OriginBattleBaseData.quest.ID);
+    }
+
+    [Fact]
     public void ANoticeFromTheNoticeRequestShowsItsContent()
     {
         StartTestsServer();
