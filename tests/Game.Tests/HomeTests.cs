@@ -12,14 +12,15 @@ public class HomeTests
 {
     const long Now = 1800000000;
 
-    // The game after login: the hero at level 1, the homeland and its buildings at level 1, seeds and bait in the bag.
+    // The game after login: the hero at level 1, the homeland and its buildings at level 1, seeds, bait, herbs and ore in the bag.
     static NetReceiveMgr LoggedIn(params string[] views)
     {
         var net = TestGame.LoggedIn(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester", Silver = 5000, Diamond = 100, ServerTime = Now },
-            views.Append("UITipsView").Select(name => "prefabs/ui/" + name.ToLower()).Concat(new[] { "spriteatlas/icon_items", "spriteatlas/icon_mapicons" }).ToArray());
+            views.Append("UITipsView").Select(name => "prefabs/ui/" + name.ToLower()).Concat(new[] { "spriteatlas/icon_items", "spriteatlas/icon_mapicons", "spriteatlas/icon_equips" }).ToArray());
         GameMainManager.instance.Init(new GameObject("mono").AddComponent<Tips>()); // its tip listener, as GameStarter does
         net.GS2CHeroListMsg(new Pb.GS2CHeroListMsg { HeroList = { new Pb.HeroInfoMsg { ID = 101, TypeID = 1, Lev = 1, Sex = 1 } } }.ToByteArray());
-        net.GS2CItemPackageMsg(new Pb.GS2CItemPackageMsg { ItemList = { new Pb.ItemInfoMsg { ID = 121, TypeID = 140001, Count = 5 }, new Pb.ItemInfoMsg { ID = 122, TypeID = 140004, Count = 10 } } }.ToByteArray());
+        net.GS2CItemPackageMsg(new Pb.GS2CItemPackageMsg { ItemList = { new Pb.ItemInfoMsg { ID = 121, TypeID = 140001, Count = 5 }, new Pb.ItemInfoMsg { ID = 122, TypeID = 140004, Count = 10 },
+            new Pb.ItemInfoMsg { ID = 123, TypeID = 140002, Count = 4 }, new Pb.ItemInfoMsg { ID = 104, TypeID = 100012, Count = 5 } } }.ToByteArray());
         net.GS2CHomelandInfoMsgResponse(new Pb.GS2CHomelandInfoMsg { Lev = 1 }.ToByteArray());
         return net;
     }
@@ -29,6 +30,16 @@ public class HomeTests
         Assert.Equal("", EngineHost.Command(command));
         EngineHost.Run(1f);
         return EngineHost.Dump();
+    }
+
+    // The requests a command sends, as the game logs them.
+    static string Sends(string command)
+    {
+        string sent = "";
+        Application.LogCallback onLog = (text, trace, type) => { if (text.Contains("send msg:")) sent += text; };
+        Application.logMessageReceived += onLog;
+        try { Call(command); } finally { Application.logMessageReceived -= onLog; }
+        return sent;
     }
 
     [Fact]
@@ -68,11 +79,13 @@ public class HomeTests
         Assert.Contains("costText \"消耗：灵草种子 x1\"", screen);
         // The mistake: no seed chosen.
         Assert.Contains("\"请选择要种植的种子\"", Call("call UIGardenPlanViewCtr.OnClickPlanBtn"));
+        Call("toggle UIGardenPlanView/pool/target0");
+        Assert.Contains("C2GSFarmingHerbalMsg_ID\n data:{ \"ComposeID\": 140001, \"Pos\": 1, \"ItemID\": 121, \"ItemCount\": 1 }", Sends("call UIGardenPlanViewCtr.OnClickPlanBtn"));
 
         // The server's answer to planting 灵草 in cell 1 (20170 -> 20171): it grows for a minute, and the device
         // is asked to say when it is done.
         net.GS2CFarmingHerbalRetMsgResponse(new Pb.GS2CFarmingHerbalRetMsg { Info = new Pb.ComposeInfoMsg { ID = 140, Pos = 1, ComposeID = 140001, StartTime = Now } }.ToByteArray());
-        Call("call UIGardenPlanViewCtr.OnClickClose");
+        EngineHost.Run(1f);
         Assert.Equal(("江湖侠客行: 灵草种植已经结束", 60), com.qy.unitylib.LocalNotification.Scheduled[(int)Now]);
         var cell = EngineHost.FindPath("UIDrugGardenView/pool/target1").GetComponent<CountDownIcon>();
         Assert.Equal(Game.Data.CountDownItem.State.CountDown, cell.GetData().ItemState);
@@ -82,6 +95,19 @@ public class HomeTests
         net.GS2CAcquireFarmingRewardRetMsgResponse(new Pb.GS2CAcquireFarmingRewardRetMsg { IDList = { 140 } }.ToByteArray());
         EngineHost.Run(1f);
         Assert.Equal(Game.Data.CountDownItem.State.Free, cell.GetData().ItemState);
+
+        // The smelter's plan screen: 玄铁 from 2 铁矿 in cell 0 (20176 -> 20177; Pos 0 is not written).
+        net.GS2CSmelterInfoMsgResponse(new Pb.GS2CSmelterInfoMsg { Lev = 1, GridCount = 2 }.ToByteArray());
+        Call("call UIDrugGardenViewCtr.OnClickClose");
+        GameMainManager.instance.uiManager.OpenWindow(UISettings.UIViewID.UIDrugGardenView, HomeBuildingType.Refine);
+        EngineHost.Run(1f);
+        Assert.Contains("timeText \"打铁耗时：", Call("call UIDrugGardenViewCtr.OnClickSelectItem UIDrugGardenView/pool/target0"));
+        Call("toggle UIGardenPlanView/pool/target0");
+        Assert.Contains("C2GSSmeltingMsg_ID\n data:{ \"ComposeID\": 140002, \"ItemList\": [ { \"ItemID\": 104, \"Count\": 2 } ] }", Sends("call UIGardenPlanViewCtr.OnClickPlanBtn"));
+        net.GS2CSmeltingRetMsgResponse(new Pb.GS2CSmeltingRetMsg { Info = new Pb.ComposeInfoMsg { ID = 141, Pos = 0, ComposeID = 140002, StartTime = Now } }.ToByteArray());
+        EngineHost.Run(1f);
+        cell = EngineHost.FindPath("UIDrugGardenView/pool/target0").GetComponent<CountDownIcon>();
+        Assert.Equal(Game.Data.CountDownItem.State.CountDown, cell.GetData().ItemState);
     }
 
     [Fact]
@@ -155,24 +181,52 @@ public class HomeTests
     }
 
     [Fact]
-    public void PharmacyListsItsRecipesAndRisesALevelAndTheWorkshopListsFurniture()
+    public void PharmacyMakesAPillAndRisesALevel()
     {
-        var net = LoggedIn("UIPharmacyView", "UIHomeLvUpView", "UIWorkshopView");
+        var net = LoggedIn("UIPharmacyView", "UIHomeLvUpView");
         net.GS2CAlchemyRoomInfoMsgResponse(new Pb.GS2CAlchemyRoomInfoMsg { Lev = 1 }.ToByteArray());
-        net.GS2CItemFactoryInfoMsgResponse(new Pb.GS2CItemFactoryInfoMsg { Lev = 1 }.ToByteArray());
         GameMainManager.instance.uiManager.OpenWindow(UISettings.UIViewID.UIPharmacyView);
         EngineHost.Run(1f);
-        Assert.Contains("text \"<color=#808080>回气丹</color>\"", EngineHost.Dump()); // no 灵草 for it in the bag
+        Assert.Contains("text \"<color=#EDDAAD>回气丹</color>\"", EngineHost.Dump()); // 4 灵草 in the bag, 2 needed
+        string screen = Call("toggle UIPharmacyView/scrollView/Viewport/Content/itemTemplate0");
+        Assert.Contains("nameText \"回气丹\"", screen);
+        Assert.Contains("_text \"<color=#ffffff>4/2</color>\"", screen);
+        Assert.Contains("C2GSUseAlchemyMsg_ID\n data:{ \"ComposeID\": 140003, \"ItemList\": [ { \"ItemID\": 123, \"Count\": 2 } ] }", Sends("call UIPharmacyViewCtr.OnClickMakeBtnHandle"));
+        // The server's answer (20185): the 灵草 taken, the pill given.
+        net.GS2CDelItemMsg(new Pb.GS2CDelItemMsg { ItemID = 123, Count = 2 }.ToByteArray());
+        net.GS2CAddItemMsg(new Pb.GS2CAddItemMsg { Info = { new Pb.ItemInfoMsg { ID = 124, TypeID = 140006, Count = 1 } } }.ToByteArray());
+        net.GS2CUseAlchemyRetMsgResponse(new Pb.GS2CUseAlchemyRetMsg { ComposeID = 140003 }.ToByteArray());
+        EngineHost.Run(1f);
+        Assert.Contains("_text \"<color=#ffffff>2/2</color>\"", EngineHost.Dump());
+
         Assert.Contains("title \"可制作丹药\"", Call("call UIPharmacyViewCtr.OnClickLvUpBtnHandle"));
         // The server's answer to 20165 for the pharmacy (20166).
         net.GS2CHomeFactoryUpLevRetMsgResponse(new Pb.GS2CHomeFactoryUpLevRetMsg { BuildType = 5, Lev = 2 }.ToByteArray());
         EngineHost.Run(1f);
         Assert.Contains("titleText \"草药房 Lv.2\"", EngineHost.Dump());
+    }
 
-        Call("call UIHomeLvUpViewCtr.OnClickClose");
-        Call("call UIPharmacyViewCtr.OnClickClose");
+    [Fact]
+    public void WorkshopMakesASwordAndTooLittleOreForAnotherShowsATip()
+    {
+        var net = LoggedIn("UIWorkshopView");
+        net.GS2CItemFactoryInfoMsgResponse(new Pb.GS2CItemFactoryInfoMsg { Lev = 1 }.ToByteArray());
         GameMainManager.instance.uiManager.OpenWindow(UISettings.UIViewID.UIWorkshopView);
         EngineHost.Run(1f);
         Assert.Contains("text \"床\"", Call("call UIWorkshopViewCtr.OnSelectedFurniture true"));
+        // The editor's sizes, which the prefab text has no line for: a 40-high group header over the 100-high viewport,
+        // so that an open group's first recipe shows under it.
+        EngineHost.FindPath("UIWorkshopView/scrollView").GetComponent<DynamicClassifyScrollView>().classifyTemplate.sizeDelta = new Vector2(100, 40);
+        Call("call UIWorkshopViewCtr.OnSelectedEquip true");
+        Call("call UIWorkshopViewCtr.OnExpandClassify UIWorkshopView/scrollView/Viewport/Content/classifyTemplate0");
+        Assert.Contains("_text \"<color=#ffffff>5/3</color>\"", Call("toggle UIWorkshopView/scrollView/Viewport/Content/classifyTemplate0/itemTemplate0"));
+        Assert.Contains("C2GSMakingItemMsg_ID\n data:{ \"ComposeID\": 140005, \"ItemList\": [ { \"ItemID\": 104, \"Count\": 3 } ] }", Sends("call UIWorkshopViewCtr.OnClickMakeBtnHandle"));
+        // The server's answer (20188), after it took the 铁矿.
+        net.GS2CDelItemMsg(new Pb.GS2CDelItemMsg { ItemID = 104, Count = 3 }.ToByteArray());
+        net.GS2CMakingItemRetMsgResponse(new Pb.GS2CMakingItemRetMsg { ComposeID = 140005 }.ToByteArray());
+        EngineHost.Run(1f);
+        Assert.Contains("_text \"<color=#ff0000>2/3</color>\"", EngineHost.Dump());
+        // The mistake: another sword takes 3 铁矿; 2 are left.
+        Assert.Contains("\"材料不足\"", Call("call UIWorkshopViewCtr.OnClickMakeBtnHandle"));
     }
 }
