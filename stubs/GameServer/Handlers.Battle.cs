@@ -9,7 +9,7 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        const int ArenaBattle = 5, TowerBattle = 6, WantedBattle = 7, PitBattle = 8;
+        const int ResourcePointBoss = 3, ArenaBattle = 5, TowerBattle = 6, WantedBattle = 7, PitBattle = 8;
         readonly Dictionary<int, C2GSStartBattleMsg> modeBattles = new Dictionary<int, C2GSStartBattleMsg>(); // battle id -> its start
         readonly Dictionary<int, int> arenaChallenges = new Dictionary<int, int>();                        // challenge id -> target rank
 
@@ -90,6 +90,12 @@ namespace GameServer
                     var histories = player.Get<GS2CArenaChallengeHistoryMsg>();
                     histories.InfoList.Add(history);
                     Send(new GS2CArenaChallengeHistoryMsg { InfoList = { history } });
+                    break;
+                case ResourcePointBoss:
+                    // Beating the boss takes the point back with its reward.
+                    if (!m.AtkerWin) break;
+                    GiveReward(Config.Int(Config.Row("ResourcePoint", start.ResourcePointID), "BossReward"));
+                    Send(new GS2CLookResourceBossRetMsg { InfoList = { new ResourceBossMsg { ResourcePointID = start.ResourcePointID, HaveBoss = false } } });
                     break;
                 case WantedBattle:
                     // A won capture makes the accepted mission claimable (the client's QuestState 4), pushed (20205).

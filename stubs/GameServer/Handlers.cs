@@ -335,7 +335,12 @@ namespace GameServer
                     s.GiveReward(Config.Int(Config.Row("ResourcePointProduce", g.ProduceID), "RewardID"));
                 }
                 s.Send(r);
-                if (r.ErrorCode == 0) s.Send(new GS2CGatherResourceMsg { ResourcePointID = g.ResourcePointID, ProduceID = g.ProduceID });
+                if (r.ErrorCode != 0) return;
+                s.Send(new GS2CGatherResourceMsg { ResourcePointID = g.ResourcePointID, ProduceID = g.ProduceID });
+                // The point's boss (its Rate in ten-thousandths) may take it over after a gathering (20098).
+                var point = Config.Row("ResourcePoint", g.ResourcePointID);
+                if (Config.Int(point, "Boss") != 0 && random.Next(10000) < Config.Int(point, "Rate"))
+                    s.Send(new GS2CLookResourceBossRetMsg { InfoList = { new ResourceBossMsg { ResourcePointID = g.ResourcePointID, HaveBoss = true } } });
             });
 
             // ------------------------------------------------------------ quests
