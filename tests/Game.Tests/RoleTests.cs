@@ -125,9 +125,9 @@ public class RoleTests
         Assert.True(EngineHost.RunUntil(() => ui.WindowIsOpen(UISettings.UIViewID.UIGestView)));
         EngineHost.Run(0.1f);
         Assert.Contains("nameLabel \"狂风刀法\"", EngineHost.Dump()); // to learn from its manual
-        Assert.Equal("", EngineHost.Command("call UIGestViewCtr.OnChangeJianFaToggle true"));
+        Assert.Equal("", EngineHost.Command("toggle UIGestView/filter/jianFa"));
         Assert.DoesNotContain("狂风刀法", EngineHost.Dump());
-        Assert.Equal("", EngineHost.Command("call UIGestViewCtr.OnChangeDaoFaToggle true"));
+        Assert.Equal("", EngineHost.Command("toggle UIGestView/filter/daoFa"));
 
         // The server's answers: the manual read (20060 -> 20083, the gest learnt), the gest put in slot 2 (20045 -> 20046).
         net.GS2CUpdateHeroSkillMsgResponse(new Pb.GS2CUpdateHeroSkillMsg { HeroID = 101, Gest = new Pb.GestInfo { ID = 201, TypeID = 20001, GestLv = 1, HeroID = 101 } }.ToByteArray());
@@ -160,14 +160,14 @@ public class RoleTests
         ui.OpenWindow(UISettings.UIViewID.UITalentView);
         Assert.True(EngineHost.RunUntil(() => ui.WindowIsOpen(UISettings.UIViewID.UITalentView)));
         EngineHost.Run(0.1f);
-        Assert.Equal("", EngineHost.Command("call UITalentViewCtr.OnTalentToggleChangeValue true")); // 任脉, its toggle on
-        Assert.Contains("nameText \"承浆\"", EngineHost.Dump());
+        Assert.Contains("nameText \"承浆\"", EngineHost.Dump()); // 任脉's toggle on, its first point's in the side panel
 
         // The server's answers: 承浆 lit (20147 -> 20148, push 20154), then raised (20149 -> 20150, push 20154), then the tree reset (20151 -> 20152).
         net.GS2CActiveTalentPointRetMsgResponse(new Pb.GS2CActiveTalentPointRetMsg { PointID = 1101 }.ToByteArray());
         net.GS2CTalentPointMsgResponse(new Pb.GS2CTalentPointMsg { PointList = { new Pb.TalentPointMsg { PointID = 1101, Lev = 1 } } }.ToByteArray());
         EngineHost.Run(0.1f);
         Assert.Contains("lvText \"1/2\"", EngineHost.Dump());
+        Assert.Contains("curAttriText \"力道 +5\\n\"", EngineHost.Dump()); // the side panel follows its point's toggle
         net.GS2CTalentPointMsgResponse(new Pb.GS2CTalentPointMsg { PointList = { new Pb.TalentPointMsg { PointID = 1102, Lev = 2 } } }.ToByteArray());
         net.GS2CUplevTalentPointRetMsgResponse(new Pb.GS2CUplevTalentPointRetMsg { PointID = 1102 }.ToByteArray());
         EngineHost.Run(0.1f);
@@ -175,6 +175,8 @@ public class RoleTests
         net.GS2CForgetTalentPointRetMsgResponse(new Pb.GS2CForgetTalentPointRetMsg { TalentID = 1 }.ToByteArray());
         EngineHost.Run(0.1f);
         Assert.Contains("lvText \"0/2\"", EngineHost.Dump());
+        Assert.Equal("", EngineHost.Command("toggle UITalentView/bigPointPool/target0/toggle"));
+        Assert.Contains("nameText \"廉泉\"", EngineHost.Dump());
     }
 
     [Fact]
@@ -223,5 +225,9 @@ public class RoleTests
         Assert.Contains("qiHaiLabel \"10/100\"", screen);
         Assert.Contains("lvLabel \"等级：2\"", screen);
         Assert.Contains("LayerNameLabel \"<内功特效>  人阶：2重\"", screen);
+        Assert.Equal("", EngineHost.Command("toggle UIPetView/tabs/lvUpTab")); // the level-up tab: its panel for the base one
+        screen = EngineHost.Dump();
+        Assert.Contains("LvUpLimitLabel \"<升级条件><color=#ff0000>主角等级达到3级</color>\"", screen);
+        Assert.DoesNotContain("qiHaiLabel", screen);
     }
 }
