@@ -348,6 +348,12 @@ public class WorldTests
         EngineHost.Run(0.5f);
         Assert.False(ui.WindowIsOpen(UISettings.UIViewID.UIResourcePointStateView));
         Assert.Null(GameMainManager.instance.gameInfo.GetResourcePointState(1));
+        // Its boss takes the point (push 20098): the point offers the fight instead of gathering.
+        Assert.True(net.GS2CLookResourceBossRetMsgResponse(new Pb.GS2CLookResourceBossRetMsg { InfoList = { new Pb.ResourceBossMsg { ResourcePointID = 1, HaveBoss = true } } }.ToByteArray()));
+        EngineHost.Command("call UIZonesMapViewCtr.OnClickIconBtn Item_ResPoint_1");
+        EngineHost.Run(0.5f);
+        Assert.Contains("ContentLabel \"当前的竹林被山贼占领了不能继续采集资源，要抢回来吗？\"", EngineHost.Dump());
+        Assert.False(ui.WindowIsOpen(UISettings.UIViewID.UIResourcePointView));
     }
 
     [Fact]
