@@ -302,7 +302,11 @@ namespace GameServer
             On<C2GSAcquireStarRewardMsg>((s, m) =>
             {
                 var r = Protocol.Echo<GS2CAcquireStarRewardRetMsg>(m);
-                r.ErrorCode = s.TakeOnce(s.player.Get<GS2CReqStageStarRewardMsg>().StarRewardIDList, m.StageStartRewardID, "ZonesStageStarRewards");
+                var row = Config.Row("ZonesStageStarRewards", m.StageStartRewardID);
+                int stars = s.player.Get<GS2CStageInfoMsg>().InfoList.Where(x => Config.Int(Config.Row("ZoneStage", x.StageID), "ChapterID") == Config.Int(row, "ChapterID")).Sum(x => x.Star);
+                if (row != null && stars < Config.Int(row, "StarCount")) r.ErrorCode = NotEnough;
+                else r.ErrorCode = s.TakeOnce(s.player.Get<GS2CReqStageStarRewardMsg>().StarRewardIDList, m.StageStartRewardID, "ZonesStageStarRewards", "Reward");
+                if (r.ErrorCode == 0) s.Send(s.player.Get<GS2CReqStageStarRewardMsg>());
                 s.Send(r);
             });
             On<C2GSReqGatherResourceMsg>((s, m) =>
@@ -331,7 +335,12 @@ namespace GameServer
                     s.GiveReward(Config.Int(Config.Row("ResourcePointProduce", g.ProduceID), "RewardID"));
                 }
                 s.Send(r);
-                if (r.ErrorCode == 0) s.Send(new GS2CGatherResourceMsg { ResourcePointID = g.ResourcePointID, ProduceID = g.ProduceID });
+                if (r.ErrorCode != 0) return;
+                s.Send(new GS2CGatherResourceMsg { ResourcePointID = g.ResourcePointID, ProduceID = g.ProduceID });
+                // The point's boss (its Rate in ten-thousandths) may take it over after a gathering (20098).
+                var point = Config.Row("ResourcePoint", g.ResourcePointID);
+                if (Config.Int(point, "Boss") != 0 && random.Next(10000) < Config.Int(point, "Rate"))
+                    s.Send(new GS2CLookResourceBossRetMsg { InfoList = { new ResourceBossMsg { ResourcePointID = g.ResourcePointID, HaveBoss = true } } });
             });
 
             // ------------------------------------------------------------ quests
