@@ -26,7 +26,8 @@ namespace UnityEngine
         ///   FIELD/SUB ...              the same for a field of a [Serializable] class the root holds (made, never null);
         ///   PATH/FIELD .               a component field of the object at PATH is that object's own component;
         ///   wire PATH TYPE.MEMBER X    what the editor wires: an event of the component TYPE at PATH calls the view's method X,
-        ///                              or a property of it is set to the object X (a path under the root).
+        ///                              or a property of it is set to the object X (a path under the root);
+        ///   size PATH W H              the object at PATH is W by H (the editor's size; 100 by 100 otherwise).
         /// Every public or [SerializeField] field of an engine type (GameObject, Transform, Text, Button, Image,
         /// Toggle...) or a game component is filled with a child object named after the field, as a prefab would.
         /// Art (Sprite, Material, Font, AudioClip...) fields get blank placeholders. '#' starts a comment.
@@ -52,11 +53,13 @@ namespace UnityEngine
                         if (Furnish(c.AddComponent(ResolveType(t))) is MonoBehaviour mb && mb.GetType().Assembly != engine) // its lines "PATH/FIELD ..." come before
                             Fill(mb, extra.Where(kv => kv.Key.StartsWith(parts[1] + "/")).ToDictionary(kv => kv.Key.Substring(parts[1].Length + 1), kv => kv.Value), 1);
                 }
-                else if (parts[0] == "wire") wires.Add(parts);
+                else if (parts[0] == "wire" || parts[0] == "size") wires.Add(parts);
                 else extra[parts[0]] = parts.Skip(1).ToArray();
             }
             foreach (var c in root.components.OfType<MonoBehaviour>().ToArray()) Fill(c, extra, 0);
-            foreach (var w in wires) Wire(root, MakeChild(root.transform, w[1]), w[2], w[3]);
+            foreach (var w in wires)
+                if (w[0] == "size") ((RectTransform)MakeChild(root.transform, w[1]).transform).sizeDelta = new Vector2(float.Parse(w[2], CultureInfo.InvariantCulture), float.Parse(w[3], CultureInfo.InvariantCulture));
+                else Wire(root, MakeChild(root.transform, w[1]), w[2], w[3]);
             return root;
         });
 

@@ -214,9 +214,6 @@ public class HomeTests
         GameMainManager.instance.uiManager.OpenWindow(UISettings.UIViewID.UIWorkshopView);
         EngineHost.Run(1f);
         Assert.Contains("text \"床\"", Call("call UIWorkshopViewCtr.OnSelectedFurniture true"));
-        // The editor's sizes, which the prefab text has no line for: a 40-high group header over the 100-high viewport,
-        // so that an open group's first recipe shows under it.
-        EngineHost.FindPath("UIWorkshopView/scrollView").GetComponent<DynamicClassifyScrollView>().classifyTemplate.sizeDelta = new Vector2(100, 40);
         Call("call UIWorkshopViewCtr.OnSelectedEquip true");
         Call("call UIWorkshopViewCtr.OnExpandClassify UIWorkshopView/scrollView/Viewport/Content/classifyTemplate0");
         Assert.Contains("_text \"<color=#ffffff>5/3</color>\"", Call("toggle UIWorkshopView/scrollView/Viewport/Content/classifyTemplate0/itemTemplate0"));
