@@ -160,13 +160,16 @@ namespace GameServer
             });
             On<C2GSFinishContestMsg>((s, m) =>
             {
+                // A contest costs one token (Global.ContestItemID) and gives the row's win or loss reward.
                 var r = Protocol.Echo<GS2CFinishContestRetMsg>(m);
-                var c = s.player.Get<GS2CUpdateContestCountMsg>();
-                if (c.RemainContestCount <= 0) r.ErrorCode = NotEnough;
-                else
+                var row = Config.Row("Contest", m.ContestID);
+                int token = Config.Int(Config.Rows("Global")[0], "ContestItemID");
+                if (row == null) r.ErrorCode = NotExist;
+                else if ((r.ErrorCode = s.TakeItemType(token, 1)) == 0)
                 {
-                    c.RemainContestCount--;
-                    if (m.IsPlayerWin) s.GiveReward(Config.Int(Config.Row("Contest", m.ContestID), "RewardID"));
+                    s.GiveReward(Config.Int(row, m.IsPlayerWin ? "WinRewardID" : "LostRewardID"));
+                    var c = s.player.Get<GS2CUpdateContestCountMsg>();
+                    c.RemainContestCount = s.player.Items.Where(x => x.TypeID == token).Sum(x => x.Count);
                     s.Send(c);
                 }
                 s.Send(r);

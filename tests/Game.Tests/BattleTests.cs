@@ -286,4 +286,55 @@ public class BattleJobTests
         GameMainManager.instance.GameModel.AttackPitPlayer(1);
         Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"挂机尚未结束\"")));
     }
+
+    // Contest: the screen lists the config's contest (the manual its pieces make, the tokens held); choosing it shows the gest
+    // and the pieces a win or a loss gives; the plate won round by round sends finish (20211); the reply (20212, with the items and
+    // 20210 pushed before it) shows the new pieces and tokens. Checked mistake: with no token left the target screen shows its tip.
+    [Fact]
+    public void ContestWonOnThePlateSendsFinishAndTheScreenShowsThePiecesWon()
+    {
+        var net = TestGame.LoggedIn(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester" }, new[] { "uicontestview", "uicontesttargetview", "uicontestbattleview", "uitipsview" }.Select(v => "prefabs/ui/" + v).Concat(new[] { "spriteatlas/icon_skills", "sprites/roles/hero_1", "sprites/roles/enemy_1" }).ToArray());
+        GameMainManager.instance.Init(new GameObject("mono").AddComponent<Tips>());
+        net.GS2CHeroListMsg(new Pb.GS2CHeroListMsg { HeroList = { new Pb.HeroInfoMsg { ID = 101, TypeID = 1, Lev = 1, Sex = 1 } } }.ToByteArray());
+        net.GS2CItemPackageMsg(new Pb.GS2CItemPackageMsg { ItemList = { new Pb.ItemInfoMsg { ID = 170, TypeID = 170001, Count = 1 } } }.ToByteArray());
+        GameMainManager.instance.uiManager.OpenWindow(pellanix.ui.UISettings.UIViewID.UIContestView);
+        EngineHost.Run(0.5f);
+        Assert.Contains("curCountText \"拥有：0\"\n        nameText \"<color=#47E55A>狂风刀法秘籍</color>\"\n    lpCountText \"1\"", EngineHost.Dump());
+        EngineHost.Command("call UIContestViewCtr.OnClickItem UIContestView/pool/target0");
+        EngineHost.Run(0.5f);
+        Assert.Contains("winRewardCountText \"3\"\n    lostRewardCountText \"1\"", EngineHost.Dump());
+
+        string sent = null;
+        Application.LogCallback onLog = (text, trace, type) => { if (text.Contains("send msg:C2GSFinishContestMsg")) sent = text; };
+        Application.logMessageReceived += onLog;
+        try
+        {
+            EngineHost.Command("call UIContestTargetViewCtr.OnClickContestBtn");
+            EngineHost.Run(1f);
+            var plate = UnityEngine.Object.FindObjectOfType<UIContestRotatePlate>();
+            var ready = plate.GetComponent<CanvasGroup>();
+            for (int round = 0; round < 3; round++) // each round the ball just before the enemy's wins
+            {
+                Assert.True(EngineHost.RunUntil(() => ready.blocksRaycasts));
+                plate.OnClick((Array.IndexOf(plate.ballSprites, plate.ball.sprite) + 3) % 4);
+            }
+            Assert.True(EngineHost.RunUntil(() => sent != null));
+            Assert.Contains("\"ContestID\": 170001, \"IsPlayerWin\": true", sent);
+        }
+        finally { Application.logMessageReceived -= onLog; }
+        net.GS2CDelItemMsg(new Pb.GS2CDelItemMsg { ItemID = 170, Count = 1 }.ToByteArray());
+        net.GS2CAddItemMsg(new Pb.GS2CAddItemMsg { Info = { new Pb.ItemInfoMsg { ID = 171, TypeID = 170002, Count = 3 } } }.ToByteArray());
+        net.GS2CUpdateContestCountMsgResponse(new Pb.GS2CUpdateContestCountMsg().ToByteArray());
+        net.GS2CFinishContestRetMsgResponse(new Pb.GS2CFinishContestRetMsg { ContestID = 170001, IsPlayerWin = true }.ToByteArray());
+        EngineHost.Run(3f);
+        string screen = EngineHost.Dump();
+        Assert.DoesNotContain("UIContestBattleView", screen);
+        Assert.Contains("curCountText \"拥有：3\"", screen);
+        Assert.Contains("lpCountText \"0\"", screen);
+
+        EngineHost.Command("call UIContestViewCtr.OnClickItem UIContestView/pool/target0");
+        EngineHost.Run(0.5f);
+        EngineHost.Command("call UIContestTargetViewCtr.OnClickContestBtn");
+        Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"比武令不足\"")));
+    }
 }
