@@ -337,4 +337,31 @@ public class BattleJobTests
         EngineHost.Command("call UIContestTargetViewCtr.OnClickContestBtn");
         Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"比武令不足\"")));
     }
+
+    // The test screens: a dialog found by its id shows its text (an id that is no number says so); an actor picked as
+    // the enemy shows its attributes and is the one the player's hero fights.
+    [Fact]
+    public void TestScreensFindADialogByItsIdAndFightThePickedActor()
+    {
+        var net = TestGame.LoggedIn(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester" }, "prefabs/ui/uitestdialogview", "prefabs/ui/uitestbattleview");
+        net.GS2CHeroListMsg(new Pb.GS2CHeroListMsg { HeroList = { new Pb.HeroInfoMsg { ID = 101, TypeID = 1, Lev = 1, Sex = 1 } } }.ToByteArray());
+        var ui = GameMainManager.instance.uiManager;
+        ui.OpenWindow(pellanix.ui.UISettings.UIViewID.UITestDialogView);
+        EngineHost.Run(0.5f);
+        EngineHost.Command("type input 10x");
+        EngineHost.Command("call UITestDialogViewCtr.OnClickSearchBtn");
+        Assert.Contains("desTest \"id错误\"", EngineHost.Dump());
+        EngineHost.Command("type input 101");
+        EngineHost.Command("call UITestDialogViewCtr.OnClickSearchBtn");
+        Assert.Contains("desTest \"王掌柜: 客官，最近镇口不太平。", EngineHost.Dump());
+
+        ui.OpenWindow(pellanix.ui.UISettings.UIViewID.UITestBattleView);
+        EngineHost.Run(0.5f);
+        var actor = GameMainManager.instance.config.Actors[1]; // the list's entry 2: entry 0 is the player's hero
+        EngineHost.Command("call UITestBattleViewCtr.OnEnemyValueChangeHandle 2");
+        Assert.NotEqual(EngineHost.FindPath("UITestBattleView/friendText").GetComponent<UnityEngine.UI.Text>().text,
+            EngineHost.FindPath("UITestBattleView/enemyText").GetComponent<UnityEngine.UI.Text>().text);
+        EngineHost.Command("call UITestBattleViewCtr.OnClickGoToBattle");
+        Assert.Equal(actor.Name, BattleManager.instance.OriginBattleBaseData.EnemyList[0].Name);
+    }
 }
