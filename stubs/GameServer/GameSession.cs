@@ -107,6 +107,7 @@ namespace GameServer
             RegisterBattle();
             RegisterHome();
             RegisterWorld();
+            RegisterInstance();
         }
 
         void Login(C2GSLoginMsg m)

@@ -260,16 +260,7 @@ namespace GameServer
                 var r = Protocol.Echo<GS2CVeritifyBattleRetMsg>(m);
                 if (!s.battles.Remove(m.BattleID, out int stageId)) r.ErrorCode = StageFlowError;
                 else if (m.AtkerWin && stageId != 0)
-                {
-                    var info = s.player.Get<GS2CStageInfoMsg>();
-                    var stage = info.InfoList.FirstOrDefault(x => x.StageID == stageId);
-                    if (stage == null) info.InfoList.Add(stage = new StageInfoMsg { StageID = stageId });
-                    stage.Wave = Math.Max(stage.Wave, m.Wave);
-                    stage.Star = Math.Max(stage.Star, m.RemainQiXuePer >= 70 ? 3 : m.RemainQiXuePer >= 30 ? 2 : 1);
-                    var row = Config.Row("ZoneStage", stageId);
-                    s.GiveReward(Config.Int(row, "DropClassID"));
-                    s.Send(info);
-                }
+                    s.PassStage(stageId, m.BattleSecs <= 60 ? 3 : m.BattleSecs <= 120 ? 2 : 1, m.Wave); // a stage battle reports no HP left: rated by its time
                 if (r.ErrorCode == 0 && s.modeBattles.Remove(m.BattleID, out var start)) s.EndModeBattle(start, m);
                 s.Send(r);
             });
@@ -301,7 +292,7 @@ namespace GameServer
             On<C2GSAcquireStarRewardMsg>((s, m) =>
             {
                 var r = Protocol.Echo<GS2CAcquireStarRewardRetMsg>(m);
-                r.ErrorCode = s.TakeOnce(s.player.Get<GS2CReqStageStarRewardMsg>().StarRewardIDList, m.StageStartRewardID, "ZonesStageStarRewards");
+                r.ErrorCode = s.TakeOnce(s.player.Get<GS2CReqStageStarRewardMsg>().StarRewardIDList, m.StageStartRewardID, "ZonesStageStarRewards", "Reward");
                 s.Send(r);
             });
             On<C2GSReqGatherResourceMsg>((s, m) =>
@@ -480,14 +471,14 @@ namespace GameServer
             return f;
         }
 
-        /// <summary>A reward that can be taken once: its id joins the list and its config row's RewardID is given.</summary>
-        int TakeOnce(IList<int> taken, int id, string table)
+        /// <summary>A reward that can be taken once: its id joins the list and its config row's RewardID (or the named field) is given.</summary>
+        int TakeOnce(IList<int> taken, int id, string table, string rewardField = "RewardID")
         {
             if (taken.Contains(id)) return RewardTaken;
             var row = Config.Row(table, id);
             if (row == null) return ConfigError;
             taken.Add(id);
-            GiveReward(Config.Int(row, "RewardID"));
+            GiveReward(Config.Int(row, rewardField));
             return 0;
         }
 

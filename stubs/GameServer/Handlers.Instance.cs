@@ -1,0 +1,46 @@
+// Stand-in for the game's servers: the instance zones' side of the game server (a stage won or swept: a challenge
+// spent, its stars kept, its drop given; the sweep); see GameSession.
+using System;
+using System.Linq;
+using Pb;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        static void RegisterInstance()
+        {
+            // A sweep (ChallengeType 1): a three-star stage, paid with one sweep ticket (Global QuickChallengeStageItemTypeID).
+            On<C2GSQuickChallengeMsg>((s, m) =>
+            {
+                var r = Protocol.Echo<GS2CQuickChallengeRetMsg>(m);
+                var stage = s.player.Get<GS2CStageInfoMsg>().InfoList.FirstOrDefault(x => x.StageID == m.Param1);
+                if (stage == null || stage.Star < 3) r.ErrorCode = StageFlowError;
+                else r.ErrorCode = s.TakeItemType(Config.Int(Config.Rows("Global").FirstOrDefault(), "QuickChallengeStageItemTypeID"), 1);
+                if (r.ErrorCode == 0) s.PassStage(m.Param1, stage.Star, stage.Wave);
+                s.Send(r);
+            });
+        }
+
+        /// <summary>A ZoneStage row won: one challenge of its type spent, the best stars kept, its drop given (the first
+        /// drop the first time; each DropItem row of the class by its Prob in 10000), the stages pushed.</summary>
+        void PassStage(int stageId, int star, int wave)
+        {
+            var info = player.Get<GS2CStageInfoMsg>();
+            var row = Config.Row("ZoneStage", stageId);
+            var stage = info.InfoList.FirstOrDefault(x => x.StageID == stageId);
+            int dropClass = Config.Int(row, stage == null ? "FirstDropClassID" : "DropClassID");
+            if (stage == null) info.InfoList.Add(stage = new StageInfoMsg { StageID = stageId });
+            stage.Wave = Math.Max(stage.Wave, wave);
+            stage.Star = Math.Max(stage.Star, star);
+            if (Config.Int(row, "StageType") == 2) info.EliteStageCount--;
+            else info.StageCount--;
+            foreach (var drop in Config.Rows("DropItem").Where(d => Config.Int(d, "ClassID") == dropClass && random.Next(10000) < Config.Int(d, "Prob")))
+            {
+                if (Config.Int(drop, "ItemCategroy") == 2) AddEquip(Config.Int(drop, "ItemTypeID"));
+                else AddItem(Config.Int(drop, "ItemTypeID"), Config.Int(drop, "DropCount"));
+            }
+            Send(info);
+        }
+    }
+}
