@@ -293,6 +293,7 @@ namespace GameServer
             {
                 var r = Protocol.Echo<GS2CAcquireStarRewardRetMsg>(m);
                 r.ErrorCode = s.TakeOnce(s.player.Get<GS2CReqStageStarRewardMsg>().StarRewardIDList, m.StageStartRewardID, "ZonesStageStarRewards", "Reward");
+                if (r.ErrorCode == 0) s.Send(s.player.Get<GS2CReqStageStarRewardMsg>()); // the chests taken (20089)
                 s.Send(r);
             });
             On<C2GSReqGatherResourceMsg>((s, m) =>
