@@ -16,7 +16,7 @@ namespace GameServer
                 var r = Protocol.Echo<GS2CActiveTalentPointRetMsg>(m);
                 var points = s.player.Get<GS2CTalentPointMsg>().PointList;
                 if (points.Any(x => x.PointID == m.PointID)) r.ErrorCode = 509;
-                else
+                else if ((r.ErrorCode = s.PayTalentPoint(m.PointID)) == 0)
                 {
                     var p = new TalentPointMsg { PointID = m.PointID, Lev = 1 };
                     points.Add(p);
@@ -27,16 +27,25 @@ namespace GameServer
             On<C2GSUplevTalentPointMsg>((s, m) =>
             {
                 var r = Protocol.Echo<GS2CUplevTalentPointRetMsg>(m);
-                var p = s.player.Get<GS2CTalentPointMsg>().PointList.FirstOrDefault(x => x.PointID == m.PointID);
+                var p = s.TalentPointBelow(m.PointID); // the request names the next level's row
                 if (p == null) r.ErrorCode = NotExist;
-                else { p.Lev++; s.Send(new GS2CTalentPointMsg { PointList = { p } }); }
+                else if ((r.ErrorCode = s.PayTalentPoint(m.PointID)) == 0) { p.PointID = m.PointID; p.Lev++; s.Send(new GS2CTalentPointMsg { PointList = { p } }); }
                 s.Send(r);
             });
             On<C2GSForgetTalentPointMsg>((s, m) =>
             {
+                var r = Protocol.Echo<GS2CForgetTalentPointRetMsg>(m);
                 var points = s.player.Get<GS2CTalentPointMsg>().PointList;
-                foreach (var p in points.Where(x => Config.Int(Config.Row("TalentPoint", x.PointID), "TalentID") == m.TalentID).ToList()) points.Remove(p);
-                s.Send(Protocol.Echo<GS2CForgetTalentPointRetMsg>(m));
+                var tree = points.Where(x => Config.Int(Config.Row("TalentPoint", x.PointID), "TalentID") == m.TalentID).ToList();
+                var cost = tree.Select(x => Config.Row("TalentPoint", x.PointID)).GroupBy(x => Config.Int(x, "ResetItem")).Where(g => g.Key != 0).ToDictionary(g => g.Key, g => g.Sum(x => Config.Int(x, "ResetItemCount")));
+                if (tree.Count == 0) r.ErrorCode = NotExist;
+                else if (cost.Any(c => s.player.Items.Where(x => x.TypeID == c.Key).Sum(x => x.Count) < c.Value)) r.ErrorCode = ItemNotEnough;
+                else
+                {
+                    foreach (var c in cost) s.TakeItemType(c.Key, c.Value);
+                    foreach (var p in tree) points.Remove(p);
+                }
+                s.Send(r);
             });
 
             // ------------------------------------------------------------ tower
@@ -46,7 +55,8 @@ namespace GameServer
                 var tower = s.player.Get<GS2CTowerInfoMsg>();
                 var row = Config.Row("TowerBreakReward", m.BreakRewardID);
                 if (Config.Int(row, "Floor") > tower.MaxPassedFloor) r.ErrorCode = 509;
-                else r.ErrorCode = s.TakeOnce(tower.AcquiredBreakRewardIDList, m.BreakRewardID, "TowerBreakReward");
+                else if (tower.AcquiredBreakRewardIDList.Contains(m.BreakRewardID)) r.ErrorCode = RewardTaken;
+                else { tower.AcquiredBreakRewardIDList.Add(m.BreakRewardID); s.GiveReward(Config.Int(row, "Reward")); }
                 s.Send(r);
             });
             On<C2GSDirectEnterTowerFloorMsg>((s, m) =>
@@ -67,14 +77,15 @@ namespace GameServer
                 foreach (var p in s.world.Players)
                 {
                     var a = p.Get<GS2CReqArenaInfoRetMsg>();
-                    if (a.Rank >= m.StartRank && a.Rank < m.StartRank + m.Count)
+                    if (a.Rank > m.StartRank - m.Count && a.Rank <= m.StartRank) // the Count ranks up to StartRank: those a rank may challenge
                         r.PlayerInfoList.Add(new ArenaPlayerInfoMsg { Rank = a.Rank, Name = p.Info.Name, Lev = p.Heroes.FirstOrDefault()?.Lev ?? 1, Head = p.Info.Head });
                 }
+                s.AddArenaRobots(r.PlayerInfoList, m.StartRank, m.Count);
                 s.Send(r);
             });
             On<C2GSSetSkillGroupMsg>((s, m) =>
             {
-                var list = m.GroupType == 2 ? s.player.Get<GS2CTowerInfoMsg>().SkillList : s.player.Get<GS2CReqArenaInfoRetMsg>().SkillList;
+                var list = m.GroupType == 3 ? s.player.Get<GS2CTowerInfoMsg>().SkillList : s.player.Get<GS2CReqArenaInfoRetMsg>().SkillList; // the client's SkillSettingGroupType: 1 arena, 3 tower
                 list.Clear();
                 list.Add(m.InfoList);
                 s.Send(Protocol.Echo<GS2CSetSkillGroupRetMsg>(m));
@@ -85,13 +96,13 @@ namespace GameServer
                 var target = s.world.Players.FirstOrDefault(p => p != s.player && p.Get<GS2CReqArenaInfoRetMsg>().Rank == m.TargetRank);
                 var info = s.player.Get<GS2CReqArenaInfoRetMsg>();
                 if (info.RemainChallengeCount <= 0) r.ErrorCode = NotEnough;
-                else if (target == null) r.ErrorCode = 2371;
+                else if (target == null && Config.Row("ArenaRobot", m.TargetRank) == null) r.ErrorCode = 2371;
                 else
                 {
                     info.RemainChallengeCount--;
                     r.ChallengeID = s.world.NewId();
-                    r.TargetHeroInfo = target.Heroes.First().Clone();
-                    s.battles[r.ChallengeID] = 0;
+                    if (target != null) r.TargetHeroInfo = target.Heroes.First().Clone(); // none: the client fights the rank's robot
+                    s.arenaChallenges[r.ChallengeID] = m.TargetRank;
                 }
                 s.Send(r);
             });
@@ -100,7 +111,12 @@ namespace GameServer
                 var info = s.player.Get<GS2CReqArenaInfoRetMsg>();
                 var r = new GS2CAcquireArenaDailyRewardRetMsg();
                 if (DateTimeOffset.FromUnixTimeSeconds(info.AcquireDailyRewardTime).UtcDateTime.Date == DateTime.UtcNow.Date) r.ErrorCode = RewardTaken;
-                else info.AcquireDailyRewardTime = Now;
+                else
+                {
+                    info.AcquireDailyRewardTime = Now;
+                    var row = Config.Rows("ArenaReward").FirstOrDefault(x => Config.Int(x, "RewardType") == 2 && InRange(Config.Str(x, "Rank"), info.Rank));
+                    s.GiveReward(Config.Int(row, "RewardID"));
+                }
                 s.Send(r);
             });
             On<C2GSAcquireArenaRankRewardMsg>((s, m) =>
@@ -119,15 +135,17 @@ namespace GameServer
                 var rows = Config.Rows("Wanted").Where(x => Config.Int(x, "WantedType") == m.WantedType || m.WantedType == 0).ToList();
                 foreach (var old in w.InfoList.Where(x => x.Status == 0).ToList()) w.InfoList.Remove(old);
                 foreach (var row in rows.OrderBy(_ => random.Next()).Take(3))
-                    w.InfoList.Add(new WantedInfoMsg { WantedID = Config.Int(row, "ID"), WantedType = Config.Int(row, "WantedType") });
+                    w.InfoList.Add(new WantedInfoMsg { WantedID = Config.Int(row, "ID"), WantedType = Config.Int(row, "WantedType"), Status = 2 });
                 s.Send(w);
             });
             On<C2GSAcceptWantedMsg>((s, m) =>
             {
                 var r = Protocol.Echo<GS2CAcceptWantedRetMsg>(m);
                 var w = s.player.Get<GS2CWantedInfoMsg>().InfoList.FirstOrDefault(x => x.WantedID == m.WantedID);
+                // Status is the client's QuestState: 2 acceptable, 3 accepted (to capture), 4 captured (to claim).
                 if (w == null) r.ErrorCode = 2355;
-                else w.Status = 1;
+                else if (w.Status != 2) r.ErrorCode = QuestAccepted;
+                else w.Status = 3;
                 s.Send(r);
             });
             On<C2GSAcquireWantedRewardMsg>((s, m) =>
@@ -136,6 +154,7 @@ namespace GameServer
                 var list = s.player.Get<GS2CWantedInfoMsg>().InfoList;
                 var w = list.FirstOrDefault(x => x.WantedID == m.WantedID);
                 if (w == null) r.ErrorCode = 2355;
+                else if (w.Status != 4) r.ErrorCode = NotEnough;
                 else { list.Remove(w); s.GiveReward(Config.Int(Config.Row("Wanted", w.WantedID), "RewardID")); }
                 s.Send(r);
             });
@@ -203,7 +222,13 @@ namespace GameServer
                 pit.StartTime = 0;
                 s.Send(r);
             });
-            On<C2GSReqPitInfoMsg>((s, m) => s.Send(s.player.Get<GS2CReqPitInfoRetMsg>()));
+            On<C2GSReqPitInfoMsg>((s, m) => s.Send(s.PitInfo()));
+            On<C2GSPKPitHeroMsg>((s, m) =>
+            {
+                var occupant = s.world.Players.FirstOrDefault(p => p != s.player && p.Get<GS2CPublicPitMsg>().PitID == m.PitID);
+                if (occupant == null) { s.Send(new GS2CPKPitHeroRetMsg { PitID = m.PitID, ErrorCode = NoData }); return; }
+                s.Send(new GS2CPKPitHeroRetMsg { PitID = m.PitID, Info = occupant.Heroes.First().Clone() });
+            });
             On<C2GSReqPitLogMsg>((s, m) => s.Send(s.player.Get<GS2CReqPitLogRetMsg>()));
         }
     }

@@ -34,7 +34,6 @@ public class InstanceTests
         GameMainManager.instance.uiManager.OpenWindow(UISettings.UIViewID.UIZonesMapView, GameMainManager.instance.config.GetZonesMapByID(1));
         EngineHost.Run(1f);
         Call("call UIZonesMapViewCtr.OnClickIconBtn UIZonesMapView/Pool/Item_Instance_1601");
-        Call("call UIInstanceZonesViewCtr.OnCommonTabValueChange True"); // the tab's toggle, as wired in the editor
         string screen = EngineHost.Dump();
         Assert.Contains("NameLabel \"黑风寨\"", screen);
         Assert.Contains("Label \"寨门\"", screen);
@@ -44,7 +43,8 @@ public class InstanceTests
 
         net.GS2CAddItemMsg(new Pb.GS2CAddItemMsg { Info = { new Pb.ItemInfoMsg { ID = 301, TypeID = 160001, Count = 2 } } }.ToByteArray());
         net.GS2CStageInfoMsgResponse(new Pb.GS2CStageInfoMsg { InfoList = { new Pb.StageInfoMsg { StageID = 160101, Wave = 1, Star = 3 } }, StageCount = 9, EliteStageCount = 3 }.ToByteArray());
-        Call("call UIInstanceZonesViewCtr.OnCommonTabValueChange True");
+        Call("click UIInstanceZonesView/CommonToggle"); // off and on: the list again, as the screen shows it back from the battle
+        Call("click UIInstanceZonesView/CommonToggle");
         screen = EngineHost.Dump();
         Assert.Contains("StarLabel \"3\"", screen);
         Assert.Contains("剩余挑战次数：<color=#ffffff>9</color>", screen);

@@ -147,4 +147,81 @@ public class RoleTests
         EngineHost.Run(0.1f);
         Assert.Contains("curSkillDescLabel \"<color=#372823><当前等级>\\n</color><color=#591e00>造成105%外功伤害</color>\"", EngineHost.Dump());
     }
+
+    [Fact]
+    public void TalentPointLitLevelledAndResetBelowLevelFiftyTheScreenShowsATip()
+    {
+        var net = LoggedIn("UITalentView", "UITipsView");
+        var ui = GameMainManager.instance.uiManager;
+        ui.OpenWindow(UISettings.UIViewID.UITalentView);
+        Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"经脉50级开放\"")));
+
+        net.GS2CUpdateHeroInfoMsgResponse(new Pb.GS2CUpdateHeroInfoMsg { HeroID = 101, Lev = 50, LiDao = 10 }.ToByteArray());
+        ui.OpenWindow(UISettings.UIViewID.UITalentView);
+        Assert.True(EngineHost.RunUntil(() => ui.WindowIsOpen(UISettings.UIViewID.UITalentView)));
+        EngineHost.Run(0.1f);
+        Assert.Equal("", EngineHost.Command("call UITalentViewCtr.OnTalentToggleChangeValue true")); // 任脉, its toggle on
+        Assert.Contains("nameText \"承浆\"", EngineHost.Dump());
+
+        // The server's answers: 承浆 lit (20147 -> 20148, push 20154), then raised (20149 -> 20150, push 20154), then the tree reset (20151 -> 20152).
+        net.GS2CActiveTalentPointRetMsgResponse(new Pb.GS2CActiveTalentPointRetMsg { PointID = 1101 }.ToByteArray());
+        net.GS2CTalentPointMsgResponse(new Pb.GS2CTalentPointMsg { PointList = { new Pb.TalentPointMsg { PointID = 1101, Lev = 1 } } }.ToByteArray());
+        EngineHost.Run(0.1f);
+        Assert.Contains("lvText \"1/2\"", EngineHost.Dump());
+        net.GS2CTalentPointMsgResponse(new Pb.GS2CTalentPointMsg { PointList = { new Pb.TalentPointMsg { PointID = 1102, Lev = 2 } } }.ToByteArray());
+        net.GS2CUplevTalentPointRetMsgResponse(new Pb.GS2CUplevTalentPointRetMsg { PointID = 1102 }.ToByteArray());
+        EngineHost.Run(0.1f);
+        Assert.Contains("lvText \"2/2\"", EngineHost.Dump());
+        net.GS2CForgetTalentPointRetMsgResponse(new Pb.GS2CForgetTalentPointRetMsg { TalentID = 1 }.ToByteArray());
+        EngineHost.Run(0.1f);
+        Assert.Contains("lvText \"0/2\"", EngineHost.Dump());
+    }
+
+    [Fact]
+    public void TowerLoadoutSavedShowsOnReopeningAndWithoutHealthTheBattleShowsATip()
+    {
+        var net = LoggedIn("UITowerSkillSettingView", "UITipsView");
+        net.GS2CUpdateHeroSkillMsgResponse(new Pb.GS2CUpdateHeroSkillMsg { HeroID = 101, Gest = new Pb.GestInfo { ID = 201, TypeID = 20001, GestLv = 1, HeroID = 101 } }.ToByteArray());
+        net.GS2CTowerInfoMsgResponse(new Pb.GS2CTowerInfoMsg { CurFloor = 1, RemainQiXue = 0 }.ToByteArray());
+        var ui = GameMainManager.instance.uiManager;
+        ui.OpenWindow(UISettings.UIViewID.UITowerSkillSettingView);
+        Assert.True(EngineHost.RunUntil(() => ui.WindowIsOpen(UISettings.UIViewID.UITowerSkillSettingView)));
+        EngineHost.Run(0.1f);
+        Assert.Equal("", EngineHost.Command("call UISkillsSettingPanel.OnClickGestListItem UITowerSkillSettingView/panel/gestGrid/scrollRect/Viewport/Content/itemTemplate0"));
+        Assert.Equal("", EngineHost.Command("call UITowerSkillSettingViewCtr.OnClickBattleBtn")); // the tower's health is 0 (pushed)
+        Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"气血不足\"")));
+
+        // The server's answer to saving the tower's loadout (20132 -> 20133): 狂风刀法 in its first slot.
+        net.GS2CSetSkillGroupRetMsgResponse(new Pb.GS2CSetSkillGroupRetMsg { GroupType = 3, InfoList = { new Pb.PlayerSkillMsg { Pos = 1, SkillType = 1, SKillID = 201, SkillTypeID = 20001 } } }.ToByteArray());
+        ui.CloseWindow(UISettings.UIViewID.UITowerSkillSettingView);
+        EngineHost.Run(0.5f);
+        ui.OpenWindow(UISettings.UIViewID.UITowerSkillSettingView);
+        EngineHost.Run(0.5f);
+        Assert.Contains("lvText \"1级\"\n        nameText \"狂风刀法\"\n      selectedGestCells1", EngineHost.Dump());
+    }
+
+    [Fact]
+    public void InnerArtGoesToASlotGainsQiLevelAndLayerAndPastTheHeroShowsATip()
+    {
+        var net = LoggedIn("UIPetView", "UITipsView");
+        net.GS2CUpdateHeroSkillMsgResponse(new Pb.GS2CUpdateHeroSkillMsg { HeroID = 101, Exercise = new Pb.ExerciseInfoMsg { ID = 301, TypeID = 30001, Lev = 1, Layer = 1, Ceng = 1, HeroID = 101 } }.ToByteArray());
+        var ui = GameMainManager.instance.uiManager;
+        ui.OpenWindow(UISettings.UIViewID.UIPetView);
+        Assert.True(EngineHost.RunUntil(() => ui.WindowIsOpen(UISettings.UIViewID.UIPetView)));
+        EngineHost.Run(0.1f);
+        Assert.Equal("", EngineHost.Command("call UIPetViewCtr.OnClickLvUpBtn")); // the hero is level 1 too
+        Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"内功等级不能大于角色等级\"")));
+
+        // The server's answers: 吐纳术 to slot 2 (20073 -> 20074), Qi added (20071 -> 20072), a level (20067 -> 20068), a layer (20069 -> 20070).
+        net.GS2CExerciseReplaceRetMsgResponse(new Pb.GS2CExerciseReplaceRetMsg { HeroID = 101, ExerciseID = 301, Pos = 2 }.ToByteArray());
+        net.GS2CUpdateExerciseQiHaiMsgResponse(new Pb.GS2CUpdateExerciseQiHaiMsg { HeroID = 101, ExerciseID = 301, QiHai = 100 }.ToByteArray());
+        net.GS2CExerciseUpLevRetMsgResponse(new Pb.GS2CExerciseUpLevRetMsg { HeroID = 101, ExerciseID = 301, Lev = 2 }.ToByteArray());
+        net.GS2CExerciseUpLayerRetMsgResponse(new Pb.GS2CExerciseUpLayerRetMsg { HeroID = 101, ExerciseID = 301, Layer = 1, Ceng = 2 }.ToByteArray());
+        EngineHost.Run(0.1f);
+        string screen = EngineHost.Dump();
+        Assert.Contains("2\n        equipedCells1 <ItemCell>\n          _BGImg\n          _iconImg\n          _text \"\"\n          _nameText \"吐纳术\"", screen);
+        Assert.Contains("qiHaiLabel \"10/100\"", screen);
+        Assert.Contains("lvLabel \"等级：2\"", screen);
+        Assert.Contains("LayerNameLabel \"<内功特效>  人阶：2重\"", screen);
+    }
 }
