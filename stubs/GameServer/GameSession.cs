@@ -107,7 +107,6 @@ namespace GameServer
             RegisterBattle();
             RegisterHome();
             RegisterWorld();
-            RegisterInstance();
         }
 
         /// <summary>A closed connection leaves the players online (a later login of its account kicks out no one).</summary>

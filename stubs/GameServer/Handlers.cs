@@ -293,8 +293,11 @@ namespace GameServer
             On<C2GSAcquireStarRewardMsg>((s, m) =>
             {
                 var r = Protocol.Echo<GS2CAcquireStarRewardRetMsg>(m);
-                r.ErrorCode = s.TakeOnce(s.player.Get<GS2CReqStageStarRewardMsg>().StarRewardIDList, m.StageStartRewardID, "ZonesStageStarRewards", "Reward");
-                if (r.ErrorCode == 0) s.Send(s.player.Get<GS2CReqStageStarRewardMsg>()); // the chests taken (20089)
+                var row = Config.Row("ZonesStageStarRewards", m.StageStartRewardID);
+                int stars = s.player.Get<GS2CStageInfoMsg>().InfoList.Where(x => Config.Int(Config.Row("ZoneStage", x.StageID), "ChapterID") == Config.Int(row, "ChapterID")).Sum(x => x.Star);
+                if (row != null && stars < Config.Int(row, "StarCount")) r.ErrorCode = NotEnough;
+                else r.ErrorCode = s.TakeOnce(s.player.Get<GS2CReqStageStarRewardMsg>().StarRewardIDList, m.StageStartRewardID, "ZonesStageStarRewards", "Reward");
+                if (r.ErrorCode == 0) s.Send(s.player.Get<GS2CReqStageStarRewardMsg>());
                 s.Send(r);
             });
             On<C2GSReqGatherResourceMsg>((s, m) =>
@@ -495,7 +498,7 @@ namespace GameServer
             return f;
         }
 
-        /// <summary>A reward that can be taken once: its id joins the list and its config row's RewardID (or the named field) is given.</summary>
+        /// <summary>A reward that can be taken once: its id joins the list and its config row's RewardID is given.</summary>
         int TakeOnce(IList<int> taken, int id, string table, string rewardField = "RewardID")
         {
             if (taken.Contains(id)) return RewardTaken;

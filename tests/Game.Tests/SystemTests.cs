@@ -124,8 +124,9 @@ public class SystemTests
     public void AnNpcDialogShowsItsLinesAndChoicesAChoiceAcceptsItsBranchQuestAndTheEndIsSent()
     {
         var net = LoggedIn("prefabs/ui/uizonesnpcview", "prefabs/component/customsaydialog", "prefabs/component/customstage", "spriteatlas/icon_heads", "sprites/roles/hero_1");
-        Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources/Prefabs")); // the Flowchart prefab ships in the player's Resources
-        File.Copy(Path.Combine(AppContext.BaseDirectory, "assets/Resources/Prefabs/Flowchart"), Path.Combine(Application.dataPath, "Resources/Prefabs/Flowchart"), true);
+        string flowchart = Path.Combine(AppContext.BaseDirectory, "assets/Resources/Prefabs/Flowchart"), inPlayer = Path.Combine(Application.dataPath, "Resources/Prefabs/Flowchart");
+        Directory.CreateDirectory(Path.GetDirectoryName(inPlayer)); // the Flowchart prefab ships in the player's Resources (there already when the host's start pointed dataPath at assets/)
+        if (Path.GetFullPath(flowchart) != Path.GetFullPath(inPlayer)) File.Copy(flowchart, inPlayer, true);
         net.GS2CHeroListMsg(new Pb.GS2CHeroListMsg { HeroList = { new Pb.HeroInfoMsg { ID = 101, TypeID = 1, Lev = 1, Sex = 1 } } }.ToByteArray());
         // 1603 handed in, its dialog's choice not made: the dialog that login plays again.
         net.GS2CQuestInfoMsgResponse(new Pb.GS2CQuestInfoMsg { FinishedQuestIDList = { 1601, 1603 } }.ToByteArray());
