@@ -261,16 +261,7 @@ namespace GameServer
                 var r = Protocol.Echo<GS2CVeritifyBattleRetMsg>(m);
                 if (!s.battles.Remove(m.BattleID, out int stageId)) r.ErrorCode = StageFlowError;
                 else if (m.AtkerWin && stageId != 0)
-                {
-                    var info = s.player.Get<GS2CStageInfoMsg>();
-                    var stage = info.InfoList.FirstOrDefault(x => x.StageID == stageId);
-                    if (stage == null) info.InfoList.Add(stage = new StageInfoMsg { StageID = stageId });
-                    stage.Wave = Math.Max(stage.Wave, m.Wave);
-                    stage.Star = Math.Max(stage.Star, m.RemainQiXuePer >= 70 ? 3 : m.RemainQiXuePer >= 30 ? 2 : 1);
-                    var row = Config.Row("ZoneStage", stageId);
-                    s.GiveReward(Config.Int(row, "DropClassID"));
-                    s.Send(info);
-                }
+                    s.PassStage(stageId, m.BattleSecs <= 60 ? 3 : m.BattleSecs <= 120 ? 2 : 1, m.Wave); // a stage battle reports no HP left: rated by its time
                 if (r.ErrorCode == 0 && s.modeBattles.Remove(m.BattleID, out var start)) s.EndModeBattle(start, m);
                 s.Send(r);
             });
