@@ -286,4 +286,82 @@ public class BattleJobTests
         GameMainManager.instance.GameModel.AttackPitPlayer(1);
         Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"挂机尚未结束\"")));
     }
+
+    // Contest: the screen lists the config's contest (the manual its pieces make, the tokens held); choosing it shows the gest
+    // and the pieces a win or a loss gives; the plate won round by round sends finish (20211); the reply (20212, with the items and
+    // 20210 pushed before it) shows the new pieces and tokens. Checked mistake: with no token left the target screen shows its tip.
+    [Fact]
+    public void ContestWonOnThePlateSendsFinishAndTheScreenShowsThePiecesWon()
+    {
+        var net = TestGame.LoggedIn(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester" }, new[] { "uicontestview", "uicontesttargetview", "uicontestbattleview", "uitipsview" }.Select(v => "prefabs/ui/" + v).Concat(new[] { "spriteatlas/icon_skills", "sprites/roles/hero_1", "sprites/roles/enemy_1" }).ToArray());
+        GameMainManager.instance.Init(new GameObject("mono").AddComponent<Tips>());
+        net.GS2CHeroListMsg(new Pb.GS2CHeroListMsg { HeroList = { new Pb.HeroInfoMsg { ID = 101, TypeID = 1, Lev = 1, Sex = 1 } } }.ToByteArray());
+        net.GS2CItemPackageMsg(new Pb.GS2CItemPackageMsg { ItemList = { new Pb.ItemInfoMsg { ID = 170, TypeID = 170001, Count = 1 } } }.ToByteArray());
+        GameMainManager.instance.uiManager.OpenWindow(pellanix.ui.UISettings.UIViewID.UIContestView);
+        EngineHost.Run(0.5f);
+        Assert.Contains("curCountText \"拥有：0\"\n        nameText \"<color=#47E55A>狂风刀法秘籍</color>\"\n    lpCountText \"1\"", EngineHost.Dump());
+        EngineHost.Command("call UIContestViewCtr.OnClickItem UIContestView/pool/target0");
+        EngineHost.Run(0.5f);
+        Assert.Contains("winRewardCountText \"3\"\n    lostRewardCountText \"1\"", EngineHost.Dump());
+
+        string sent = null;
+        Application.LogCallback onLog = (text, trace, type) => { if (text.Contains("send msg:C2GSFinishContestMsg")) sent = text; };
+        Application.logMessageReceived += onLog;
+        try
+        {
+            EngineHost.Command("call UIContestTargetViewCtr.OnClickContestBtn");
+            EngineHost.Run(1f);
+            var plate = UnityEngine.Object.FindObjectOfType<UIContestRotatePlate>();
+            var ready = plate.GetComponent<CanvasGroup>();
+            for (int round = 0; round < 3; round++) // each round the ball just before the enemy's wins
+            {
+                Assert.True(EngineHost.RunUntil(() => ready.blocksRaycasts));
+                plate.OnClick((Array.IndexOf(plate.ballSprites, plate.ball.sprite) + 3) % 4);
+            }
+            Assert.True(EngineHost.RunUntil(() => sent != null));
+            Assert.Contains("\"ContestID\": 170001, \"IsPlayerWin\": true", sent);
+        }
+        finally { Application.logMessageReceived -= onLog; }
+        net.GS2CDelItemMsg(new Pb.GS2CDelItemMsg { ItemID = 170, Count = 1 }.ToByteArray());
+        net.GS2CAddItemMsg(new Pb.GS2CAddItemMsg { Info = { new Pb.ItemInfoMsg { ID = 171, TypeID = 170002, Count = 3 } } }.ToByteArray());
+        net.GS2CUpdateContestCountMsgResponse(new Pb.GS2CUpdateContestCountMsg().ToByteArray());
+        net.GS2CFinishContestRetMsgResponse(new Pb.GS2CFinishContestRetMsg { ContestID = 170001, IsPlayerWin = true }.ToByteArray());
+        EngineHost.Run(3f);
+        string screen = EngineHost.Dump();
+        Assert.DoesNotContain("UIContestBattleView", screen);
+        Assert.Contains("curCountText \"拥有：3\"", screen);
+        Assert.Contains("lpCountText \"0\"", screen);
+
+        EngineHost.Command("call UIContestViewCtr.OnClickItem UIContestView/pool/target0");
+        EngineHost.Run(0.5f);
+        EngineHost.Command("call UIContestTargetViewCtr.OnClickContestBtn");
+        Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"比武令不足\"")));
+    }
+
+    // The test screens: a dialog found by its id shows its text (an id that is no number says so); an actor picked as
+    // the enemy shows its attributes and is the one the player's hero fights.
+    [Fact]
+    public void TestScreensFindADialogByItsIdAndFightThePickedActor()
+    {
+        var net = TestGame.LoggedIn(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester" }, "prefabs/ui/uitestdialogview", "prefabs/ui/uitestbattleview");
+        net.GS2CHeroListMsg(new Pb.GS2CHeroListMsg { HeroList = { new Pb.HeroInfoMsg { ID = 101, TypeID = 1, Lev = 1, Sex = 1 } } }.ToByteArray());
+        var ui = GameMainManager.instance.uiManager;
+        ui.OpenWindow(pellanix.ui.UISettings.UIViewID.UITestDialogView);
+        EngineHost.Run(0.5f);
+        EngineHost.Command("type input 10x");
+        EngineHost.Command("call UITestDialogViewCtr.OnClickSearchBtn");
+        Assert.Contains("desTest \"id错误\"", EngineHost.Dump());
+        EngineHost.Command("type input 101");
+        EngineHost.Command("call UITestDialogViewCtr.OnClickSearchBtn");
+        Assert.Contains("desTest \"王掌柜: 客官，最近镇口不太平。", EngineHost.Dump());
+
+        ui.OpenWindow(pellanix.ui.UISettings.UIViewID.UITestBattleView);
+        EngineHost.Run(0.5f);
+        var actor = GameMainManager.instance.config.Actors[1]; // the list's entry 2: entry 0 is the player's hero
+        EngineHost.Command("call UITestBattleViewCtr.OnEnemyValueChangeHandle 2");
+        Assert.NotEqual(EngineHost.FindPath("UITestBattleView/friendText").GetComponent<UnityEngine.UI.Text>().text,
+            EngineHost.FindPath("UITestBattleView/enemyText").GetComponent<UnityEngine.UI.Text>().text);
+        EngineHost.Command("call UITestBattleViewCtr.OnClickGoToBattle");
+        Assert.Equal(actor.Name, BattleManager.instance.OriginBattleBaseData.EnemyList[0].Name);
+    }
 }
