@@ -167,7 +167,13 @@ public class UIBattleResultView : UIBaseViewCtr
     {
         this.data = (BattleResultData)_data[0];
         WinIcon.sprite = !this.data.Win ? Icons[0] : Icons[1];
-        if (this.data.Rewards != null) { YinYuan.text = this.data.Rewards.Silver.ToString(); LingWu.text = this.data.Rewards.LingWu.ToString(); Exp.text = this.data.Rewards.Exp.ToString(); XiuWei.text = this.data.Rewards.XiuWei.ToString(); }
+        if (this.data.Rewards != null)
+        {
+            YinYuan.text = this.data.Rewards.Silver.ToString();
+            LingWu.text = this.data.Rewards.LingWu.ToString();
+            Exp.text = this.data.Rewards.Exp.ToString();
+            XiuWei.text = this.data.Rewards.XiuWei.ToString();
+        }
 
         var path = FilePathTools.GetRoleSpritePath(this.data.Icon);
         MonoSingleton<AssetsManager>.instance.LoadAssetAsync<Sprite>(path, (sp) =>
