@@ -137,6 +137,9 @@ public class HomeTests
         EngineHost.Run(1f);
         Assert.Contains("profitText \"经验：600/小时\"", EngineHost.Dump());
         Assert.Contains("durableText \"耐久度：600\"", Call("call UIPracticeRoomViewCtr.OnClickFurniture UIPracticeRoomView/pool/target0"));
+        Call("call UIPracticeFurnitureViewCtr.OnClickUseBtn UIPracticeFurnitureView/pool/target0/target0"); // back to the room
+        Assert.False(GameMainManager.instance.uiManager.WindowIsOpen(UISettings.UIViewID.UIPracticeFurnitureView));
+        Assert.True(GameMainManager.instance.uiManager.WindowIsOpen(UISettings.UIViewID.UIPracticeRoomView));
 
         // The server's answer to placing the bed (20197 -> 20198): the room pushed with it; its exp +5 a minute.
         net.GS2CTrainingRoomInfoMsgResponse(new Pb.GS2CTrainingRoomInfoMsg { Lev = 1, BedID = 120, StartTraingTime = Now, ExpCache = 120 }.ToByteArray());

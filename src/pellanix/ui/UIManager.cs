@@ -85,6 +85,15 @@ namespace pellanix.ui
                     Debug.LogFormat("[UI] {0} 不能打开", id);
                     return;
                 }
+                int at = windowStates.FindIndex(s => s.id == id);
+                if (at >= 0 && windowStates[at].active && view.isOpen)
+                {
+                    // A screen shown already keeps its place among the others and shows the new data.
+                    windowStates[at] = state;
+                    ShowView(view, state, onComplate);
+                    EventDispatcher.instance.DispatchEvent<UISettings.UIViewID>(EventEnum.OPEN_UI, id);
+                    return;
+                }
                 windowStates.RemoveAll(s => s.id == id);
                 if (view.viewData.showMode == UISettings.UIViewShowMode.HideOtherWindow)
                 {
