@@ -47,12 +47,11 @@ public class BagTests
         Assert.Contains("_nameText \"<color=#00EBFF>精铁</color>\"", screen);
         Assert.Equal(2, GameMainManager.instance.userData.GetItemByTypeID(Piece).Count);
 
-        string tip = null;
-        pellanix.events.EventDispatcher.instance.AddEventListener<string>(EventEnum.SHOW_TIPS, s => tip = s);
-        bag.OnClickThrowUpBtn();
-        EngineHost.Run(0.5f);
-        EngineHost.FindPath("UIItemConfirmView").GetComponent<UIItemConfirmViewCtr>().OnClickThrowUpBtn();
-        EngineHost.Frame();
-        Assert.Equal("物品不可丢弃", tip);
+        Assert.Equal("物品不可丢弃", TestGame.TipOf(() =>
+        {
+            bag.OnClickThrowUpBtn();
+            EngineHost.Run(0.5f);
+            EngineHost.FindPath("UIItemConfirmView").GetComponent<UIItemConfirmViewCtr>().OnClickThrowUpBtn();
+        }));
     }
 }

@@ -48,11 +48,7 @@ public class EquipmentTests
         EngineHost.Run(0.5f);
         Assert.Contains("NameText \"青锋剑  +2\"", EngineHost.Dump());
 
-        string tip = null;
-        pellanix.events.EventDispatcher.instance.AddEventListener<string>(EventEnum.SHOW_TIPS, s => tip = s);
-        view.OnClickStrengthenBtn();
-        EngineHost.Frame();
-        Assert.Equal("已强化到最大等级", tip);
+        Assert.Equal("已强化到最大等级", TestGame.TipOf(() => view.OnClickStrengthenBtn()));
     }
 
     /// <summary>The blade from the bag opened on the info screen, for a hero of level 40 (all tabs open).</summary>
@@ -78,13 +74,6 @@ public class EquipmentTests
         return net;
     }
 
-    static Func<string> Tip()
-    {
-        string tip = null;
-        pellanix.events.EventDispatcher.instance.AddEventListener<string>(EventEnum.SHOW_TIPS, s => tip = s);
-        return () => { EngineHost.Frame(); return tip; };
-    }
-
     [Fact]
     public void AStageUpShowsTheNextStageAndItsCostUntilTheSilverRunsOut()
     {
@@ -101,9 +90,7 @@ public class EquipmentTests
         Assert.Contains("CurStageText \"1星\"", screen);
         Assert.Contains("NextAttrText \"15<color=#14A309FF>  +10</color>\"", screen);
 
-        var tip = Tip();
-        info.OnClickStageUpBtn(); // stage 2 costs 400 silver
-        Assert.Equal("银两不足", tip());
+        Assert.Equal("银两不足", TestGame.TipOf(() => info.OnClickStageUpBtn())); // stage 2 costs 400 silver
     }
 
     [Fact]
@@ -120,9 +107,7 @@ public class EquipmentTests
         EngineHost.Run(0.5f);
         Assert.Contains("HideAttrText \"力道 <color='#14A309FF'>+9</color>\\n<color=#64554b>未鉴定</color>\"", EngineHost.Dump());
 
-        var tip = Tip();
-        info.OnClickIdentifyBtn();
-        Assert.Equal("鉴定符不足", tip());
+        Assert.Equal("鉴定符不足", TestGame.TipOf(() => info.OnClickIdentifyBtn()));
     }
 
     [Fact]
@@ -150,9 +135,7 @@ public class EquipmentTests
         Assert.Equal(PropTag.ShenFa, GameMainManager.instance.userData.GetEquipInAll(42).GetRandomAttr(2).Attribute.Type);
         Assert.Contains("ReplaceBtn [Button disabled]", EngineHost.Dump());
 
-        var tip = Tip();
-        info.OnClickRandomAttrBtn();
-        Assert.Equal("银两不足", tip());
+        Assert.Equal("银两不足", TestGame.TipOf(() => info.OnClickRandomAttrBtn()));
     }
 
     [Fact]
@@ -221,8 +204,6 @@ public class EquipmentTests
         var sword = EngineHost.FindPath("UIDecomposeView/Gride/scrollRect/Viewport/Content/itemTemplate0").GetComponent<UIDecomposeItem>();
         sword.IsSelected = true;
         view.OnSelecteValueChange(sword);
-        var tip = Tip();
-        view.OnClickDecomposeBtn();
-        Assert.Equal("装备不能分解", tip());
+        Assert.Equal("装备不能分解", TestGame.TipOf(() => view.OnClickDecomposeBtn()));
     }
 }

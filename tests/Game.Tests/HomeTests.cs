@@ -33,14 +33,7 @@ public class HomeTests
     }
 
     // The requests a command sends, as the game logs them.
-    static string Sends(string command)
-    {
-        string sent = "";
-        Application.LogCallback onLog = (text, trace, type) => { if (text.Contains("send msg:")) sent += text; };
-        Application.logMessageReceived += onLog;
-        try { Call(command); } finally { Application.logMessageReceived -= onLog; }
-        return sent;
-    }
+    static string Sends(string command) => TestGame.Sends(() => Call(command));
 
     [Fact]
     public void GardenUpgradeShowsTheNewLevelAndTheHomeCannotPassTheRoleLevel()

@@ -10,15 +10,7 @@ using Xunit;
 public class InstanceTests
 {
     // A typed command, a second of frames, and what the client sent meanwhile.
-    static string Call(string command)
-    {
-        var seen = new System.Text.StringBuilder();
-        Application.LogCallback onLog = (text, trace, type) => { if (text.Contains("send msg")) seen.AppendLine(text); };
-        Application.logMessageReceived += onLog;
-        try { Assert.Equal("", EngineHost.Command(command)); EngineHost.Run(1f); }
-        finally { Application.logMessageReceived -= onLog; }
-        return seen.ToString();
-    }
+    static string Call(string command) => TestGame.Sends(() => { Assert.Equal("", EngineHost.Command(command)); EngineHost.Run(1f); });
 
     // Fight 聚义厅 from the instance screen opened on 青州's map: start (20062) for the stage with the 山贼 as enemy; the win
     // pushed (20087: three stars, a challenge spent) shows when the screen lists the stages again.

@@ -64,10 +64,6 @@ public class RewardsTests
         Assert.Contains("Name \"玄铁刀x1\"", screen);
         Assert.Contains("GetBtn [Button]", screen);
 
-        string tip = null;
-        pellanix.events.EventDispatcher.instance.AddEventListener<string>(EventEnum.SHOW_TIPS, s => tip = s);
-        view.Btn3.onClick.Invoke();
-        EngineHost.Frame();
-        Assert.Equal("元宝不足", tip);
+        Assert.Equal("元宝不足", TestGame.TipOf(() => view.Btn3.onClick.Invoke()));
     }
 }

@@ -75,4 +75,27 @@ public static class TestGame
         Assert.True(EngineHost.RunUntil(() => done));
         return GameMainManager.instance.config;
     }
+
+    /// <summary>The requests the client sends while the action runs, as it logs them.</summary>
+    public static string Sends(Action action)
+    {
+        var sent = new System.Text.StringBuilder();
+        Application.LogCallback onLog = (text, trace, type) => { if (text.Contains("send msg")) sent.AppendLine(text); };
+        Application.logMessageReceived += onLog;
+        try { action(); }
+        finally { Application.logMessageReceived -= onLog; }
+        return sent.ToString();
+    }
+
+    /// <summary>The last tip (SHOW_TIPS) the game shows for the action, in half a second of frames.</summary>
+    public static string TipOf(Action action)
+    {
+        string tip = null;
+        Action<string> onTip = s => tip = s;
+        pellanix.events.EventDispatcher.instance.AddEventListener(EventEnum.SHOW_TIPS, onTip);
+        action();
+        EngineHost.Run(0.5f);
+        pellanix.events.EventDispatcher.instance.RemoveEventListener(EventEnum.SHOW_TIPS, onTip);
+        return tip;
+    }
 }

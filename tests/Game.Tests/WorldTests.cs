@@ -34,14 +34,8 @@ public class WorldTests
         Assert.DoesNotContain("云州", screen); // seen from level 10
 
         // The mistake: 江州 is entered from level 5; the tip says so and the world map stays.
-        string tip = null;
-        Action<string> onTip = s => tip = s;
-        pellanix.events.EventDispatcher.instance.AddEventListener(EventEnum.SHOW_TIPS, onTip);
         var world = EngineHost.FindPath("UIZonesWorldView").GetComponent<UIZonesWorldViewCtr>();
-        world.OnClickIconBtn(EngineHost.FindPath("UIZonesWorldView/pool/Item_2").GetComponent<UIZonesMapItem>());
-        EngineHost.Run(0.5f);
-        pellanix.events.EventDispatcher.instance.RemoveEventListener(EventEnum.SHOW_TIPS, onTip);
-        Assert.Equal("等级达到5", tip);
+        Assert.Equal("等级达到5", TestGame.TipOf(() => world.OnClickIconBtn(EngineHost.FindPath("UIZonesWorldView/pool/Item_2").GetComponent<UIZonesMapItem>())));
         Assert.True(ui.WindowIsOpen(UISettings.UIViewID.UIZonesWorldView));
 
         EngineHost.Command("click QuestBtn");
@@ -64,15 +58,12 @@ public class WorldTests
         Assert.Contains("Facility_SongLi", screen);
 
         // The mistake: the chest costs more silver than the player has; the tip says so and nothing is sent.
-        string tip = null;
-        Action<string> onTip = s => tip = s;
-        pellanix.events.EventDispatcher.instance.AddEventListener(EventEnum.SHOW_TIPS, onTip);
-        scene.OnClickNpcBtn(EngineHost.FindPath("NpcPool/Item_1002").GetComponent<UIZonesNpcItem>());
-        EngineHost.Run(1f);
-        EngineHost.FindPath("UIZonesNpcView").GetComponent<UIZonesNpcViewCtr>().OnCliclSelectBtn(EngineHost.FindPath("ZonesItem_1002").GetComponent<UIZonesDialogItem>());
-        EngineHost.Run(0.5f);
-        pellanix.events.EventDispatcher.instance.RemoveEventListener(EventEnum.SHOW_TIPS, onTip);
-        Assert.Equal("银两不足99999", tip);
+        Assert.Equal("银两不足99999", TestGame.TipOf(() =>
+        {
+            scene.OnClickNpcBtn(EngineHost.FindPath("NpcPool/Item_1002").GetComponent<UIZonesNpcItem>());
+            EngineHost.Run(1f);
+            EngineHost.FindPath("UIZonesNpcView").GetComponent<UIZonesNpcViewCtr>().OnCliclSelectBtn(EngineHost.FindPath("ZonesItem_1002").GetComponent<UIZonesDialogItem>());
+        }));
 
         // The well's use comes back (20082); its one use is spent, so it offers no action any more.
         Assert.True(NetReceiveMgr.getInstance().GS2CUseSceneItemRetMsgResponse(new Pb.GS2CUseSceneItemRetMsg { ZoneItemID = 1001, Count = 1 }.ToByteArray()));
@@ -101,36 +92,8 @@ public class WorldTests
         Assert.Contains("与<color=#06FF00>王掌柜</color>交谈。\\n\\n去镇口找王掌柜\"", screen);
 
         // The mistake: a quest the config does not have.
-        string tip = null;
-        Action<string> onTip = s => tip = s;
-        pellanix.events.EventDispatcher.instance.AddEventListener(EventEnum.SHOW_TIPS, onTip);
-        GameMainManager.instance.GameModel.AcceptQuest(9999);
-        EngineHost.Run(0.5f);
-        pellanix.events.EventDispatcher.instance.RemoveEventListener(EventEnum.SHOW_TIPS, onTip);
-        Assert.Equal("任务id错误", tip);
+        Assert.Equal("任务id错误", TestGame.TipOf(() => GameMainManager.instance.GameModel.AcceptQuest(9999)));
     }
-    // Sent requests as the client logs them, while the action runs.
-    static string Sends(Action action)
-    {
-        var sent = new System.Text.StringBuilder();
-        Application.LogCallback onLog = (text, trace, type) => { if (text.Contains("send msg")) sent.AppendLine(text); };
-        Application.logMessageReceived += onLog;
-        try { action(); }
-        finally { Application.logMessageReceived -= onLog; }
-        return sent.ToString();
-    }
-
-    static string TipOf(Action action)
-    {
-        string tip = null;
-        Action<string> onTip = s => tip = s;
-        pellanix.events.EventDispatcher.instance.AddEventListener(EventEnum.SHOW_TIPS, onTip);
-        action();
-        EngineHost.Run(0.5f);
-        pellanix.events.EventDispatcher.instance.RemoveEventListener(EventEnum.SHOW_TIPS, onTip);
-        return tip;
-    }
-
     // The server's error as the game words it (ErrorCodeManager's text for the code).
     static string ErrorOf(Action action)
     {
@@ -159,7 +122,7 @@ public class WorldTests
         Assert.True(ui.WindowIsOpen(UISettings.UIViewID.UIZonesSceneView));
         EngineHost.Command("call UIZonesSceneViewCtr.OnClickNpcBtn NpcPool/Npc_1001");
         EngineHost.Run(1f);
-        string sent = Sends(() =>
+        string sent = TestGame.Sends(() =>
         {
             EngineHost.Command("call UIZonesNpcViewCtr.OnCliclSelectBtn UIZonesNpcView/ItemPool/Quest_1601");
             EngineHost.Run(1f);
@@ -171,7 +134,7 @@ public class WorldTests
 
         // The server's progress push (20107) meets the target: the quest is handed in (20105), and 20106 completes it.
         var met = new Pb.GS2CUpdateQuestInfoMsg { InfoList = { new Pb.QuestInfoMsg { QuestID = 1601, Param1 = 1001, Param2 = 160101 } } };
-        sent = Sends(() => Assert.True(net.GS2CUpdateQuestInfoMsgResponse(met.ToByteArray())));
+        sent = TestGame.Sends(() => Assert.True(net.GS2CUpdateQuestInfoMsgResponse(met.ToByteArray())));
         Assert.Contains("C2GSDisposeQuestMsg_ID\n data:{ \"QuestID\": 1601 }", sent);
         Assert.True(net.GS2CDisposeQuestRetMsgResponse(new Pb.GS2CDisposeQuestRetMsg { QuestID = 1601 }.ToByteArray()));
         ui.OpenWindow(UISettings.UIViewID.UIQuestView);
@@ -201,9 +164,9 @@ public class WorldTests
         Assert.Contains("\n    priceText \"200\"", screen);
 
         // The mistake: 200 silver wanted, none had; the tip says so.
-        Assert.Equal("银两不足", TipOf(() => EngineHost.Command("call UINpcShopViewCtr.OnClickBuyBtn")));
+        Assert.Equal("银两不足", TestGame.TipOf(() => EngineHost.Command("call UINpcShopViewCtr.OnClickBuyBtn")));
         Assert.True(net.GS2CUpdateMoneyMsgResponse(new Pb.GS2CUpdateMoneyMsg { Silver = 500 }.ToByteArray()));
-        string sent = Sends(() => EngineHost.Command("call UINpcShopViewCtr.OnClickBuyBtn"));
+        string sent = TestGame.Sends(() => EngineHost.Command("call UINpcShopViewCtr.OnClickBuyBtn"));
         Assert.Contains("C2GSBuyNpcShopItemMsg_ID\n data:{ \"NpcShopID\": 1, \"Count\": 2 }", sent);
         // The server's count push and reply: one left of the limit.
         Assert.True(net.GS2CNpcShopInfoMsgResponse(new Pb.GS2CNpcShopInfoMsg { InfoList = { new Pb.NpcShopInfoMsg { NpcShopID = 1, RemainCount = 1 } } }.ToByteArray()));
@@ -224,7 +187,7 @@ public class WorldTests
         EngineHost.Command("call UIZonesNpcViewCtr.OnCliclSelectBtn UIZonesNpcView/ItemPool/Facility_SongLi");
         EngineHost.Run(1f);
         Assert.Contains("lvText \"交情等级：1\"", EngineHost.Dump());
-        string sent = Sends(() =>
+        string sent = TestGame.Sends(() =>
         {
             EngineHost.Command("call UINpcFavorViewCtr.OnClickLikeItem favorItemPool/target0");
             EngineHost.Command("call UINpcFavorViewCtr.OnClickLikeItem favorItemPool/target0");
@@ -235,12 +198,12 @@ public class WorldTests
         Assert.True(net.GS2CNPCFriendInfoMsgResponse(new Pb.GS2CNPCFriendInfoMsg { InfoList = { new Pb.NPCFriendInfoMsg { FriendID = 1, Lev = 1, Favor = 60 } } }.ToByteArray()));
         EngineHost.Run(0.5f);
         Assert.Contains("sliderText \"60/100\"", EngineHost.Dump());
-        Assert.Equal("请先击败敌人再继续送礼", TipOf(() =>
+        Assert.Equal("请先击败敌人再继续送礼", TestGame.TipOf(() =>
         {
             EngineHost.Command("call UINpcFavorViewCtr.OnClickLikeItem favorItemPool/target0");
             EngineHost.Command("call UINpcFavorViewCtr.OnClickGivingGigtBtn");
         }));
-        sent = Sends(() => EngineHost.Command("call UINpcFavorViewCtr.OnClickEventBtn favorEventPool/target0"));
+        sent = TestGame.Sends(() => EngineHost.Command("call UINpcFavorViewCtr.OnClickEventBtn favorEventPool/target0"));
         Assert.Contains("C2GSFinishFriendEventMsg_ID\n data:{ \"FriendID\": 1, \"EventIdx\": 1 }", sent);
         Assert.True(net.GS2CFriendEventInfoMsgResponse(new Pb.GS2CFriendEventInfoMsg { InfoList = { new Pb.FriendEventInfoMsg { FriendID = 1, EventIdxList = { 1 } } } }.ToByteArray()));
 
@@ -248,7 +211,7 @@ public class WorldTests
         Assert.True(net.GS2CNPCFriendInfoMsgResponse(new Pb.GS2CNPCFriendInfoMsg { InfoList = { new Pb.NPCFriendInfoMsg { FriendID = 1, Lev = 2, Favor = 20 } } }.ToByteArray()));
         EngineHost.Run(0.5f);
         Assert.Contains("lvText \"交情等级：2\"", EngineHost.Dump());
-        sent = Sends(() => EngineHost.Command("call UINpcFavorViewCtr.OnClickGetLvRewardBtn titleRewardPool/target0"));
+        sent = TestGame.Sends(() => EngineHost.Command("call UINpcFavorViewCtr.OnClickGetLvRewardBtn titleRewardPool/target0"));
         Assert.Contains("C2GSGetFriendGiftMsg_ID\n data:{ \"FriendID\": 1, \"Lev\": 2 }", sent);
         Assert.True(net.GS2CGetFriendGiftRetMsgResponse(new Pb.GS2CGetFriendGiftRetMsg { FriendID = 1, Lev = 2 }.ToByteArray()));
         Assert.Equal(RewardState.Received, GameMainManager.instance.gameInfo.GetNpcFavorInfo(1).GetRewardInfo(2).State);
@@ -267,7 +230,7 @@ public class WorldTests
         Assert.Contains("nameText \"初入江湖\"", EngineHost.Dump());
         EngineHost.Command("call UIZonesExploreViewCtr.OnClickItemRewardBox UIZonesExploreView/gride/scrollRect/Viewport/Content/itemTemplate1"); // 山贼之患 (quest 1602 open) sorts first
         EngineHost.Run(0.5f);
-        string sent = Sends(() => EngineHost.Command("call UIAlertViewCtr.OnClickOKBtn"));
+        string sent = TestGame.Sends(() => EngineHost.Command("call UIAlertViewCtr.OnClickOKBtn"));
         Assert.Contains("C2GSAcquireExploreRewardMsg_ID\n data:{ \"ExploreID\": 101 }", sent);
         // The push (20146) counts the item: 50 of 100 explored, the progress chest at 50 opens.
         Assert.True(net.GS2CExploreRewardInfoMsgResponse(new Pb.GS2CExploreRewardInfoMsg { ExploreRewardIDList = { 101 } }.ToByteArray()));
@@ -276,12 +239,12 @@ public class WorldTests
         Assert.Contains("slider [Slider 0.5]", EngineHost.Dump());
         EngineHost.Command("call UIZonesExploreViewCtr.OnClickRewardBox UIZonesExploreView/pool/target0");
         EngineHost.Run(0.5f);
-        sent = Sends(() => EngineHost.Command("call UIAlertViewCtr.OnClickOKBtn"));
+        sent = TestGame.Sends(() => EngineHost.Command("call UIAlertViewCtr.OnClickOKBtn"));
         Assert.Contains("C2GSAcquireExploreProgRewardMsg_ID\n data:{ \"ScoreID\": 1 }", sent);
 
         // The mistake: the chest again, after the push that marks it taken.
         Assert.True(net.GS2CExploreRewardInfoMsgResponse(new Pb.GS2CExploreRewardInfoMsg { ExploreRewardIDList = { 101 }, ProgIDList = { 1 } }.ToByteArray()));
-        Assert.Equal("奖励已领取", TipOf(() => GameMainManager.instance.GameModel.ReceiveExploreProgressReward(1, 1)));
+        Assert.Equal("奖励已领取", TestGame.TipOf(() => GameMainManager.instance.GameModel.ReceiveExploreProgressReward(1, 1)));
     }
     [Fact]
     public void AWantedMissionIsAcceptedCapturedAndClaimed()
@@ -293,7 +256,7 @@ public class WorldTests
         ui.OpenWindow(UISettings.UIViewID.UIWantedMissionView);
         EngineHost.Run(1f);
         Assert.Contains("Desc \"捉拿镇口作乱的山贼\"", EngineHost.Dump());
-        string sent = Sends(() => EngineHost.Command("click UIWantedMissionView/Item_1/ReceiptBtn"));
+        string sent = TestGame.Sends(() => EngineHost.Command("click UIWantedMissionView/Item_1/ReceiptBtn"));
         Assert.Contains("C2GSAcceptWantedMsg_ID\n data:{ \"WantedID\": 1 }", sent);
         Assert.True(net.GS2CAcceptWantedRetMsgResponse(new Pb.GS2CAcceptWantedRetMsg { WantedID = 1 }.ToByteArray()));
         EngineHost.Run(0.5f);
@@ -311,7 +274,7 @@ public class WorldTests
         Assert.True(net.GS2CWantedInfosMsgResponse(wanted.ToByteArray()));
         ui.OpenWindow(UISettings.UIViewID.UIWantedMissionView);
         EngineHost.Run(0.5f);
-        sent = Sends(() => EngineHost.Command("click UIWantedMissionView/Item_1/RewardBtn"));
+        sent = TestGame.Sends(() => EngineHost.Command("click UIWantedMissionView/Item_1/RewardBtn"));
         Assert.Contains("C2GSAcquireWantedRewardMsg_ID\n data:{ \"WantedID\": 1 }", sent);
         Assert.True(net.GS2CAcquireWantedRewardRetMsgResponse(new Pb.GS2CAcquireWantedRewardRetMsg { WantedID = 1 }.ToByteArray()));
         Assert.Null(GameMainManager.instance.gameInfo.wantedeInfoData.QueryData(1));
@@ -326,7 +289,7 @@ public class WorldTests
         EngineHost.Command("call UIZonesMapViewCtr.OnClickIconBtn Item_ResPoint_1");
         EngineHost.Run(1f);
         Assert.Contains("ActionNameLabel \"伐竹\"", EngineHost.Dump());
-        string sent = Sends(() => EngineHost.Command("call UIResourcePointViewCtr.OnClickStartBtn UIResourcePointView/pool/target0"));
+        string sent = TestGame.Sends(() => EngineHost.Command("call UIResourcePointViewCtr.OnClickStartBtn UIResourcePointView/pool/target0"));
         Assert.Contains("C2GSReqGatherResourceMsg_ID\n data:{ \"ResourcePointID\": 1, \"ProduceID\": 101 }", sent);
         Assert.True(net.GS2CReqGatherResourceRetMsgResponse(new Pb.GS2CReqGatherResourceRetMsg { ResourcePointID = 1, ProduceID = 101 }.ToByteArray()));
         // Gathering: the point opens its state screen, an hour to go.
@@ -337,11 +300,11 @@ public class WorldTests
         // The mistake: 20 diamonds to finish now, none had.
         EngineHost.Command("call UIResourcePointStateViewCtr.OnClickFinishBtn");
         EngineHost.Run(0.5f);
-        Assert.Equal("元宝不足", TipOf(() => EngineHost.Command("call UIAlertViewCtr.OnClickOKBtn")));
+        Assert.Equal("元宝不足", TestGame.TipOf(() => EngineHost.Command("call UIAlertViewCtr.OnClickOKBtn")));
         Assert.True(net.GS2CUpdateMoneyMsgResponse(new Pb.GS2CUpdateMoneyMsg { Diamond = 50 }.ToByteArray()));
         EngineHost.Command("call UIResourcePointStateViewCtr.OnClickFinishBtn");
         EngineHost.Run(0.5f);
-        sent = Sends(() => EngineHost.Command("call UIAlertViewCtr.OnClickOKBtn"));
+        sent = TestGame.Sends(() => EngineHost.Command("call UIAlertViewCtr.OnClickOKBtn"));
         Assert.Contains("C2GSQuickFinishGatherResourceMsg_ID\n data:{ \"ResourcePointID\": 1 }", sent);
         Assert.True(net.GS2CQuickFinishGatherResourceRetMsgResponse(new Pb.GS2CQuickFinishGatherResourceRetMsg { ResourcePointID = 1 }.ToByteArray()));
         Assert.True(net.GS2CGatherResourceMsgResponse(new Pb.GS2CGatherResourceMsg { ResourcePointID = 1, ProduceID = 101 }.ToByteArray()));
@@ -373,9 +336,9 @@ public class WorldTests
         Assert.Contains("_nameText \"<color=#47E55A>铁矿</color>\"", EngineHost.Dump());
 
         // The mistake: 聚义厅 is not passed with three stars; it cannot be swept.
-        Assert.Equal("只有三星通关的关卡可以扫荡", TipOf(() => GameMainManager.instance.GameModel.ClearBattle(ET.ClearBattleType.EliteInstance, 10102)));
+        Assert.Equal("只有三星通关的关卡可以扫荡", TestGame.TipOf(() => GameMainManager.instance.GameModel.ClearBattle(ET.ClearBattleType.EliteInstance, 10102)));
         EngineHost.Command("call UIInstanceZonesViewCtr.OnSelectedCheckPoint UIInstanceZonesView/CommonPool/target0");
-        string sent = Sends(() => EngineHost.Command("call UIInstanceZonesViewCtr.OnClickClearBtn"));
+        string sent = TestGame.Sends(() => EngineHost.Command("call UIInstanceZonesViewCtr.OnClickClearBtn"));
         Assert.Contains("C2GSQuickChallengeMsg_ID\n data:{ \"ChallengeType\": 1, \"Param1\": 10101 }", sent);
         stages.StageCount = 9; // the sweep's count push (20087) and reply
         Assert.True(net.GS2CStageInfoMsgResponse(stages.ToByteArray()));
@@ -385,7 +348,7 @@ public class WorldTests
         // Three stars in chapter 1: its star reward is taken (20090 -> 20091, push 20089).
         EngineHost.Command("call UIInstanceZonesViewCtr.OnClickStarRewardBtn");
         EngineHost.Run(1f);
-        sent = Sends(() => EngineHost.Command("call UIInstanceStarRewardViewCtr.OnClickGetRewardBtn UIInstanceStarRewardView/grid/scrollRect/Viewport/Content/itemTemplate0"));
+        sent = TestGame.Sends(() => EngineHost.Command("call UIInstanceStarRewardViewCtr.OnClickGetRewardBtn UIInstanceStarRewardView/grid/scrollRect/Viewport/Content/itemTemplate0"));
         Assert.Contains("C2GSAcquireStarRewardMsg_ID\n data:{ \"StageStartRewardID\": 1 }", sent);
         Assert.True(net.GS2CReqStageStarRewardMsgResponse(new Pb.GS2CReqStageStarRewardMsg { StarRewardIDList = { 1 } }.ToByteArray()));
         Assert.True(net.GS2CAcquireStarRewardRetMsgResponse(new Pb.GS2CAcquireStarRewardRetMsg { StageStartRewardID = 1 }.ToByteArray()));
