@@ -19,6 +19,13 @@ namespace GameServer
             if (stage == null) info.InfoList.Add(stage = new StageInfoMsg { StageID = stageId });
             stage.Wave = Math.Max(stage.Wave, wave);
             stage.Star = Math.Max(stage.Star, star);
+            ChallengeStage(info, row, dropClass);
+        }
+
+        /// <summary>One challenge of the stage's type spent, the drop class given (each DropItem row by its Prob in
+        /// 10000), the stages pushed (20087): a won battle's and a sweep's.</summary>
+        void ChallengeStage(GS2CStageInfoMsg info, System.Text.Json.Nodes.JsonNode row, int dropClass)
+        {
             if (Config.Int(row, "StageType") == 2) info.EliteStageCount--;
             else info.StageCount--;
             foreach (var drop in Config.Rows("DropItem").Where(d => Config.Int(d, "ClassID") == dropClass && random.Next(10000) < Config.Int(d, "Prob")))

@@ -68,14 +68,7 @@ namespace GameServer
                 if (row == null) r.ErrorCode = ConfigError;
                 else if (stage == null || stage.Star < 3) r.ErrorCode = StageFlowError;
                 else if ((elite ? info.EliteStageCount : info.StageCount) <= 0) r.ErrorCode = NotEnough;
-                else
-                {
-                    if (elite) info.EliteStageCount--; else info.StageCount--;
-                    foreach (var drop in Config.Rows("DropItem").Where(x => Config.Int(x, "ClassID") == Config.Int(row, "DropClassID")))
-                        if (Config.Int(drop, "ItemCategroy") == 2) s.AddEquip(Config.Int(drop, "ItemTypeID"));
-                        else s.AddItem(Config.Int(drop, "ItemTypeID"), Math.Max(1, Config.Int(drop, "DropCount")));
-                    s.Send(info);
-                }
+                else s.ChallengeStage(info, row, Config.Int(row, "DropClassID"));
                 s.Send(r);
             });
         }
