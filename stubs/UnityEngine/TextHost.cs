@@ -39,7 +39,7 @@ namespace UnityEngine
             var rt = (RectTransform)root.transform;
             rt.anchorMin = Vector2.zero; rt.anchorMax = Vector2.one; rt.sizeDelta = Vector2.zero;
             var extra = new Dictionary<string, string[]>();
-            var wires = new List<string[]>();
+            var late = new List<string[]>(); // wire and size lines: applied once every object is made
             foreach (var raw in text.Split('\n'))
             {
                 var line = raw.Split('#')[0].Trim();
@@ -53,11 +53,11 @@ namespace UnityEngine
                         if (Furnish(c.AddComponent(ResolveType(t))) is MonoBehaviour mb && mb.GetType().Assembly != engine) // its lines "PATH/FIELD ..." come before
                             Fill(mb, extra.Where(kv => kv.Key.StartsWith(parts[1] + "/")).ToDictionary(kv => kv.Key.Substring(parts[1].Length + 1), kv => kv.Value), 1);
                 }
-                else if (parts[0] == "wire" || parts[0] == "size") wires.Add(parts);
+                else if (parts[0] == "wire" || parts[0] == "size") late.Add(parts);
                 else extra[parts[0]] = parts.Skip(1).ToArray();
             }
             foreach (var c in root.components.OfType<MonoBehaviour>().ToArray()) Fill(c, extra, 0);
-            foreach (var w in wires)
+            foreach (var w in late)
                 if (w[0] == "size") ((RectTransform)MakeChild(root.transform, w[1]).transform).sizeDelta = new Vector2(float.Parse(w[2], CultureInfo.InvariantCulture), float.Parse(w[3], CultureInfo.InvariantCulture));
                 else Wire(root, MakeChild(root.transform, w[1]), w[2], w[3]);
             return root;
