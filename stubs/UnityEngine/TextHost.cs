@@ -25,6 +25,7 @@ namespace UnityEngine
         ///   FIELD VALUE                a number/text/enum field of the root gets VALUE.
         ///   FIELD/SUB ...              the same for a field of a [Serializable] class the root holds (made, never null);
         ///   PATH/FIELD .               a component field of the object at PATH is that object's own component;
+        ///   PATH/FIELD -               the field is left empty (None in the editor: the code finds the object itself);
         ///   wire PATH TYPE.MEMBER X    what the editor wires: an event of the component TYPE at PATH calls the view's method X,
         ///                              or a property of it is set to the object X (a path under the root);
         ///   size PATH W H              the object at PATH is W by H (the editor's size; 100 by 100 otherwise).
@@ -114,6 +115,7 @@ namespace UnityEngine
                     var ft = f.FieldType;
                     if (spec != null && spec.Length > 0 && !IsCollection(ft) && !typeof(Object).IsAssignableFrom(ft)) { f.SetValue(target, Parse(string.Join(" ", spec), ft)); continue; }
                     if (spec != null && spec.Length == 1 && spec[0] == "." && typeof(Component).IsAssignableFrom(ft)) { f.SetValue(target, c.GetComponent(ft)); continue; }
+                    if (spec != null && spec.Length == 1 && spec[0] == "-") continue;
                     if (IsCollection(ft))
                     {
                         var et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
@@ -328,7 +330,9 @@ namespace UnityEngine
 
         /// <summary>
         /// The host loop: runs frames of dt at real pace and the commands typed on input (one per frame),
-        /// printing their output, until quit, Application.Quit or the end of input.
+        /// printing their output, until quit, Application.Quit or the end of input; a typed `wait SECONDS` lets that
+        /// much real time pass before the next command; '#' starts a comment. On quitting, as the player: OnApplicationQuit, then the
+        /// scene's objects are destroyed.
         /// </summary>
         public static void RunConsole(TextReader input, TextWriter output, float dt = 1f / 30f)
         {
@@ -336,21 +340,28 @@ namespace UnityEngine
             var reader = new System.Threading.Thread(() => { string l; while ((l = input.ReadLine()) != null) lines.Add(l); lines.CompleteAdding(); }) { IsBackground = true };
             reader.Start();
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            double next = 0;
+            double next = 0, hold = 0;
             while (!Application.quitRequested)
             {
-                if (lines.TryTake(out var line))
+                if (clock.ElapsedMilliseconds >= hold && lines.TryTake(out var typed))
                 {
-                    output.WriteLine("> " + line);
-                    var r = Command(line);
-                    if (r.Length > 0) output.Write(r.EndsWith("\n") ? r : r + "\n");
+                    output.WriteLine("> " + typed);
+                    var line = typed.Split('#')[0].Trim(); // '#' starts a comment
+                    if (line.StartsWith("wait ")) hold = clock.ElapsedMilliseconds + 1000 * double.Parse(line.Substring(5), CultureInfo.InvariantCulture);
+                    else
+                    {
+                        var r = Command(line);
+                        if (r.Length > 0) output.Write(r.EndsWith("\n") ? r : r + "\n");
+                    }
                 }
-                else if (lines.IsCompleted) break;
+                else if (lines.IsCompleted && clock.ElapsedMilliseconds >= hold) break;
                 Frame(dt);
                 next += dt * 1000;
                 int sleep = (int)(next - clock.ElapsedMilliseconds);
                 if (sleep > 0) System.Threading.Thread.Sleep(sleep);
             }
+            foreach (var b in behaviours.ToArray()) Send(b, "OnApplicationQuit");
+            foreach (var g in Roots) DestroyNow(g);
         }
     }
 }
