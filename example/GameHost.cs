@@ -26,7 +26,7 @@ public static class GameHost
         EngineHost.Scenes["Loading"] = () => Hold("UILoadingView", "root UILoadingViewCtr");
         EngineHost.Scenes["MainScene"] = () => { };
         EngineHost.Scenes["Battle"] = BattleScene;
-        EngineHost.Scenes["CreateRole"] = () => Hold("CreateRole", "root Fungus.Flowchart CreateRoleDialog");
+        EngineHost.Scenes["CreateRole"] = () => Hold("CreateRole", "root Fungus.Flowchart CreateRoleDialog\nflowchart .");
         EngineHost.Scenes["Story1"] = StoryScene;
     }
 

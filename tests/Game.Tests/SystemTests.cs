@@ -227,7 +227,7 @@ public class SystemTests
         EngineHost.Command("gui Back");
         EngineHost.Run(0.1f);
         Assert.DoesNotContain("[GUI Button Back]", EngineHost.Dump());
-        UnityEngine.Object.DestroyImmediate(tools.gameObject);
+        EngineHost.RunConsole(new StringReader(""), TextWriter.Null); // the host ends, as on quit: the scene's objects are destroyed
         Assert.Contains("Error 背包数据缺失", File.ReadAllText(FilePathTools.tmpPath + "/log.txt"));
     }
 
