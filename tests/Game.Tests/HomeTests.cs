@@ -75,16 +75,17 @@ public class HomeTests
         Call("toggle UIGardenPlanView/pool/target0");
         Assert.Contains("C2GSFarmingHerbalMsg_ID\n data:{ \"ComposeID\": 140001, \"Pos\": 1, \"ItemID\": 121, \"ItemCount\": 1 }", Sends("call UIGardenPlanViewCtr.OnClickPlanBtn"));
 
-        // The server's answer to planting 灵草 in cell 1 (20170 -> 20171): it grows for a minute, and the device
-        // is asked to say when it is done.
-        net.GS2CFarmingHerbalRetMsgResponse(new Pb.GS2CFarmingHerbalRetMsg { Info = new Pb.ComposeInfoMsg { ID = 140, Pos = 1, ComposeID = 140001, StartTime = Now } }.ToByteArray());
+        // The server's answer to planting 灵草 in cell 1 (20170 -> 20171) half a minute on: it grows for a minute,
+        // and the device is asked to say when it is done.
+        GameMainManager.instance.gameInfo.Timestamp = Now + 30;
+        net.GS2CFarmingHerbalRetMsgResponse(new Pb.GS2CFarmingHerbalRetMsg { Info = new Pb.ComposeInfoMsg { ID = 140, Pos = 1, ComposeID = 140001, StartTime = Now + 30 } }.ToByteArray());
         EngineHost.Run(1f);
-        Assert.Equal(("江湖侠客行: 灵草种植已经结束", 60), com.qy.unitylib.LocalNotification.Scheduled[(int)Now]);
+        Assert.Equal(("江湖侠客行: 灵草种植已经结束", 60), com.qy.unitylib.LocalNotification.Scheduled[(int)Now + 30]);
         var cell = EngineHost.FindPath("UIDrugGardenView/pool/target1").GetComponent<CountDownIcon>();
         Assert.Equal(Game.Data.CountDownItem.State.CountDown, cell.GetData().ItemState);
 
         // A minute on, all is harvested (20174 -> 20175) and the cell is free again.
-        GameMainManager.instance.gameInfo.Timestamp = Now + 60;
+        GameMainManager.instance.gameInfo.Timestamp = Now + 90;
         net.GS2CAcquireFarmingRewardRetMsgResponse(new Pb.GS2CAcquireFarmingRewardRetMsg { IDList = { 140 } }.ToByteArray());
         EngineHost.Run(1f);
         Assert.Equal(Game.Data.CountDownItem.State.Free, cell.GetData().ItemState);

@@ -77,7 +77,7 @@ namespace Game.Data
         {
             get
             {
-                return (long)(this._timeStamp + (Time.unscaledTime - this._timeTag));
+                return this._timeStamp + (long)(Time.unscaledTime - this._timeTag);
             }
             set
             {
