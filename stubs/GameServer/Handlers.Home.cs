@@ -92,16 +92,21 @@ namespace GameServer
             });
 
             // ------------------------------------------------------------ practice room: furniture in its slot by type (bed, desk, relic, chair)
+            // A minute's yield: the level row's rate, raised by the placed pieces' Effects "kind:valueType:value" (kind 1 exp,
+            // 2 xiuwei, 3 lingwu; valueType 1 a number, 3 per ten thousand), as the room's screen counts it.
             On<C2GSAcquireTraingRewardMsg>((s, m) =>
             {
                 var t = s.player.Get<GS2CTrainingRoomInfoMsg>();
                 var row = Config.Row("TrainingRoom", t.Lev);
                 long minutes = t.StartTraingTime > 0 ? Math.Min(Now - t.StartTraingTime, 7 * 24 * 3600) / 60 : 0;
+                var effects = s.player.Get<GS2CFurnitureInfoMsg>().InfoList.Where(f => new[] { t.BedID, t.DeskID, t.RelicID, t.ChairID }.Contains(f.ID))
+                    .SelectMany(f => Config.Str(Config.Row("Furniture", f.TypeID), "Effects").Split(',', StringSplitOptions.RemoveEmptyEntries)).Select(e => e.Split(':').Select(int.Parse).ToArray()).ToList();
+                int Rate(string field, int kind) => (int)Math.Floor(Config.Int(row, field) * (1 + effects.Where(e => e[0] == kind && e[1] == 3).Sum(e => e[2]) / 10000f) + effects.Where(e => e[0] == kind && e[1] == 1).Sum(e => e[2]));
                 var r = new GS2CAcquireTraingRewardRetMsg
                 {
-                    Exp = t.ExpCache + (int)(Config.Int(row, "Exp") * minutes),
-                    XiuWei = t.XiuWeiCache + (int)(Config.Int(row, "XiuWei") * minutes),
-                    LingWu = t.LingWuCache + (int)(Config.Int(row, "LingWu") * minutes),
+                    Exp = t.ExpCache + (int)(Rate("Exp", 1) * minutes),
+                    XiuWei = t.XiuWeiCache + (int)(Rate("XiuWei", 2) * minutes),
+                    LingWu = t.LingWuCache + (int)(Rate("LingWu", 3) * minutes),
                 };
                 if (r.Exp + r.XiuWei + r.LingWu == 0) r.ErrorCode = NoData;
                 else
