@@ -27,7 +27,8 @@ namespace UnityEngine
         ///   PATH/FIELD .               a component field of the object at PATH is that object's own component;
         ///   PATH/FIELD -               the field is left empty (None in the editor: the code finds the object itself);
         ///   wire PATH TYPE.MEMBER X    what the editor wires: an event of the component TYPE at PATH calls the view's method X,
-        ///                              or a property of it is set to the object X (a path under the root);
+        ///                              or a property of it is set to the object X (a path under the root) or to the value X
+        ///                              (a number, bool or enum: an editor setting such as a ToggleGroup's allowSwitchOff);
         ///   size PATH W H              the object at PATH is W by H (the editor's size; 100 by 100 otherwise).
         /// Every public or [SerializeField] field of an engine type (GameObject, Transform, Text, Button, Image,
         /// Toggle...) or a game component is filled with a child object named after the field, as a prefab would.
@@ -150,7 +151,7 @@ namespace UnityEngine
                 var m = view.GetType().GetMethod(value);
                 e.persistent.Add(m.CreateDelegate(System.Linq.Expressions.Expression.GetDelegateType(m.GetParameters().Select(x => x.ParameterType).Append(typeof(void)).ToArray()), view));
             }
-            else p.SetValue(comp, MakeChild(root.transform, value).GetComponent(p.PropertyType));
+            else p.SetValue(comp, typeof(Object).IsAssignableFrom(p.PropertyType) ? MakeChild(root.transform, value).GetComponent(p.PropertyType) : Parse(value, p.PropertyType));
         }
         static object FillNew(MonoBehaviour c, Dictionary<string, string[]> extra, int depth, Type t, string prefix) { var o = Activator.CreateInstance(t); Fill(c, extra, depth + 1, o, prefix); return o; }
         /// <summary>What an editor-made widget always has: a scroll view's Viewport/Content.</summary>

@@ -211,7 +211,9 @@ public class HomeTests
         GameMainManager.instance.uiManager.OpenWindow(UISettings.UIViewID.UIWorkshopView);
         EngineHost.Run(1f);
         Assert.Contains("text \"床\"", Call("call UIWorkshopViewCtr.OnSelectedFurniture true"));
-        Call("call UIWorkshopViewCtr.OnSelectedEquip true");
+        Call("call UIWorkshopViewCtr.OnExpandClassify UIWorkshopView/scrollView/Viewport/Content/classifyTemplate0");
+        Assert.Contains("nameText \"木床\"", Call("toggle UIWorkshopView/scrollView/Viewport/Content/classifyTemplate0/itemTemplate0"));
+        Call("call UIWorkshopViewCtr.OnSelectedEquip true"); // the bed's pooled toggle is set off for the weapons
         Call("call UIWorkshopViewCtr.OnExpandClassify UIWorkshopView/scrollView/Viewport/Content/classifyTemplate0");
         Assert.Contains("_text \"<color=#ffffff>5/3</color>\"", Call("toggle UIWorkshopView/scrollView/Viewport/Content/classifyTemplate0/itemTemplate0"));
         Assert.Contains("C2GSMakingItemMsg_ID\n data:{ \"ComposeID\": 140005, \"ItemList\": [ { \"ItemID\": 104, \"Count\": 3 } ] }", Sends("call UIWorkshopViewCtr.OnClickMakeBtnHandle"));
