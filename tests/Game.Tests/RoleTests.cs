@@ -89,7 +89,7 @@ public class RoleTests
         net.GS2CReqPlayerXiSuiRetMsg(new Pb.GS2CReqPlayerXiSuiRetMsg { HeroID = 101, XiSuiType = 10002, XiSuiValue = 3, XiSuiCount = 1 }.ToByteArray());
         EngineHost.Run(0.1f);
         string screen = EngineHost.Dump();
-        Assert.Contains("力道:  </color><color=#875032ff>28<", screen);
+        Assert.Contains("力道:  </color><color=#875032ff>68<", screen); // 25, 3 washed, 2 a level for 20 levels (the Hero row's LiDaoIncr)
         Assert.Contains("xisuiCountLabel \"洗髓次数: 1/1\"", screen);
     }
 
