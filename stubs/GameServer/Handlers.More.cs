@@ -215,6 +215,7 @@ namespace GameServer
                 var pit = s.player.Get<GS2CPublicPitMsg>();
                 pit.PitID = m.PitID;
                 pit.StartTime = Now;
+                s.Send(pit);
                 s.Send(new GS2CStartMiningRetMsg { PitID = m.PitID });
             });
             On<C2GSStopMiningMsg>((s, m) =>
@@ -223,6 +224,7 @@ namespace GameServer
                 var r = new GS2CStopMiningRetMsg { ErrorCode = pit.PitID == 0 ? NoData : 0 };
                 pit.PitID = 0;
                 pit.StartTime = 0;
+                if (r.ErrorCode == 0) s.Send(pit);
                 s.Send(r);
             });
             On<C2GSReqPitInfoMsg>((s, m) => s.Send(s.PitInfo()));
