@@ -25,12 +25,12 @@ namespace GameServer
             }
         }
 
-        /// <summary>The pits players occupy (the player's own among them): who, at what level (20227).</summary>
+        /// <summary>The pits players occupy (the player's own among them): who, at what level, with which loadout (20227).</summary>
         GS2CReqPitInfoRetMsg PitInfo()
         {
             var r = new GS2CReqPitInfoRetMsg();
             foreach (var p in world.Players.Where(p => p.Get<GS2CPublicPitMsg>().PitID != 0))
-                r.InfoList.Add(new PitInfoMsg { PitID = p.Get<GS2CPublicPitMsg>().PitID, Lev = p.Heroes.FirstOrDefault()?.Lev ?? 1, PlayerName = p.Info.Name, HeadIcon = p.Info.Head });
+                r.InfoList.Add(new PitInfoMsg { PitID = p.Get<GS2CPublicPitMsg>().PitID, Lev = p.Heroes.FirstOrDefault()?.Lev ?? 1, PlayerName = p.Info.Name, HeadIcon = p.Info.Head, SkillList = { p.Get<GS2CSetSkillGroupRetMsg>().InfoList } });
             return r;
         }
 

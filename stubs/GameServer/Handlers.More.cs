@@ -85,7 +85,8 @@ namespace GameServer
             });
             On<C2GSSetSkillGroupMsg>((s, m) =>
             {
-                var list = m.GroupType == 3 ? s.player.Get<GS2CTowerInfoMsg>().SkillList : s.player.Get<GS2CReqArenaInfoRetMsg>().SkillList; // the client's SkillSettingGroupType: 1 arena, 3 tower
+                // The client's SkillSettingGroupType: 1 arena, 2 public pit (kept as its last answer, shown with the pit), 3 tower.
+                var list = m.GroupType == 3 ? s.player.Get<GS2CTowerInfoMsg>().SkillList : m.GroupType == 2 ? s.player.Get<GS2CSetSkillGroupRetMsg>().InfoList : s.player.Get<GS2CReqArenaInfoRetMsg>().SkillList;
                 list.Clear();
                 list.Add(m.InfoList);
                 s.Send(Protocol.Echo<GS2CSetSkillGroupRetMsg>(m));
