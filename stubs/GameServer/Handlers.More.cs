@@ -77,7 +77,7 @@ namespace GameServer
                 foreach (var p in s.world.Players)
                 {
                     var a = p.Get<GS2CReqArenaInfoRetMsg>();
-                    if (a.Rank > m.StartRank - m.Count && a.Rank <= m.StartRank) // the Count ranks up to StartRank: those a rank may challenge
+                    if (a.Rank > 0 && a.Rank > m.StartRank - m.Count && a.Rank <= m.StartRank) // the Count ranks up to StartRank: those a rank may challenge (0: none held)
                         r.PlayerInfoList.Add(new ArenaPlayerInfoMsg { Rank = a.Rank, Name = p.Info.Name, Lev = p.Heroes.FirstOrDefault()?.Lev ?? 1, Head = p.Info.Head });
                 }
                 s.AddArenaRobots(r.PlayerInfoList, m.StartRank, m.Count);
