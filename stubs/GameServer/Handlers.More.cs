@@ -55,7 +55,7 @@ namespace GameServer
                 var tower = s.player.Get<GS2CTowerInfoMsg>();
                 var row = Config.Row("TowerBreakReward", m.BreakRewardID);
                 if (Config.Int(row, "Floor") > tower.MaxPassedFloor) r.ErrorCode = 509;
-                else if (tower.AcquiredBreakRewardIDList.Contains(m.BreakRewardID)) r.ErrorCode = RewardTaken;
+                else if (tower.AcquiredBreakRewardIDList.Contains(m.BreakRewardID)) r.ErrorCode = 2362; // 已经完成事件 (RewardTaken's text is the arena's rank reward)
                 else { tower.AcquiredBreakRewardIDList.Add(m.BreakRewardID); s.GiveReward(Config.Int(row, "Reward")); }
                 s.Send(r);
             });
