@@ -46,11 +46,12 @@ namespace GameServer
                 var compose = Config.Row("Compose", m.ComposeID);
                 r.ErrorCode = compose == null ? ConfigError
                     : m.ItemList.Select(i => s.CheckItem(i.ItemID, i.Count)).FirstOrDefault(e => e != 0);
-                if (r.ErrorCode == 0) r.ErrorCode = s.Spend(Config.Int(compose, "Cost"), 0);
+                int times = m.ItemList.Sum(i => i.Count) / Math.Max(1, Config.Int(compose, "SrcItemCount1")); // the pieces sent make this many
+                if (r.ErrorCode == 0) r.ErrorCode = s.Spend(Config.Int(compose, "Cost") * times, 0);
                 if (r.ErrorCode == 0)
                 {
                     foreach (var i in m.ItemList) s.TakeItem(i.ItemID, i.Count);
-                    s.GiveCompose(compose);
+                    s.GiveCompose(compose, times);
                 }
                 s.Send(r);
             });
@@ -514,10 +515,10 @@ namespace GameServer
             return 0;
         }
 
-        /// <summary>A Compose row's product: TargetItemType 2 is equipment, else items.</summary>
-        void GiveCompose(System.Text.Json.Nodes.JsonNode compose)
+        /// <summary>A Compose row's product, made times over: TargetItemType 2 is equipment, else items.</summary>
+        void GiveCompose(System.Text.Json.Nodes.JsonNode compose, int times = 1)
         {
-            int type = Config.Int(compose, "TargetItemTypeID"), count = Math.Max(1, Config.Int(compose, "TargetItemCount"));
+            int type = Config.Int(compose, "TargetItemTypeID"), count = Math.Max(1, Config.Int(compose, "TargetItemCount")) * times;
             if (Config.Int(compose, "TargetItemType") == 2) for (int i = 0; i < count; i++) AddEquip(type);
             else AddItem(type, count);
         }
