@@ -87,8 +87,11 @@ namespace GameServer
             {
                 var r = Protocol.Echo<GS2CRepairEquipRetMsg>(m);
                 var e = s.FindEquip(m.EquipID, out _);
+                int full = e == null ? 0 : Math.Max(e.Dura, Config.Int(Config.Row("Equip", e.TypeID), "Dura"));
+                // Each point of durability costs the Global row's RepairEquip<quality>Silver (the client's GetRepairCostSilver).
+                string qua = new[] { "White", "Green", "Blue", "Purple", "Orange" }.ElementAtOrDefault((e?.Qua ?? 0) - 1);
                 if (e == null) r.ErrorCode = EquipNotExist;
-                else r.Dura = e.Dura = Math.Max(e.Dura, Config.Int(Config.Row("Equip", e.TypeID), "Dura"));
+                else if ((r.ErrorCode = s.Spend((full - e.Dura) * Config.Int(Config.Rows("Global")[0], "RepairEquip" + qua + "Silver"), 0)) == 0) r.Dura = e.Dura = full;
                 s.Send(r);
             });
             On<C2GSEquipUpStageMsg>((s, m) =>
