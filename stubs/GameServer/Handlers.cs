@@ -14,7 +14,12 @@ namespace GameServer
         readonly Dictionary<int, int> battles = new Dictionary<int, int>();               // battle id -> stage id
         readonly Dictionary<int, List<EquipRandAttrMsg>> rolled = new Dictionary<int, List<EquipRandAttrMsg>>();
 
-        static EquipRandAttrMsg RandomAttr(int pos) => new EquipRandAttrMsg { AttrType = random.Next(10002, 10006), ValueType = 1, AttrValue = random.Next(1, 11), AttrPos = pos };
+        /// <summary>The attribute of a position drawn from the equipment row's RandAttrValue_N ("type:value type:top"): a value from 1 to the top.</summary>
+        static EquipRandAttrMsg RandomAttr(int typeId, int pos)
+        {
+            var a = Config.Str(Config.Row("Equip", typeId), "RandAttrValue_" + pos).Split(':').Select(x => int.TryParse(x, out int v) ? v : 0).Concat(new int[3]).ToArray();
+            return new EquipRandAttrMsg { AttrType = a[0], ValueType = a[1], AttrValue = random.Next(1, a[2] + 1), AttrPos = pos };
+        }
 
         static void Register()
         {
@@ -112,7 +117,7 @@ namespace GameServer
                 var cost = e == null ? null : Config.Rows("EquipIdentify").FirstOrDefault(x => Config.Int(x, "Qua") == e.Qua);
                 if (e == null) r.ErrorCode = EquipNotExist;
                 else if ((r.ErrorCode = cost == null ? 0 : s.TakeItemType(Config.Int(cost, "ItemTypeID"), Config.Int(cost, "Count"))) == 0)
-                    e.AttrList.Add(r.AttrInfo = RandomAttr(e.AttrList.Count + 1));
+                    e.AttrList.Add(r.AttrInfo = RandomAttr(e.TypeID, e.AttrList.Count + 1));
                 s.Send(r);
             });
             On<C2GSRandGetEquipAttrMsg>((s, m) =>
@@ -124,7 +129,7 @@ namespace GameServer
                 else if (cost == null) r.ErrorCode = ConfigError;
                 else if ((r.ErrorCode = s.Spend(Config.Int(cost, "Silver"), 0)) == 0 && (r.ErrorCode = s.TakeItemType(Config.Int(cost, "ItemTypeID"), Config.Int(cost, "ItemCount"))) == 0)
                 {
-                    var list = e.AttrList.Select(a => m.LockPosList.Contains(a.AttrPos) ? a.Clone() : RandomAttr(a.AttrPos)).ToList();
+                    var list = e.AttrList.Select(a => m.LockPosList.Contains(a.AttrPos) ? a.Clone() : RandomAttr(e.TypeID, a.AttrPos)).ToList();
                     s.rolled[e.ID] = list;
                     r.AttrList.Add(list);
                 }
