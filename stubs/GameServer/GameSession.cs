@@ -172,6 +172,8 @@ namespace GameServer
             foreach (var type in LoginPushes)
             {
                 var msg = player.Messages.FirstOrDefault(x => x.GetType() == type);
+                if (msg is GS2CGatherResourceInfoMsg gather) // the time left of each gathering
+                    msg = new GS2CGatherResourceInfoMsg { InfoList = { gather.InfoList.Select(g => new GatherResourceInfoMsg { ResourcePointID = g.ResourcePointID, ProduceID = g.ProduceID, RemainSecs = GatherLeft(g) }) } };
                 if (msg != null) Send(msg);
             }
         }

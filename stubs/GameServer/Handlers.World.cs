@@ -1,6 +1,7 @@
 // Stand-in for the game's servers: the game server's handlers for the world (quests' NPC dialogs, favour, shops,
 // exploring, wanted missions, resource points, instance zones); see GameSession.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Pb;
 
@@ -8,7 +9,8 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        readonly System.Collections.Generic.Dictionary<int, long> gatherStarted = new System.Collections.Generic.Dictionary<int, long>(); // resource point -> start
+        /// <summary>The seconds a gathering has left, counted from its start.</summary>
+        int GatherLeft(GatherResourceInfoMsg g) => (int)Math.Max(0, g.RemainSecs - (Now - player.GatherStarted.GetValueOrDefault(g.ResourcePointID, Now)));
 
         static void RegisterWorld()
         {

@@ -316,7 +316,7 @@ namespace GameServer
                 if (list.Any(x => x.ResourcePointID == m.ResourcePointID)) r.ErrorCode = 2304;
                 else
                 {
-                    s.gatherStarted[m.ResourcePointID] = Now;
+                    s.player.GatherStarted[m.ResourcePointID] = Now;
                     list.Add(new GatherResourceInfoMsg { ResourcePointID = m.ResourcePointID, ProduceID = m.ProduceID, RemainSecs = Config.Int(Config.Row("ResourcePointProduce", m.ProduceID), "Time") });
                 }
                 s.Send(r);
@@ -327,7 +327,7 @@ namespace GameServer
                 var list = s.player.Get<GS2CGatherResourceInfoMsg>().InfoList;
                 var g = list.FirstOrDefault(x => x.ResourcePointID == m.ResourcePointID);
                 // The client's price: 10 diamonds for each half hour left, counted from the start.
-                int left = g == null ? 0 : (int)Math.Max(0, g.RemainSecs - (Now - s.gatherStarted.GetValueOrDefault(g.ResourcePointID, Now)));
+                int left = g == null ? 0 : s.GatherLeft(g);
                 if (g == null) r.ErrorCode = NoData;
                 else if ((r.ErrorCode = s.Spend(0, (left + 1799) / 1800 * 10)) == 0)
                 {

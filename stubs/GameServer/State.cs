@@ -18,6 +18,8 @@ namespace GameServer
         public string Account;
         /// <summary>Pb class name -> message; kept in the file's order.</summary>
         public readonly List<IMessage> Messages = new List<IMessage>();
+        /// <summary>Resource point -> the start of its gathering (GatherResourceInfoMsg.RemainSecs is the time from there).</summary>
+        public readonly Dictionary<int, long> GatherStarted = new Dictionary<int, long>();
 
         public T Get<T>() where T : IMessage, new()
         {
