@@ -55,7 +55,7 @@ namespace GameServer
                 var tower = s.player.Get<GS2CTowerInfoMsg>();
                 var row = Config.Row("TowerBreakReward", m.BreakRewardID);
                 if (Config.Int(row, "Floor") > tower.MaxPassedFloor) r.ErrorCode = 509;
-                else if (tower.AcquiredBreakRewardIDList.Contains(m.BreakRewardID)) r.ErrorCode = RewardTaken;
+                else if (tower.AcquiredBreakRewardIDList.Contains(m.BreakRewardID)) r.ErrorCode = 2362; // 已经完成事件 (RewardTaken's text is the arena's rank reward)
                 else { tower.AcquiredBreakRewardIDList.Add(m.BreakRewardID); s.GiveReward(Config.Int(row, "Reward")); }
                 s.Send(r);
             });
@@ -77,7 +77,7 @@ namespace GameServer
                 foreach (var p in s.world.Players)
                 {
                     var a = p.Get<GS2CReqArenaInfoRetMsg>();
-                    if (a.Rank > m.StartRank - m.Count && a.Rank <= m.StartRank) // the Count ranks up to StartRank: those a rank may challenge
+                    if (a.Rank > 0 && a.Rank > m.StartRank - m.Count && a.Rank <= m.StartRank) // the Count ranks up to StartRank: those a rank may challenge (0: none held)
                         r.PlayerInfoList.Add(new ArenaPlayerInfoMsg { Rank = a.Rank, Name = p.Info.Name, Lev = p.Heroes.FirstOrDefault()?.Lev ?? 1, Head = p.Info.Head });
                 }
                 s.AddArenaRobots(r.PlayerInfoList, m.StartRank, m.Count);
@@ -85,7 +85,8 @@ namespace GameServer
             });
             On<C2GSSetSkillGroupMsg>((s, m) =>
             {
-                var list = m.GroupType == 3 ? s.player.Get<GS2CTowerInfoMsg>().SkillList : s.player.Get<GS2CReqArenaInfoRetMsg>().SkillList; // the client's SkillSettingGroupType: 1 arena, 3 tower
+                // The client's SkillSettingGroupType: 1 arena, 2 public pit (kept as its last answer, shown with the pit), 3 tower.
+                var list = m.GroupType == 3 ? s.player.Get<GS2CTowerInfoMsg>().SkillList : m.GroupType == 2 ? s.player.Get<GS2CSetSkillGroupRetMsg>().InfoList : s.player.Get<GS2CReqArenaInfoRetMsg>().SkillList;
                 list.Clear();
                 list.Add(m.InfoList);
                 s.Send(Protocol.Echo<GS2CSetSkillGroupRetMsg>(m));
@@ -215,6 +216,7 @@ namespace GameServer
                 var pit = s.player.Get<GS2CPublicPitMsg>();
                 pit.PitID = m.PitID;
                 pit.StartTime = Now;
+                s.Send(pit);
                 s.Send(new GS2CStartMiningRetMsg { PitID = m.PitID });
             });
             On<C2GSStopMiningMsg>((s, m) =>
@@ -223,6 +225,7 @@ namespace GameServer
                 var r = new GS2CStopMiningRetMsg { ErrorCode = pit.PitID == 0 ? NoData : 0 };
                 pit.PitID = 0;
                 pit.StartTime = 0;
+                if (r.ErrorCode == 0) s.Send(pit);
                 s.Send(r);
             });
             On<C2GSReqPitInfoMsg>((s, m) => s.Send(s.PitInfo()));

@@ -14,7 +14,12 @@ namespace GameServer
         readonly Dictionary<int, int> battles = new Dictionary<int, int>();               // battle id -> stage id
         readonly Dictionary<int, List<EquipRandAttrMsg>> rolled = new Dictionary<int, List<EquipRandAttrMsg>>();
 
-        static EquipRandAttrMsg RandomAttr(int pos) => new EquipRandAttrMsg { AttrType = random.Next(10002, 10006), ValueType = 1, AttrValue = random.Next(1, 11), AttrPos = pos };
+        /// <summary>The attribute of a position drawn from the equipment row's RandAttrValue_N ("type:value type:top"): a value from 1 to the top.</summary>
+        static EquipRandAttrMsg RandomAttr(int typeId, int pos)
+        {
+            var a = Config.Str(Config.Row("Equip", typeId), "RandAttrValue_" + pos).Split(':').Select(x => int.TryParse(x, out int v) ? v : 0).Concat(new int[3]).ToArray();
+            return new EquipRandAttrMsg { AttrType = a[0], ValueType = a[1], AttrValue = random.Next(1, a[2] + 1), AttrPos = pos };
+        }
 
         static void Register()
         {
@@ -46,11 +51,12 @@ namespace GameServer
                 var compose = Config.Row("Compose", m.ComposeID);
                 r.ErrorCode = compose == null ? ConfigError
                     : m.ItemList.Select(i => s.CheckItem(i.ItemID, i.Count)).FirstOrDefault(e => e != 0);
-                if (r.ErrorCode == 0) r.ErrorCode = s.Spend(Config.Int(compose, "Cost"), 0);
+                int times = m.ItemList.Sum(i => i.Count) / Math.Max(1, Config.Int(compose, "SrcItemCount1")); // the pieces sent make this many
+                if (r.ErrorCode == 0) r.ErrorCode = s.Spend(Config.Int(compose, "Cost") * times, 0);
                 if (r.ErrorCode == 0)
                 {
                     foreach (var i in m.ItemList) s.TakeItem(i.ItemID, i.Count);
-                    s.GiveCompose(compose);
+                    s.GiveCompose(compose, times);
                 }
                 s.Send(r);
             });
@@ -86,8 +92,11 @@ namespace GameServer
             {
                 var r = Protocol.Echo<GS2CRepairEquipRetMsg>(m);
                 var e = s.FindEquip(m.EquipID, out _);
+                int full = e == null ? 0 : Math.Max(e.Dura, Config.Int(Config.Row("Equip", e.TypeID), "Dura"));
+                // Each point of durability costs the Global row's RepairEquip<quality>Silver (the client's GetRepairCostSilver).
+                string qua = new[] { "White", "Green", "Blue", "Purple", "Orange" }.ElementAtOrDefault((e?.Qua ?? 0) - 1);
                 if (e == null) r.ErrorCode = EquipNotExist;
-                else r.Dura = e.Dura = Math.Max(e.Dura, Config.Int(Config.Row("Equip", e.TypeID), "Dura"));
+                else if ((r.ErrorCode = s.Spend((full - e.Dura) * Config.Int(Config.Rows("Global")[0], "RepairEquip" + qua + "Silver"), 0)) == 0) r.Dura = e.Dura = full;
                 s.Send(r);
             });
             On<C2GSEquipUpStageMsg>((s, m) =>
@@ -108,7 +117,7 @@ namespace GameServer
                 var cost = e == null ? null : Config.Rows("EquipIdentify").FirstOrDefault(x => Config.Int(x, "Qua") == e.Qua);
                 if (e == null) r.ErrorCode = EquipNotExist;
                 else if ((r.ErrorCode = cost == null ? 0 : s.TakeItemType(Config.Int(cost, "ItemTypeID"), Config.Int(cost, "Count"))) == 0)
-                    e.AttrList.Add(r.AttrInfo = RandomAttr(e.AttrList.Count + 1));
+                    e.AttrList.Add(r.AttrInfo = RandomAttr(e.TypeID, e.AttrList.Count + 1));
                 s.Send(r);
             });
             On<C2GSRandGetEquipAttrMsg>((s, m) =>
@@ -120,7 +129,7 @@ namespace GameServer
                 else if (cost == null) r.ErrorCode = ConfigError;
                 else if ((r.ErrorCode = s.Spend(Config.Int(cost, "Silver"), 0)) == 0 && (r.ErrorCode = s.TakeItemType(Config.Int(cost, "ItemTypeID"), Config.Int(cost, "ItemCount"))) == 0)
                 {
-                    var list = e.AttrList.Select(a => m.LockPosList.Contains(a.AttrPos) ? a.Clone() : RandomAttr(a.AttrPos)).ToList();
+                    var list = e.AttrList.Select(a => m.LockPosList.Contains(a.AttrPos) ? a.Clone() : RandomAttr(e.TypeID, a.AttrPos)).ToList();
                     s.rolled[e.ID] = list;
                     r.AttrList.Add(list);
                 }
@@ -307,7 +316,7 @@ namespace GameServer
                 if (list.Any(x => x.ResourcePointID == m.ResourcePointID)) r.ErrorCode = 2304;
                 else
                 {
-                    s.gatherStarted[m.ResourcePointID] = Now;
+                    s.player.GatherStarted[m.ResourcePointID] = Now;
                     list.Add(new GatherResourceInfoMsg { ResourcePointID = m.ResourcePointID, ProduceID = m.ProduceID, RemainSecs = Config.Int(Config.Row("ResourcePointProduce", m.ProduceID), "Time") });
                 }
                 s.Send(r);
@@ -318,7 +327,7 @@ namespace GameServer
                 var list = s.player.Get<GS2CGatherResourceInfoMsg>().InfoList;
                 var g = list.FirstOrDefault(x => x.ResourcePointID == m.ResourcePointID);
                 // The client's price: 10 diamonds for each half hour left, counted from the start.
-                int left = g == null ? 0 : (int)Math.Max(0, g.RemainSecs - (Now - s.gatherStarted.GetValueOrDefault(g.ResourcePointID, Now)));
+                int left = g == null ? 0 : s.GatherLeft(g);
                 if (g == null) r.ErrorCode = NoData;
                 else if ((r.ErrorCode = s.Spend(0, (left + 1799) / 1800 * 10)) == 0)
                 {
@@ -514,10 +523,10 @@ namespace GameServer
             return 0;
         }
 
-        /// <summary>A Compose row's product: TargetItemType 2 is equipment, else items.</summary>
-        void GiveCompose(System.Text.Json.Nodes.JsonNode compose)
+        /// <summary>A Compose row's product, made times over: TargetItemType 2 is equipment, else items.</summary>
+        void GiveCompose(System.Text.Json.Nodes.JsonNode compose, int times = 1)
         {
-            int type = Config.Int(compose, "TargetItemTypeID"), count = Math.Max(1, Config.Int(compose, "TargetItemCount"));
+            int type = Config.Int(compose, "TargetItemTypeID"), count = Math.Max(1, Config.Int(compose, "TargetItemCount")) * times;
             if (Config.Int(compose, "TargetItemType") == 2) for (int i = 0; i < count; i++) AddEquip(type);
             else AddItem(type, count);
         }
