@@ -235,7 +235,7 @@ public class BattleJobTests
     [Fact]
     public void ArenaShowsTheRankAndTargetsAndAChallengeStartsTheRobotsBattle()
     {
-        var net = TestGame.LoggedIn(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester" }, "prefabs/ui/uiarenaview", "prefabs/ui/uitipsview", "spriteatlas/icon_heads");
+        var net = TestGame.LoggedIn(new Pb.GS2CPlayerInfoMsg { ID = 7, Name = "tester" }, "prefabs/ui/uiarenaview", "prefabs/ui/uiarenarankingview", "prefabs/ui/uitipsview", "spriteatlas/icon_heads");
         GameMainManager.instance.Init(new GameObject("mono").AddComponent<Tips>());
         net.GS2CHeroListMsg(new Pb.GS2CHeroListMsg { HeroList = { new Pb.HeroInfoMsg { ID = 101, TypeID = 1, Lev = 1, Sex = 1 } } }.ToByteArray());
         var ui = GameMainManager.instance.uiManager;
@@ -259,6 +259,13 @@ public class BattleJobTests
         net.GS2CReqArenaInfoRetMsgResponse(new Pb.GS2CReqArenaInfoRetMsg { Rank = 25 }.ToByteArray());
         EngineHost.Command("call UIArenaViewCtr.OnClickAttackBtn targets0");
         Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"今日擂台挑战次数用尽\"")));
+
+        // The ranking list (20128, the top 100): the first three ranks show their badge, the rows below them are listed.
+        EngineHost.Command("call UIArenaViewCtr.OnClickArenaRankBtn");
+        EngineHost.Run(1f);
+        net.GS2CArenaRankInfoMsgResponse(new Pb.GS2CArenaRankInfoMsg { PlayerInfoList = { Enumerable.Range(1, 100).Select(r => new Pb.ArenaPlayerInfoMsg { Rank = r, Name = "排名" + r, Lev = r }) } }.ToByteArray());
+        EngineHost.Run(0.1f);
+        Assert.Matches("nameText \"排名2\"\n *lvText \"2级\"", EngineHost.Dump());
     }
 
     // Public pit: pit info (20227) shows the occupant on his pit; the attack's reply (20229) starts the battle against his hero;
