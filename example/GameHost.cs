@@ -30,11 +30,12 @@ public static class GameHost
         EngineHost.Scenes["Story1"] = StoryScene;
     }
 
-    // The Battle scene: the countdown on its bar, both panels' skill and exercise slots, a HudSlider on each Slider with a "num" label, the monster's
-    // fading effect layer; the HUD's pools (set on the pool component in the editor) get one prefab each.
+    // The Battle scene: the countdown on its bar, the retreat button (LoseBtn) calling onClickReturnBtn, both panels' skill and exercise slots,
+    // a HudSlider on each Slider with a "num" label, the monster's fading effect layer; the HUD's pools (set on the pool component in the
+    // editor) get one prefab each.
     static void BattleScene()
     {
-        string text = "root BattleScene\nmonsterPanel/EffCompt CanvasGroup\nchild TimeBar/BattleTime Text\n";
+        string text = "root BattleScene\nmonsterPanel/EffCompt CanvasGroup\nchild TimeBar/BattleTime Text\nwire LoseBtn Button.onClick onClickReturnBtn\n";
         foreach (var p in new[] { "heroPanel", "monsterPanel" })
         {
             text += p + "/SkillItems 6\n" + p + "/ExItems 4\n";
