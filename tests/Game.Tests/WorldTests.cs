@@ -256,12 +256,12 @@ public class WorldTests
         ui.OpenWindow(UISettings.UIViewID.UIWantedMissionView);
         EngineHost.Run(1f);
         Assert.Contains("Desc \"捉拿镇口作乱的山贼\"", EngineHost.Dump());
-        string sent = TestGame.Sends(() => EngineHost.Command("click UIWantedMissionView/Item_1/ReceiptBtn"));
+        string sent = TestGame.Sends(() => EngineHost.Command("click UIWantedMissionView/Item_1/ActivePanel/ReceiptBtn"));
         Assert.Contains("C2GSAcceptWantedMsg_ID\n data:{ \"WantedID\": 1 }", sent);
         Assert.True(net.GS2CAcceptWantedRetMsgResponse(new Pb.GS2CAcceptWantedRetMsg { WantedID = 1 }.ToByteArray()));
         EngineHost.Run(0.5f);
-        Assert.NotNull(EngineHost.FindPath("UIWantedMissionView/Item_1/Done")); // accepted: to capture
-        Assert.Null(EngineHost.FindPath("UIWantedMissionView/Item_1/ReceiptBtn"));
+        Assert.NotNull(EngineHost.FindPath("UIWantedMissionView/Item_1/ActivePanel/Done")); // accepted: to capture
+        Assert.Null(EngineHost.FindPath("UIWantedMissionView/Item_1/ActivePanel/ReceiptBtn"));
 
         // The accepted mission's NPC offers the capture (a battle).
         ui.OpenWindow(UISettings.UIViewID.UIZonesNpcView, GameMainManager.instance.config.ZonesNpc.Find(n => n.ID == 1010101));
@@ -274,7 +274,7 @@ public class WorldTests
         Assert.True(net.GS2CWantedInfosMsgResponse(wanted.ToByteArray()));
         ui.OpenWindow(UISettings.UIViewID.UIWantedMissionView);
         EngineHost.Run(0.5f);
-        sent = TestGame.Sends(() => EngineHost.Command("click UIWantedMissionView/Item_1/RewardBtn"));
+        sent = TestGame.Sends(() => EngineHost.Command("click UIWantedMissionView/Item_1/ActivePanel/RewardBtn"));
         Assert.Contains("C2GSAcquireWantedRewardMsg_ID\n data:{ \"WantedID\": 1 }", sent);
         Assert.True(net.GS2CAcquireWantedRewardRetMsgResponse(new Pb.GS2CAcquireWantedRewardRetMsg { WantedID = 1 }.ToByteArray()));
         Assert.Null(GameMainManager.instance.gameInfo.wantedeInfoData.QueryData(1));
