@@ -528,7 +528,9 @@ namespace UnityEngine
                     if (v is Events.UnityEventBase ev) // a fresh event: runtime listeners are not copied, those wired in the editor are
                     {
                         var fresh = (Events.UnityEventBase)Activator.CreateInstance(v.GetType());
-                        foreach (var d in ev.persistent) fresh.persistent.Add(Delegate.CreateDelegate(d.GetType(), Remap(d.Target, map, null), d.Method));
+                        foreach (var d in ev.persistent)
+                            fresh.persistent.Add(d.Target is EngineHost.WiredCall w ? new Action(new EngineHost.WiredCall { view = (Object)Remap(w.view, map, null), method = w.method, arg = (Object)Remap(w.arg, map, null) }.Invoke)
+                                : Delegate.CreateDelegate(d.GetType(), Remap(d.Target, map, null), d.Method));
                         f.SetValue(to, fresh);
                         continue;
                     }

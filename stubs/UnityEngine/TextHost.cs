@@ -26,7 +26,8 @@ namespace UnityEngine
         ///   FIELD/SUB ...              the same for a field of a [Serializable] class the root holds (made, never null);
         ///   PATH/FIELD .               a component field of the object at PATH is that object's own component;
         ///   PATH/FIELD -               the field is left empty (None in the editor: the code finds the object itself);
-        ///   wire PATH TYPE.MEMBER X    what the editor wires: an event of the component TYPE at PATH calls the view's method X,
+        ///   wire PATH TYPE.MEMBER X [ARG] what the editor wires: an event of the component TYPE at PATH calls the view's method X
+        ///                              (with the component at ARG, a path under the root, as its argument: copies keep their own),
         ///                              or a property of it is set to the object X (a path under the root) or to the value X
         ///                              (a number, bool or enum: an editor setting such as a ToggleGroup's allowSwitchOff);
         ///   size PATH W H              the object at PATH is W by H (the editor's size; 100 by 100 otherwise).
@@ -61,7 +62,7 @@ namespace UnityEngine
             foreach (var c in root.components.OfType<MonoBehaviour>().ToArray()) Fill(c, extra, 0);
             foreach (var w in late)
                 if (w[0] == "size") ((RectTransform)MakeChild(root.transform, w[1]).transform).sizeDelta = new Vector2(float.Parse(w[2], CultureInfo.InvariantCulture), float.Parse(w[3], CultureInfo.InvariantCulture));
-                else Wire(root, MakeChild(root.transform, w[1]), w[2], w[3]);
+                else Wire(root, MakeChild(root.transform, w[1]), w[2], w[3], w.ElementAtOrDefault(4));
             return root;
         });
 
@@ -141,7 +142,7 @@ namespace UnityEngine
                     if (made != null) f.SetValue(target, made);
                 }
         }
-        static void Wire(GameObject root, GameObject at, string member, string value)
+        static void Wire(GameObject root, GameObject at, string member, string value, string arg)
         {
             var comp = at.GetComponent(ResolveType(member.Substring(0, member.IndexOf('.'))));
             var p = comp.GetType().GetProperty(member.Substring(member.IndexOf('.') + 1));
@@ -149,9 +150,17 @@ namespace UnityEngine
             {
                 var view = root.GetComponents<MonoBehaviour>().First(m => m.GetType().Assembly != engine);
                 var m = view.GetType().GetMethod(value);
-                e.persistent.Add(m.CreateDelegate(System.Linq.Expressions.Expression.GetDelegateType(m.GetParameters().Select(x => x.ParameterType).Append(typeof(void)).ToArray()), view));
+                if (arg != null) e.persistent.Add(new Action(new WiredCall { view = view, method = m, arg = MakeChild(root.transform, arg).GetComponent(m.GetParameters()[0].ParameterType) }.Invoke));
+                else e.persistent.Add(m.CreateDelegate(System.Linq.Expressions.Expression.GetDelegateType(m.GetParameters().Select(x => x.ParameterType).Append(typeof(void)).ToArray()), view));
             }
             else p.SetValue(comp, typeof(Object).IsAssignableFrom(p.PropertyType) ? MakeChild(root.transform, value).GetComponent(p.PropertyType) : Parse(value, p.PropertyType));
+        }
+        /// <summary>A call wired in the editor with an object argument (Instantiate binds a copy to the copies of both).</summary>
+        internal sealed class WiredCall
+        {
+            public Object view, arg;
+            public MethodInfo method;
+            public void Invoke() => method.Invoke(view, new object[] { arg });
         }
         static object FillNew(MonoBehaviour c, Dictionary<string, string[]> extra, int depth, Type t, string prefix) { var o = Activator.CreateInstance(t); Fill(c, extra, depth + 1, o, prefix); return o; }
         /// <summary>What an editor-made widget always has: a scroll view's Viewport/Content.</summary>

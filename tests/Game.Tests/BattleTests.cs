@@ -226,7 +226,7 @@ public class BattleJobTests
         Assert.Contains("<b>75%</b>", screen);
 
         net.GS2CTowerChallengeMgResponse(new Pb.GS2CTowerChallengeMg { MaxPassedFloor = 10, CurFloor = 1 }.ToByteArray());
-        EngineHost.Command("call UITowerViewCtr.OnClickTowerItem UITowerView/pool/target3");
+        EngineHost.Command("click UITowerView/pool/target3/btn");
         Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"气血不足\"")));
     }
 
