@@ -67,12 +67,16 @@ namespace Analytics
 
 		public void SetAge(int age)
 		{
-			account.SetAge(age);
+			if (account != null) {
+				account.SetAge(age);
+			}
 		}
 
 		public void SetGameServer( string gameServer )
 		{
-			account.SetGameServer ( gameServer );
+			if (account != null) {
+				account.SetGameServer ( gameServer );
+			}
 		}
 
 		public void SetGender( Gender type )
@@ -88,12 +92,16 @@ namespace Analytics
 				gender = global::Gender.FEMALE;
 				break;
 			}
-			account.SetGender ( gender );
+			if (account != null) {
+				account.SetGender ( gender );
+			}
 		}
 
 		public void SetLevel( int level )
 		{
-			account.SetLevel ( level );
+			if (account != null) {
+				account.SetLevel ( level );
+			}
 		}
 
 		public void OnChargeRequest( string oderId, string iapId, double currencyAmount, string currencyType, double virtualCurrencyAmount, string paymentType )
