@@ -147,6 +147,7 @@ public class BaseScrollView : MonoBehaviour
         {
             contentSize += new Vector2(0, itemTemplate.rect.height + spacing) * (itemDatas.Count - 1);
         }
+        if (itemDatas.Count == 0) contentSize = Vector2.zero;
         content.sizeDelta = contentSize;
     }
 
