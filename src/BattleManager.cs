@@ -54,7 +54,11 @@ public class BattleManager : pellanix.MonoSingleton<BattleManager>
 
         //模拟快速战斗结束
         if(QuickBattle)
+        {
             BattleManager.instance.SendVeritifyBattleMsg(WinWave);
+            if (onQuickBattleComplate != null)
+                onQuickBattleComplate();
+        }
     }
 
     #region 初始化战斗
