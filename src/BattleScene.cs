@@ -88,7 +88,7 @@ public class BattleScene : MonoBehaviour
 
         preInitRef = 0;
 
-        this.LoadingPanel.SetActive(false);
+        this.LoadingPanel.SetActive(true);
 
         tempCD = 0;
         playClockID = 0;
@@ -429,8 +429,8 @@ public class BattleScene : MonoBehaviour
         cav.alpha = 0f;
 
         otherEntity = data.Opponent;
-        var GestListE = otherEntity.GestList;
-        for (int i = 0; i < GestListE.Count; i++)
+        var GestListE = otherEntity.SortGestList();
+        for (int i = GestListE.Count - 1; i >= 0; i--)
         {
             monsterPanel.SkillItems[5 - i].Entity = otherEntity;
             monsterPanel.SkillItems[5 - i].UpdateSkillItem(GestListE[i]);
