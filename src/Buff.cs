@@ -60,7 +60,7 @@ public class Buff
     public void AddFloor(int add)
     {
         _floorNum += add;
-        UpdateFloor(_floorNum - 1, _floorNum);
+        UpdateFloor(_floorNum - add, _floorNum);
     }
 
     public void RefreshTime()
@@ -123,6 +123,7 @@ public class Buff
     {
         BattleDebug.Debug.Log("buff Initilizer!");
         _remainTime = GetDuration();
+        _over = false;
         if (_srcData.TriggerTag == 1)
         {
             calcTriggerPointQueue();
@@ -135,7 +136,6 @@ public class Buff
                 End();
             }
         }
-        _over = false;
     }
 
     public void UpdateCD(int dt)
