@@ -45,10 +45,11 @@ public class BuffSystem : PropSystem, IBattleProcess
 
         bool res = AddBuff(cfgData);
         
+        if (res)
         Singleton<BattleRecordManager>.GetInstance().Record(
             string.Format("{0}触发{1}Buff.", (this.AttachEntity as BattleEntity).Name, cfgData.Name));
        
-        if (cfgData.GetBuffTag() == BuffTag.Dizziness)
+        if (res && cfgData.GetBuffTag() == BuffTag.Dizziness)
         {
             Debug.Log("/事件:眩晕事件");
             EventDispatcher.TriggerEvent("XuanYunEvt", atker, this.AttachEntity as BattleEntity);
