@@ -12,7 +12,7 @@ public class DialogManager : MonoBehaviour
 {
     private const string PLAYER_NAME_KEY = "PlayerName";
     private const string PLAYER_PORTRAIT_KEY = "PlayerPortrait";
-    private static Dictionary<string, string> variables;
+    private static Dictionary<string, string> variables = new Dictionary<string, string>();
     private static DialogManager _instance;
     private Flowchart _flowchart;
     private Stage _stage;
@@ -137,7 +137,10 @@ public class DialogManager : MonoBehaviour
 
     public void ShowDialog(DialogData dialog, Action onComplate)
     {
-        this.onComplate = onComplate;
+        if (!showing)
+        {
+            this.onComplate = onComplate;
+        }
         ShowDialog(dialog);
     }
 
@@ -218,8 +221,9 @@ public class DialogManager : MonoBehaviour
 
         if (onComplate != null)
         {
-            onComplate();
+            Action callback = onComplate;
             onComplate = null;
+            callback();
         }
 
         GameMainManager.instance.uiManager.EnableOperation();
@@ -503,7 +507,7 @@ public class DialogManager : MonoBehaviour
                     bool add = true;
                     foreach (var item in character.Portraits)
                     {
-                        if (item.name == p)
+                        if (item.name == pn)
                         {
                             add =false;
                         }
