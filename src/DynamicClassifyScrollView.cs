@@ -102,6 +102,8 @@ public class DynamicClassifyScrollView : MonoBehaviour
 
         if (datas == null)
         {
+            classifyItemRects = new Dictionary<string, ItemRect>();
+            UpdateContentSize();
             return;
         }
 
@@ -299,7 +301,6 @@ public class DynamicClassifyScrollView : MonoBehaviour
             if (mergeRect == Rect.zero)
             {
                 mergeRect = rect.localRect;
-                continue;
             }
             
             if (rect.isExpand)
