@@ -5,6 +5,7 @@ using static GameLog;
 public class EffectComponent:MonoBehaviour
 {
     private Dictionary<string, GameObject> _effectDic = new Dictionary<string, GameObject>();
+    private Dictionary<string, bool> _pendingVis = new Dictionary<string, bool>();
     private Vector3 _headEffPos = Vector3.zero;
     private Vector3 _bodyEffPos = Vector3.zero;
     private Vector3 _legEffPos = Vector3.zero;
@@ -30,13 +31,21 @@ public class EffectComponent:MonoBehaviour
     {
         if (vis)
         {
-            if (!_effectDic.ContainsKey(name))
+            if (_pendingVis.ContainsKey(name))
             {
+                _pendingVis[name] = true;
+            }
+            else if (!_effectDic.ContainsKey(name))
+            {
+                _pendingVis[name] = true;
                 AssetsManager.instance.LoadAssetAsync<GameObject>(FilePathTools.GetUIPath(name), (go) =>
                 {
+                    bool show = _pendingVis[name];
+                    _pendingVis.Remove(name);
                     var efobj = Object.Instantiate(go);
                     efobj.transform.SetParent(transform, false);
                     efobj.transform.localPosition = _bodyEffPos ;
+                    efobj.SetActive(show);
                     _effectDic.Add(name, efobj);
                 });
                 
@@ -48,7 +57,9 @@ public class EffectComponent:MonoBehaviour
         }
         else
         {
-            if(_effectDic.ContainsKey(name))
+            if (_pendingVis.ContainsKey(name))
+                _pendingVis[name] = false;
+            else if(_effectDic.ContainsKey(name))
                 _effectDic[name].SetActive(false);
         }
     }
