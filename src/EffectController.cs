@@ -100,6 +100,8 @@ public class EffectController : MonoBehaviour
                 var obj = Instantiate(toHeroEffects[effID][0]);
                 toHeroEffects[effID].Add(obj);
                 obj.gameObject.SetActive(true);
+                obj.gameObject.transform.SetParent(this.transform, false);
+                GameUtils.setLayer(obj.gameObject, LayerMask.NameToLayer("UI"));
                 return obj;
             }
         }
