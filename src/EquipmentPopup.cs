@@ -909,7 +909,7 @@ public class EquipmentPopup : MonoBehaviour
 
     private void OnRepariHandle(MsgDef md, object data)
     {
-        GS2CRepairEquipRetMsg msg = NetDataMgr.getInstance().getMsgData<GS2CRepairEquipRetMsg>(MsgDef.C2GSRepairEquipMsg_ID);
+        GS2CRepairEquipRetMsg msg = NetDataMgr.getInstance().getMsgData<GS2CRepairEquipRetMsg>(MsgDef.GS2CRepairEquipRetMsg_ID);
         if (msg != null && msg.ErrorCode == 0)
         {
             mDurable.text = "耐久: " + eMsg.Dura % 100;
