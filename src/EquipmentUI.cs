@@ -135,13 +135,14 @@ public class EquipmentUI : IBaseView
 
     private void heroEquipBtnHandle(FilterBtn fbtn)
     {
-        int filterType = 0;
-        int filterQua = 0;
+        bool isRL = currentView == E_NODE_VIEW.E_NODE_VIEW_RL;
+        int filterType = isRL ? RLFilterType : ZBFilterType;
+        int filterQua = isRL ? RLFilterQua : ZBFilterQua;
         if (fbtn.GetQua() == 0)
         {
-            if (ZBFilterType > 0)
+            if (filterType > 0)
             {
-                equipmentSXEquBtn[ZBFilterType - 1].GetComponent<FilterBtn>().SetChoose(false);
+                equipmentSXEquBtn[filterType - 1].GetComponent<FilterBtn>().SetChoose(false);
             }
             if (fbtn.IsChoose())
             {
@@ -154,9 +155,9 @@ public class EquipmentUI : IBaseView
         }
         else
         {
-            if (ZBFilterQua > 0)
+            if (filterQua > 0)
             {
-                equipmentSXEpzBtn[ZBFilterQua - 1].GetComponent<FilterBtn>().SetChoose(false);
+                equipmentSXEpzBtn[filterQua - 1].GetComponent<FilterBtn>().SetChoose(false);
             }
             if (fbtn.IsChoose())
             {
@@ -202,6 +203,15 @@ public class EquipmentUI : IBaseView
             equipmentRLGetBg[i].gameObject.SetActive(false);
             equipmentRLValue[i] = 0;
         }
+    }
+
+    private void clearRLChoose()
+    {
+        int type = RLFilterType;
+        int qua = RLFilterQua;
+        intoRL();
+        RLFilterType = type;
+        RLFilterQua = qua;
     }
 
     void removeRLCEquiment(Pb.EquipInfoMsg msg)
@@ -542,7 +552,7 @@ public class EquipmentUI : IBaseView
             equipmentQHAttriNValue[i].gameObject.SetActive(false);
         }
         int num = 0;
-        for(int i = 0;i< ZBQHAttri.Length;i++)
+        for(int i = 0;i< ZBQHAttri.Length && num < equipmentQHAttriName.Length;i++)
         {
             if(EquipmentParse.GetAttri(ZBQHAttri[i])!=0)
             {
@@ -557,9 +567,18 @@ public class EquipmentUI : IBaseView
             }
         }
 
-        equipmentQHCGValue.text =Ed.Rate/100+ "%";
-        equipmentQHNeedText1.text = Ed.Silver + string.Empty;
-        equipmentQHNeedText2.text = Ed.ItemCount + string.Empty;
+        if (Ed != null)
+        {
+            equipmentQHCGValue.text =Ed.Rate/100+ "%";
+            equipmentQHNeedText1.text = Ed.Silver + string.Empty;
+            equipmentQHNeedText2.text = Ed.ItemCount + string.Empty;
+        }
+        else
+        {
+            equipmentQHCGValue.text = string.Empty;
+            equipmentQHNeedText1.text = string.Empty;
+            equipmentQHNeedText2.text = string.Empty;
+        }
         equipmentQHName.text = EquipmentParse.EquipName;
         equipmentQHName1.text = getPosString(msg.EquipPos);
 
@@ -655,8 +674,8 @@ public class EquipmentUI : IBaseView
                     equipmentRLNode.SetActive(true);
                     equipmentSXNode.SetActive(false);
                     mask.gameObject.SetActive(false);
-                    refreshRLEquipmentList();
                     intoRL();
+                    refreshRLEquipmentList();
                     break;
                 }
             case E_NODE_VIEW.E_NODE_VIEW_ZB:
@@ -1176,6 +1195,7 @@ public class EquipmentUI : IBaseView
                 }
             case MsgDef.GS2CEquipPackageMsg_ID:
                 {
+                    clearRLChoose();
                     refreshZBEquipmentList();
                     refreshRLEquipmentList();
                     break;
@@ -1264,6 +1284,7 @@ public class EquipmentUI : IBaseView
             case MsgDef.GS2CDecomEquipRetMsg_ID:
                 {
                     decomEquipRet();
+                    clearRLChoose();
                     refreshZBEquipmentList();
                     refreshRLEquipmentList();
                     break;
