@@ -132,7 +132,7 @@ public class Exercise
             Dictionary<ExerciseLayerLvEnum, ExerciseObject> eleDic = this._allBaseActionDic[item];
             foreach (ExerciseLayerLvEnum lv in eleDic.Keys)
             {
-                if (lv <= this.CurLayerLv && this.qihaiInfluence != QiHaiInfluence.Nune) {
+                if ((item < this.CurLayer || (item == this.CurLayer && lv <= this.CurLayerLv)) && this.qihaiInfluence != QiHaiInfluence.Nune) {
                     eleDic[lv].Action.OffSet(entity);
                 }
             }
