@@ -15,7 +15,7 @@ public class FengZhaoBuff : Buff
     {
         base.Stop();
         int flag = _attachSystem.GetAttr(PropTag.S_FengZhao, ValueType.Num);
-        flag ^= (int)_tag;
+        flag &= ~(int)_tag;
         _attachSystem.SetAttr(PropTag.S_FengZhao, ValueType.Num, flag);
         Debug.LogFormat("封招buff结束 : flag={0}", flag);
         sj.EventDispatcher.TriggerEvent<BattleEntity, int>("RefreshFengZhaoFlag", _attachSystem.AttachEntity as BattleEntity, flag);
