@@ -60,6 +60,7 @@ public class ChangeOppFrameData : FrameData,System.ICloneable
     public object Clone()
     {
         ChangeOppFrameData retData = new ChangeOppFrameData();
+        retData.EntityID = this.EntityID;
         retData.Opponent = this.Opponent;
         return retData;
     }
