@@ -291,8 +291,18 @@ namespace Fungus
             var regex = new Regex(@"((?<sayParams>[\w ""><.']*):)?(?<text>.*)\r*(\n|$)");
             var matches = regex.Matches(conv);
 
-            // This counts every match, and unlike Parse it does not skip blank or "--" lines.
-            return matches.Count;
+            // Like Parse, this skips blank lines and "--" comment lines.
+            int count = 0;
+            foreach (Match match in matches)
+            {
+                var text = match.Groups["text"].Value.Trim();
+                if ((text.Length == 0 && match.Groups["sayParams"].Value.Length == 0) || text.StartsWith("--"))
+                {
+                    continue;
+                }
+                count++;
+            }
+            return count;
         }
 
         protected List<CharacterItem> Parse(String conv)
@@ -326,6 +336,10 @@ namespace Fungus
                     // happy is a portrait file, the last line falls back to Ann, the last
                     // character added. It does not fall back to Sam, who spoke just before.
                     var characterItem = CreateCharacterItem(sayParams, currentCharacter);
+                    if (string.IsNullOrEmpty(characterItem.Name))
+                    {
+                        continue;
+                    }
                     if (!result.ContainsKey(characterItem.Name))
                     {
                         currentCharacter = characterItem;
