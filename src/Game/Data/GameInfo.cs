@@ -118,6 +118,7 @@ namespace Game.Data
             if (ZonesItemUseHistory.ContainsKey(zoneItemID))
             {
                 ZonesItemUseHistory[zoneItemID] = count;
+                Singleton<EventDispatcher>.instance.DispatchEvent("UPDATE_USE_ZONES_ITEM_INFO");
             }
             else
             {
