@@ -492,6 +492,11 @@ namespace Game.Data
             {
                 count = (count / (composeCells[0] as PropsData).Count) * (composeCells[0] as PropsData).Count;
             }
+            if (count <= 0)
+            {
+                SendMsg("物品数量错误");
+                return;
+            }
             Dictionary<int, int> InstanceIDAddCount = SearchInstanceItemByTypeID(propsData.TypeID, count);
 
             if (InstanceIDAddCount == null)
