@@ -97,9 +97,9 @@ namespace Game.Data
                 // one. For example, Rank 2, Layer 3 gives index 7, so 8 skills.
                 var skillIndex = GetSkillIndex(Rank, Layer) + 1;
                 string desc = string.Empty;
-                // The default skill is read without a check, so it must be set before this text is
-                // requested.
-                desc += defaultSkill.Desc + "\n";
+                // The default skill is listed only when it is set.
+                if (defaultSkill != null)
+                    desc += defaultSkill.Desc + "\n";
                 // Lists the fifth-layer skill of ranks 1 to 5, at flat indices 4, 9, 14, 19 and
                 // 24. A rank whose fifth layer lies beyond the unlocked count gets the fixed
                 // colour. With 8 unlocked, rank 1 (5 > 8 is false) stays plain and rank 2 (10 > 8)
@@ -174,9 +174,10 @@ namespace Game.Data
         {
             // The message's Layer becomes the rank and its Ceng becomes the layer.
             var pet = PetData.Create(obj.ID, obj.TypeID, obj.Lev, obj.Layer, obj.Ceng, obj.Pos);
-            // Create has already run UpdateData with QiHai at 0. The attributes therefore hold
-            // zero base values and no skill bonuses until UpdateData is called again.
+            // Create has already run UpdateData with QiHai at 0, so it is run again once QiHai
+            // is set.
             pet.QiHai = obj.QiHai;
+            pet.UpdateData();
             return pet;
         }
 
