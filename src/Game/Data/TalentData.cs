@@ -149,10 +149,10 @@ namespace Game.Data
             ActivedPointCount = count;
 
             // A talent with no levelled points becomes activable when it is a root or when its
-            // parent talent has at least this talent's ActivablePointCount points levelled.
+            // parent talent has at least the parent's ActivablePointCount points levelled.
             if (ActivedPointCount > 0)
                 State = TalentState.Actived;
-            else if (Parent == null || Parent.ActivedPointCount >= ActivablePointCount)
+            else if (Parent == null || Parent.ActivedPointCount >= Parent.ActivablePointCount)
                 State = TalentState.Activable;
             else
                 State = TalentState.UnActive;
