@@ -45,8 +45,7 @@ public class EquipmentParse
     private static int ZJ = 0;
     /// <summary>
     /// EName is assigned only after SetEquipmend finds both a config entry and a matching slot. It
-    /// is not cleared on an early return, so it can keep the previous item's name while every
-    /// numeric stat reads zero.
+    /// is cleared with the numeric stats, so an early return leaves it empty.
     /// </summary>
     private static string EName = string.Empty;
 
@@ -312,6 +311,7 @@ public class EquipmentParse
 		QX = ZQ = WG = WF = NG = NF = MZ = SB = BJ = KB = 0;
         LD = NJ = GG = SF = 0;
         BS = RX = GD = HJ = ZJ = 0;
+        EName = string.Empty;
         if (null == msg)
 			return;
 
