@@ -61,7 +61,7 @@ public class Gest
 
     public void OnSetPassive(BattleEntity entity) {
         OffSetPassive();
-        for (int i = GameDef.MIN_PASSIVE_LAYER; i < _curLayer; i++) {
+        for (int i = GameDef.MIN_PASSIVE_LAYER; i < _curLayer && i < _passiveObjList.Count; i++) {
             if (_passiveObjList[i] != null) {
                 _passiveObjList[i].OnSet(entity);
             }
