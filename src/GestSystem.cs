@@ -247,14 +247,14 @@ public class GestSystem : PropSystem, IBattleProcess
                     skill.Active = false;
                     _runtimeSkillDic.Add(epos, skill);
                 }
+                _gestDic[epos].OnSetPassive(Actor);
             }
             else
             {
-                RuntimeSkill skill = new RuntimeSkill(new SkillObject(GameDef.NormalSkillID + (int)epos, 1), SkillFromFlag.Actor, _gestDic[epos].UID, _gestDic[epos].GestID);
+                RuntimeSkill skill = new RuntimeSkill(new SkillObject(GameDef.NormalSkillID + (int)epos, 1), SkillFromFlag.Actor, default, default);
                 skill.Active = false;
                 _runtimeSkillDic.Add(epos, skill);
             }
-            _gestDic[epos].OnSetPassive(Actor);
         }
 
         _curActiveSkillPos = GestPos.Pos1;
