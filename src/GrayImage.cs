@@ -39,7 +39,7 @@ public class GrayImage : MonoBehaviour
     private static Material _matColor;
     private Material MatColor {
         get {
-            if (_matColor == null && img != null) {
+            if (_matColor == null && img != null && img.material != _matGray) {
                 _matColor = img.material;
             }
             return _matColor;
