@@ -37,6 +37,14 @@ public class GuideView : UIBaseViewCtr
     {
         SkipBtn.onClick.AddListener(() =>
         {
+            if (orginCell != null)
+            {
+                orginCell.isClick = true;
+                targetCell.onDrop.RemoveListener(onDragItem);
+                orginCell = null;
+                targetCell = null;
+                tw.Kill();
+            }
             MonoSingleton<GuideManager>.instance.SkipCurGuide();
             MonoSingleton<GuideManager>.instance.CheckGuide();
         });
