@@ -318,7 +318,7 @@ public class HeroInfo
 
     public void AddXSAttri(int type, int value)
     {
-        if (!xsCountDict.ContainsKey(type))
+        if (!xsCountDict.ContainsKey(type - 9999))
         {
             return;
         }
@@ -331,7 +331,7 @@ public class HeroInfo
         switch (type)
         {
             case 10002:
-                subXSCount = hMsg.GenGuXiSuiCount;
+                subXSCount = hMsg.LiDaoXiSuiCount;
                 if (subXSCount - 1 > 0 && subXSCount - 1 <= HeroMgr.getInstance().TotalXSCount)
                 {
                     subXsValue = cfg.DataConfigInst.Cfg.GetHeroXiSuiByID(subXSCount - 1).AttrValue;
@@ -354,16 +354,16 @@ public class HeroInfo
                 }
                 break;
             case 10003:
-                subXSCount = hMsg.GenGuXiSuiCount;
+                subXSCount = hMsg.NeiJingXiSuiCount;
                 if (subXSCount - 1 > 0 && subXSCount - 1 <= HeroMgr.getInstance().TotalXSCount)
                 {
-                    subXsValue = cfg.DataConfigInst.Cfg.GetHeroXiSuiByID(subXSCount - 1).AttrValue;
+                    subXsValue = cfg.DataConfigInst.Cfg.GetHeroXiSuiByID(totalCount + subXSCount - 1).AttrValue;
                 }
                 else
                 {
                     subXsValue = 0;
                 }
-                subXSCount = hMsg.GenGuXiSuiCount;
+                subXSCount = hMsg.NeiJingXiSuiCount;
                 if (subXSCount > 0 && subXSCount <= HeroMgr.getInstance().TotalXSCount)
                 {
                     addXsValue = cfg.DataConfigInst.Cfg.GetHeroXiSuiByID(totalCount + subXSCount).AttrValue;
@@ -381,7 +381,7 @@ public class HeroInfo
                 subXSCount = hMsg.GenGuXiSuiCount;
                 if (subXSCount - 1 > 0 && subXSCount - 1 <= HeroMgr.getInstance().TotalXSCount)
                 {
-                    subXsValue = cfg.DataConfigInst.Cfg.GetHeroXiSuiByID(subXSCount - 1).AttrValue;
+                    subXsValue = cfg.DataConfigInst.Cfg.GetHeroXiSuiByID(2 * totalCount + subXSCount - 1).AttrValue;
                 }
                 else
                 {
@@ -402,16 +402,16 @@ public class HeroInfo
                 }
                 break;
             case 10005:
-                subXSCount = hMsg.GenGuXiSuiCount;
+                subXSCount = hMsg.ShenFaXiSuiCount;
                 if (subXSCount - 1 > 0 && subXSCount - 1 <= HeroMgr.getInstance().TotalXSCount)
                 {
-                    subXsValue = cfg.DataConfigInst.Cfg.GetHeroXiSuiByID(subXSCount - 1).AttrValue;
+                    subXsValue = cfg.DataConfigInst.Cfg.GetHeroXiSuiByID(3 * totalCount + subXSCount - 1).AttrValue;
                 }
                 else
                 {
                     subXsValue = 0;
                 }
-                subXSCount = hMsg.GenGuXiSuiCount;
+                subXSCount = hMsg.ShenFaXiSuiCount;
                 if (subXSCount > 0 && subXSCount <= HeroMgr.getInstance().TotalXSCount)
                 {
                     addXsValue = cfg.DataConfigInst.Cfg.GetHeroXiSuiByID(3 * totalCount + subXSCount).AttrValue;
@@ -618,10 +618,22 @@ public class HeroInfo
             }
 
 
-            AddAttri(3, cfg.DataConfigInst.Cfg.GetHeroXiSuiByID(msg.HeroList[0].LiDaoXiSuiCount).AttrValue);
-            AddAttri(4, cfg.DataConfigInst.Cfg.GetHeroXiSuiByID(HeroMgr.getInstance().TotalXSCount + msg.HeroList[0].NeiJingXiSuiCount).AttrValue);
-            AddAttri(5, cfg.DataConfigInst.Cfg.GetHeroXiSuiByID(2 * HeroMgr.getInstance().TotalXSCount + msg.HeroList[0].GenGuXiSuiCount).AttrValue);
-            AddAttri(6, cfg.DataConfigInst.Cfg.GetHeroXiSuiByID(3 * HeroMgr.getInstance().TotalXSCount + msg.HeroList[0].ShenFaXiSuiCount).AttrValue);
+            if (msg.HeroList[0].LiDaoXiSuiCount > 0)
+            {
+                AddAttri(10002, cfg.DataConfigInst.Cfg.GetHeroXiSuiByID(msg.HeroList[0].LiDaoXiSuiCount).AttrValue);
+            }
+            if (msg.HeroList[0].NeiJingXiSuiCount > 0)
+            {
+                AddAttri(10003, cfg.DataConfigInst.Cfg.GetHeroXiSuiByID(HeroMgr.getInstance().TotalXSCount + msg.HeroList[0].NeiJingXiSuiCount).AttrValue);
+            }
+            if (msg.HeroList[0].GenGuXiSuiCount > 0)
+            {
+                AddAttri(10004, cfg.DataConfigInst.Cfg.GetHeroXiSuiByID(2 * HeroMgr.getInstance().TotalXSCount + msg.HeroList[0].GenGuXiSuiCount).AttrValue);
+            }
+            if (msg.HeroList[0].ShenFaXiSuiCount > 0)
+            {
+                AddAttri(10005, cfg.DataConfigInst.Cfg.GetHeroXiSuiByID(3 * HeroMgr.getInstance().TotalXSCount + msg.HeroList[0].ShenFaXiSuiCount).AttrValue);
+            }
 
             for (int i = 0; i < msg.HeroList[0].GestPhaseList.Count; i++)
             {
