@@ -20,11 +20,11 @@ public class HollowOutMask2 : MaskableGraphic, ICanvasRaycastFilter
         {
             return true;
         }
-        if (!isRaycast || !target.gameObject.activeSelf && !target2.gameObject.activeSelf)
+        if (!isRaycast || (target == null || !target.gameObject.activeSelf) && !target2.gameObject.activeSelf)
         {
             return true;
         }
-        if (RectTransformUtility.RectangleContainsScreenPoint(target, screenPos, eventCamera))
+        if (target != null && RectTransformUtility.RectangleContainsScreenPoint(target, screenPos, eventCamera))
         {
             return false;
         }
