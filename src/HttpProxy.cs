@@ -62,14 +62,22 @@ public class HttpProxy : pellanix.MonoSingleton<HttpProxy> {
                     Debug.LogFormat("[http] 返回:data:{0} url:{1}", str,url);
                     if (callback != null)
                     {
+                        T obj = null;
+                        bool ok = true;
                         try
                         {
-                            T obj = LitJson.JsonMapper.ToObject<T>(str);
-                            callback(true, obj);
+                            obj = LitJson.JsonMapper.ToObject<T>(str);
                         }
-                        catch (Exception) { 
+                        catch (Exception e) { 
+                            Debug.LogErrorFormat("[http] {0}", e);
+                            ok = false;
                         }
+                        callback(ok, obj);
                     }
+                }
+                else if (callback != null)
+                {
+                    callback(false, null);
                 }
             }
         }
@@ -91,21 +99,29 @@ public class HttpProxy : pellanix.MonoSingleton<HttpProxy> {
             else
             {
                 byte[] b = www.downloadHandler.data;
-                string str = Encoding.Default.GetString(b);
+                string str = Encoding.UTF8.GetString(b);
                 if (!string.IsNullOrEmpty(str))
                 {
                     Debug.LogFormat("[http] 返回:data:{0} url:{1}", str, url);
                     if (callback != null)
                     {
+                        T obj = null;
+                        bool ok = true;
                         try
                         {
-                            T obj = LitJson.JsonMapper.ToObject<T>(str);
-                            callback(true, obj);
+                            obj = LitJson.JsonMapper.ToObject<T>(str);
                         }
-                        catch (Exception)
+                        catch (Exception e)
                         {
+                            Debug.LogErrorFormat("[http] {0}", e);
+                            ok = false;
                         }
+                        callback(ok, obj);
                     }
+                }
+                else if (callback != null)
+                {
+                    callback(false, null);
                 }
             }
         }
