@@ -286,7 +286,7 @@ public class HurtQiXueAbility : Ability
         {
             var per = target.ExtraSys.Hurt2ZQPer;
             var num = target.ExtraSys.Hurt2ZQNum;
-            var dval = Convert.ToInt32(damage * Utils.ToPerMill(per)) + num;
+            var dval = Mathf.Min(damage, Convert.ToInt32(damage * Utils.ToPerMill(per)) + num);
             var zq = target.GSSys.ZhenQi; 
             if(dval >= zq)
             {
