@@ -165,6 +165,9 @@ public class ItemCell : BaseItemCell, IPointerClickHandler, IDragHandler, IDropH
             if(!string.IsNullOrEmpty(item.SpriteAtlasName)) {
                 string spriteAtlasPath = FilePathTools.GetSpriteAtlasPath(item.SpriteAtlasName);
                 MonoSingleton<AssetsManager>.instance.LoadAssetAsync<SpriteAtlas>(spriteAtlasPath, (sa) => {
+                    if (data != item) {
+                        return;
+                    }
                     if (!string.IsNullOrEmpty(item.SpriteName)) {
                         var sp = sa.GetSprite(item.SpriteName);
                         Icon = sp;
@@ -181,6 +184,10 @@ public class ItemCell : BaseItemCell, IPointerClickHandler, IDragHandler, IDropH
                         BackGround = sa.GetSprite(item.FrameName);
                     }
                 });
+            }
+            else {
+                Icon = null;
+                BackGround = null;
             }
         }
         else {
