@@ -1,7 +1,7 @@
 /*
  * Gives each MonoBehaviour subclass one shared instance. On first use, GetInstance builds a
  * GameObject named after the type that survives scene loads. Awake stores whichever instance wakes
- * and calls Init, and OnDestroy clears the slot and calls UnInit.
+ * and calls Init, and OnDestroy clears the slot if it still holds that instance and calls UnInit.
  */
 using UnityEngine;
 using System.Text;
@@ -36,7 +36,10 @@ public abstract class MonoSingleton<T> : MonoBehaviour where T : MonoBehaviour
 
     void OnDestroy()
     {
-        _inst = null;
+        if (_inst == this as T)
+        {
+            _inst = null;
+        }
         UnInit();
     }
 
