@@ -46,7 +46,6 @@ public class MultipleHpSlider : MonoBehaviour
         slider_ = GetComponent<Slider>();
         List<Color> colorList = new List<Color>() { Color.red, Color.yellow, Color.green, Color.blue };
         SetMultipleInfo(100, colorList);
-        InvokeRepeating("test", 2, 4);
     }
 
     private void test()
@@ -60,6 +59,7 @@ public class MultipleHpSlider : MonoBehaviour
     /// <param name="infoList">阶段信息</param>
     public void SetMultipleInfo(List<MultipleHpInfo> infoList)
     {
+        multipleHpInfoList_.Clear();
         multipleHpInfoList_.AddRange(infoList);
         initMultipleSlider();
     }
@@ -71,6 +71,7 @@ public class MultipleHpSlider : MonoBehaviour
     /// <param name="colorList">阶层颜色对应数组</param>
     public void SetMultipleInfo(float maxValue, List<Color> colorList)
     {
+        multipleHpInfoList_.Clear();
         float hpStep = maxValue / colorList.Count;
         for (int i = 0; i < colorList.Count; ++i)
         {
@@ -89,7 +90,7 @@ public class MultipleHpSlider : MonoBehaviour
     /// <param name="subValue"></param>
     public void SubHp(float subValue)
     {
-        curValue_ = slider_.value - subValue; 
+        curValue_ = curValue_ - subValue; 
     }
 
     /// <summary>
@@ -98,8 +99,7 @@ public class MultipleHpSlider : MonoBehaviour
     /// <param name="addValue"></param>
     public void AddHp(float addValue)
     {
-        float curValue = slider_.value;
-        RefreshSlider(curValue + addValue);
+        curValue_ = curValue_ + addValue;
 
     }
 
