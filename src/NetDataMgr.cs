@@ -36,6 +36,10 @@ public class NetDataMgr {
 		}
 
 		if (_packageIDDataDict.ContainsKey (data.ID)) {
+			if (_packageTypeDataDict.ContainsKey (ItemCfgData.Type)) {
+				_packageTypeDataDict [ItemCfgData.Type].Remove (_packageIDDataDict [data.ID]);
+				_packageTypeDataDict [ItemCfgData.Type].Add (data);
+			}
 			_packageIDDataDict [data.ID] = data;
 		} else {
 			_packageIDDataDict.Add (data.ID, data);
@@ -143,8 +147,8 @@ public class NetDataMgr {
 	private int sortPackage(Pb.ItemInfoMsg m1,Pb.ItemInfoMsg m2){
 		cfg.ItemDefine ItemCfgData1 = cfg.DataConfigInst.Cfg.GetItemByID (m1.TypeID, null);
 		cfg.ItemDefine ItemCfgData2 = cfg.DataConfigInst.Cfg.GetItemByID (m2.TypeID, null);
-		int value1 = ItemCfgData1.Qua*1000000000 +  m1.ID*10000000 +m1.Count;
-		int value2 = ItemCfgData2.Qua*1000000000 +  m2.ID*10000000 +m2.Count;
+		long value1 = (long)ItemCfgData1.Qua*1000000000L +  (long)m1.ID*10000000L +m1.Count;
+		long value2 = (long)ItemCfgData2.Qua*1000000000L +  (long)m2.ID*10000000L +m2.Count;
 		if (value1 > value2) {
 			return -1;
 		}
@@ -166,6 +170,9 @@ public class NetDataMgr {
 			} else {
 				UnityEngine.Debug.Log("error  package info is not found  ID :"+packageMsg.ItemList[i].ID+"    typeID : "+packageMsg.ItemList [i].TypeID );
 				continue;
+			}
+			if (_packageIDDataDict.ContainsKey (packageMsg.ItemList[i].ID) && _packageTypeDataDict.ContainsKey (ItemCfgData.Type)) {
+				_packageTypeDataDict [ItemCfgData.Type].Remove (_packageIDDataDict [packageMsg.ItemList [i].ID]);
 			}
 			if (_packageTypeDataDict.ContainsKey (ItemCfgData.Type)) { 
 				_packageTypeDataDict [ItemCfgData.Type].Add (packageMsg.ItemList [i]);
