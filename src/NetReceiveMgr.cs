@@ -960,7 +960,10 @@ public class NetReceiveMgr
         foreach (var id in message.QuestIDList)
         {
             var queset = gameInfo.QuestInfo.GetQuest(id);
-            queset.State = QuestState.UnVisable;
+            if (queset != null)
+            {
+                queset.State = QuestState.UnVisable;
+            }
         }
 
         gameInfo.QuestInfo.UpdateNpcQuests();
