@@ -1062,10 +1062,12 @@ public class NetSendMgr
 
     /// <summary>
     /// Logs the enum name of the id together with the message's ToString output, one line for each
-    /// accepted send.
+    /// accepted send. Login and register messages are logged without their body.
     /// </summary>
     void SendLog(MsgDef id, object obj)
     {
+        if (obj is Pb.C2ASLoginMsg || obj is Pb.C2ASRegisterAccountMsg)
+            obj = "(omitted)";
         Debug.LogFormat("[数据通信] 》》》send msg:{0}\n data:{1}", Enum.GetName(typeof(MsgDef), id), obj);
     }
 }
