@@ -302,7 +302,7 @@ public class PackageUI : IBaseView
         backBtn = transform.Find("Image/Button").GetComponent<Button>();
         backBtn.onClick.AddListener(() =>
         {
-            Singleton<UIMgr>.GetInstance().HideView<EquipmentUI>();
+            Singleton<UIMgr>.GetInstance().HideView<PackageUI>();
             pellanix.Singleton<GameMainManager>.instance.uiManager.OpenWindow(pellanix.ui.UISettings.UIViewID.UIMainView, new object[0]);
         });
 
