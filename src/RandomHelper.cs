@@ -50,7 +50,7 @@ public static class RandomHelper
         foreach (var item in mapData)
         {
             nProp -= item.Value;
-            if (nProp <= 0)
+            if (nProp < 0)
             {
                 return item.Key;
             }
@@ -86,7 +86,7 @@ public static class RandomHelper
             foreach (var item in mapData)
             {
                 nProp -= item.Value;
-                if (nProp <= 0)
+                if (nProp < 0)
                 {
                     vecKey.Add(item.Key);
                     // The chosen key's weight is taken off the total so that the next draw spans
