@@ -238,7 +238,7 @@ public class RoleUI : IBaseView
         upBtn.onClick.RemoveAllListeners();
         upBtn.onClick.AddListener(() =>
         {
-            if(tCount > HeroMgr.getInstance().TotalXSCount)
+            if(tCount >= HeroMgr.getInstance().TotalXSCount)
             {
                 UIMgr.GetInstance().ShowTip("已满");
                 return;
@@ -434,10 +434,10 @@ public class RoleUI : IBaseView
 
 
         Text text1Title = jjLevupDialog.transform.Find("GameObject (1)/GameObject/Image/Text").GetComponent<Text>();
-        text1Title.text = gestPhaseLevDefine.OnceCostLingWu + string.Empty;
+        text1Title.text = gestPhaseLevDefine != null ? gestPhaseLevDefine.OnceCostLingWu + string.Empty : string.Empty;
 
         Text text2Title = jjLevupDialog.transform.Find("GameObject (1)/GameObject (1)/Image/Text").GetComponent<Text>();
-        text2Title.text = (gestPhaseLevDefine.OnceCostLingWu * 10) + string.Empty;
+        text2Title.text = gestPhaseLevDefine != null ? (gestPhaseLevDefine.OnceCostLingWu * 10) + string.Empty : string.Empty;
 
         Button levup1Btn = jjLevupDialog.transform.Find("GameObject (1)/GameObject/Button").GetComponent<Button>();
         Button levup10Btn = jjLevupDialog.transform.Find("GameObject (1)/GameObject (1)/Button").GetComponent<Button>();
@@ -819,7 +819,7 @@ public class RoleUI : IBaseView
 
         Pb.GS2CUpGestPhaseLevRetMsg msg = NetDataMgr.getInstance().getMsgData<Pb.GS2CUpGestPhaseLevRetMsg>(MsgDef.GS2CUpGestPhaseLevRetMsg_ID);
 
-        switch (msg.GestType)
+        switch (currentGestPhase.GestType)
         {
             case 1:
                 setJJ(jjDFObj, 1);
