@@ -69,8 +69,8 @@ public class StateTriggerAbility : Ability
                     }
                     else
                     {
-                        var num = Convert.ToInt32(target.GSSys.QiXue * Utils.ToPerMill(p1));
-                        target.FightSys.TakeDamageZhenQi(num);
+                        var num = Convert.ToInt32(excuObj.GSSys.ZhenQi * Utils.ToPerMill(p1));
+                        excuObj.FightSys.TakeDamageZhenQi(num);
                         
                         runData.Sender.FightSys.TreatendZhenQi(num);
                     }
