@@ -45,6 +45,8 @@ public class StoryManager : pellanix.MonoSingleton<StoryManager>
 
     public void StartStory(int id, System.Action onComplate)
     {
+        if (showing)
+            return;
         this.onComplate = onComplate;
         StartStory(id);
     }
