@@ -20,12 +20,14 @@ namespace TalnoTor.net {
             if (www.error != null)
             {
                 Debug.LogError("ClientHTTP Post 失败!!!");
+                www.Dispose();
                 yield break;
             } 
             if(null != callback)
             {
                 callback(www.text);
             }
+            www.Dispose();
         }
   
         public IEnumerator Post(string url, Dictionary<string, string> val = null, Action<byte[]> callback = null)
@@ -35,12 +37,14 @@ namespace TalnoTor.net {
             if (www.error != null)
             {
                 Debug.LogError("ClientHTTP Post 失败!!!");
+                www.Dispose();
                 yield break;
             } 
             if(null != callback)
             {
                 callback(www.bytes);
             }
+            www.Dispose();
         }
 
         public IEnumerator Post(string url, Dictionary<string, string> val = null, Action callback = null)
@@ -50,12 +54,14 @@ namespace TalnoTor.net {
             if (www.error != null)
             {
                 Debug.LogError("ClientHTTP Post 失败!!!");
+                www.Dispose();
                 yield break;
             } 
             if(null != callback)
             {
                 callback();
             }
+            www.Dispose();
         }
         private WWW PostPrivate(string url, Dictionary<string, string> val = null)
         {  
@@ -82,12 +88,14 @@ namespace TalnoTor.net {
             if (www.error != null)
             {
                 Debug.LogError("ClientHTTP Get 失败!!!");
+                www.Dispose();
                 yield break;
             } 
             if(null != callback)
             {
                 callback();
             }
+            www.Dispose();
         }
 
         public IEnumerator Get(string url, Dictionary<string, string> val = null, Action<string> callback=null)
@@ -97,12 +105,14 @@ namespace TalnoTor.net {
             if (www.error != null)
             {
                 Debug.LogError("ClientHTTP Get 失败!!!");
+                www.Dispose();
                 yield break;
             } 
             if(null != callback)
             {
                 callback(www.text);
             }
+            www.Dispose();
         }
 
         public IEnumerator Get(string url, Dictionary<string, string> val = null, Action<byte[]> callback=null)
@@ -112,12 +122,14 @@ namespace TalnoTor.net {
             if (www.error != null)
             {
                 Debug.LogError("ClientHTTP Get 失败!!!");
+                www.Dispose();
                 yield break;
             } 
             if(null != callback)
             {
                 callback(www.bytes);
             }
+            www.Dispose();
         }
 
         private WWW GetPrivate(string url, Dictionary<string, string> val = null)
@@ -139,7 +151,7 @@ namespace TalnoTor.net {
                     }
                     urlExt += kvp.Key;
                     urlExt += '=';
-                    urlExt += kvp.Value;
+                    urlExt += WWW.EscapeURL(kvp.Value);
                 }
 
             }
