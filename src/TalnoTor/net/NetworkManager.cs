@@ -59,6 +59,9 @@ namespace TalnoTor.net {
         //自动重连记录次数，用于判断重试状态
         private int AutoReconnectCount_ = 0;
 
+        //当前重连协程
+        private Coroutine ReconnectRoutine_;
+
         protected override void Init()
         {
             EnableReconnect();  //初始的时候设置断线重连
@@ -102,6 +105,7 @@ namespace TalnoTor.net {
                 GateAddr_ = ip;
                 GatePort_ = port;
                 GameLog.Log(ip + "  " + port.ToString());
+                EnableReconnect();
                 return connect();
             }
             return InitOK_;
@@ -222,14 +226,17 @@ namespace TalnoTor.net {
                     for (int n = 0; n < 5 && NetEventQue_.Count > 0; n++)
                     {
                         var netEv = NetEventQue_.Dequeue();
-                        if (netEv.EvType == e_NetEventType.Net_Reconnect)
+                        if (netEv.EvType == e_NetEventType.Net_Reconnect && IsNeedReconnect_)
                         {
                             GameLog.LogError("启动网络重连");
                             InitOK_ = false;
                             GASEndPoint_ = null;
                             AutoReconnectCount_++;
-                            StopCoroutine(onReconnectRoutine());
-                            StartCoroutine(onReconnectRoutine());
+                            if (ReconnectRoutine_ != null)
+                            {
+                                StopCoroutine(ReconnectRoutine_);
+                            }
+                            ReconnectRoutine_ = StartCoroutine(onReconnectRoutine());
                         }
                         else if (netEv.EvType == e_NetEventType.Net_Connected)
                         {
@@ -247,7 +254,10 @@ namespace TalnoTor.net {
         {
             yield return new WaitForSeconds(AutoReconnectCount_ * 3.0f);
             GameLog.LogError(string.Format("开始网络重连:{0}", AutoReconnectCount_));
-            Reconnect();
+            if (IsNeedReconnect_)
+            {
+                Reconnect();
+            }
             yield return true;
         }
         //push message to queue
