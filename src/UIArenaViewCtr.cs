@@ -192,6 +192,10 @@ public class UIArenaViewCtr : UIBaseViewCtr
 
     private void RefreshTargets()
     {
+        if (info == null)
+        {
+            return;
+        }
         var players = pellanix.Singleton<GameMainManager>.instance.gameInfo.ArenaInfo.TargetPlayers;
         List<Game.Data.PlayerData> list = new List<Game.Data.PlayerData>();
         foreach (var item in players)
