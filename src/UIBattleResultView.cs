@@ -103,6 +103,7 @@ public class UIBattleResultView : UIBaseViewCtr
         });
         if (!this.data.Win)
         {
+            LosePanel.SetActive(true);
             Btn1.transform.localScale = new Vector3(1, 0, 1);
             Transform btn1Holo = Btn1.transform.Find("holo");
             btn1Holo.gameObject.SetActive(false);
