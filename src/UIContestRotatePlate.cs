@@ -22,6 +22,7 @@ public class UIContestRotatePlate : MonoBehaviour
 
     private int randomNum;
     private int ballCount;
+    private Coroutine countDownRoutine;
 
     [System.Serializable]
     public class PlateEvent : UnityEvent<int> { }
@@ -77,7 +78,11 @@ public class UIContestRotatePlate : MonoBehaviour
         seq.OnComplete(delegate
         {
             canvasGroup.blocksRaycasts = true;
-            StartCoroutine(CountDown(time));
+            if (countDownRoutine != null)
+            {
+                StopCoroutine(countDownRoutine);
+            }
+            countDownRoutine = StartCoroutine(CountDown(time));
         });
     }
 
