@@ -122,13 +122,10 @@ public class UIDecomposeViewCtr : UIBaseViewCtr {
     private void OnNetMsgHandle(MsgDef id, object obj)
     {
         var msg = obj as Pb.GS2CDecomEquipRetMsg;
-        if(msg.ErrorCode == 0)
+        count++;
+        if(count == this.selectedItems.Count)
         {
-            count++;
-            if(count == this.selectedItems.Count)
-            {
-                this.UpdateUI();
-            }
+            this.UpdateUI();
         }
     }
 
