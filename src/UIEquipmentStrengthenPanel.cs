@@ -90,6 +90,11 @@ public class UIEquipmentStrengthenPanel : MonoBehaviour
 
                 StrengthenButton.interactable = true;
             }
+            else
+            {
+                CostPropsCell[0].SetData(null);
+                CostPropsCell[1].SetData(null);
+            }
 
         }
 
