@@ -66,6 +66,11 @@ public class UIGestCell: ItemCell
 	{
 		name = "Gest_" + (data != null ? data.TypeID.ToString() : string.Empty);
 		
+		if(lvUpBtn != null)
+		{
+			lvUpBtn.gameObject.SetActive(false);
+		}
+		
 		base.SetData(data);
 		
 		if(equipedImg != null)
