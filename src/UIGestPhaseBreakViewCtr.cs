@@ -85,8 +85,9 @@ public class UIGestPhaseBreakViewCtr : UIBaseViewCtr {
 
         nameLabelList[0].text = string.Format("{0}等级上限", GameDef.ZhaoShiTagToString(gp.Type));
         curentAttrLabelList[0].text = gp.BreakCount <= 0 ? "10" : crrgp.MaxGestLev.ToString();
-        AttributeList attributeList = crrgp.GetAddAttributeList();
+        AttributeList attributeList = crrgp != null ? crrgp.GetAddAttributeList() : null;
         int index = 1;
+        if (attributeList != null)
         foreach (AttributeData attr in attributeList.AttributeValues)
         {
             if (index < nameLabelList.Length)
