@@ -84,7 +84,7 @@ public class UIGestPhaseLvUpViewCtr : UIBaseViewCtr
     {
         nameLabel.text = string.Format("{0}{1}级", GameDef.ZhaoShiTagToString(gp.Type), gp.Lev);
 
-        for (int i = 1; i < nameLabelList.Length; i++)
+        for (int i = 0; i < nameLabelList.Length; i++)
         {
             nameLabelList[i].transform.parent.gameObject.SetActive(false);
         }
