@@ -48,8 +48,8 @@ public class UIIntroductionViewCtr : UIBaseViewCtr
         page = 0;
         Show(page);
         SetOpened(id);
-        preBtn.gameObject.SetActive(list.Count > 0);
-        nextBtn.gameObject.SetActive(list.Count > 0);
+        preBtn.gameObject.SetActive(list.Count > 1);
+        nextBtn.gameObject.SetActive(list.Count > 1);
     }
 
     public void OnClickPrePage()
