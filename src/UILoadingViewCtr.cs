@@ -33,7 +33,7 @@ public class UILoadingViewCtr : MonoBehaviour
 		List<string> filename = GetNameList();
 		
 		int index = Random.Range(0, filename.Count);
-		string name = "bg_story_cwdh";
+		string name = filename.Count > 0 ? filename[index] : "bg_story_cwdh";
 		string path = FilePathTools.GetStorySpritePath(name);
 		
 		MonoSingleton<AssetsManager>.instance.LoadAsset<Sprite>(path, (Sprite sp) => {
