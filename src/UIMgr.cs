@@ -17,7 +17,7 @@ public class UIMgr : Singleton<UIMgr>
     {
         _canvasRootDic.Clear();
 
-        Transform canvasRoot = GameObject.Find("UIRoot/CanvasNormal").transform;
+        Transform canvasRoot = GameObject.Find("UIRoot/CanvasNormal")?.transform;
         if (canvasRoot == null)
         {
             Debug.LogError(" can not find CanvasNormal !!");
@@ -25,7 +25,7 @@ public class UIMgr : Singleton<UIMgr>
         }
         _canvasRootDic.Add(ZOrder.Normal, canvasRoot);
 
-        canvasRoot = GameObject.Find("UIRoot/CanvasPop").transform;
+        canvasRoot = GameObject.Find("UIRoot/CanvasPop")?.transform;
         if (canvasRoot == null)
         {
             Debug.LogError(" can not find CanvasPop !!");
@@ -34,7 +34,7 @@ public class UIMgr : Singleton<UIMgr>
         canvasRoot.gameObject.SetActive(false);
         _canvasRootDic.Add(ZOrder.Pop, canvasRoot);
 
-        _uiCamera = GameObject.Find("UIRoot/UICamera").GetComponent<Camera>();
+        _uiCamera = GameObject.Find("UIRoot/UICamera")?.GetComponent<Camera>();
         if (_uiCamera == null)
         {
             Debug.LogError(" can not find uicamera!!");
@@ -84,11 +84,12 @@ public class UIMgr : Singleton<UIMgr>
 
         if (_containOpenType(openTp, OpenType.CloseAll))
         {
+            _activeViewDic.Remove(viewName);
             CloseAllView();
         }
         else if (_containOpenType(openTp, OpenType.ClosePre))
         {
-            if (_activeView != null)
+            if (_activeView != null && _activeView.name != viewName)
                 CloseView(_activeView.name);
         }
         else if (_containOpenType(openTp, OpenType.HideAll))
