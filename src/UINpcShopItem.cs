@@ -74,6 +74,11 @@ public class UINpcShopItem : BaseItemView
                 }
             }
         }
+        else if (Data.Count == 0)
+        {
+            SetInteractable(false);
+            sellOutIcon.enabled = true;
+        }
     }
 
     public override void OnSelected(bool isSelected)
