@@ -191,6 +191,7 @@ public class UINpcShopViewCtr : UIBaseViewCtr
     void OnNetHandle(MsgDef md, object msg)
     {
          UpdateUI();
+         SeleteGoods(selectedGoods);
     }
 
 }
