@@ -180,7 +180,7 @@ public class UIPackageViewCtr : UIBaseViewCtr
                 Cell.SetData(props);
                 ItemNameText.text = props.Name;
                 ItemCountText.text = "总数：" + temp.Count;
-                if (props.Lv > 0 || props.Sex != 0 || props.GestPhase != 0)
+                if (props.Lv > 0 || props.School > 0 || props.Sex != 0 || props.GestPhase != 0)
                 {
                     ConditionPanel.SetActive(true);
                     layoutGroup.enabled = false;
@@ -193,7 +193,7 @@ public class UIPackageViewCtr : UIBaseViewCtr
                     }
                     if (props.School > 0)
                     {
-                        texts.Add("门派：");
+                        texts.Add("门派：" + props.School);
                     }
                     if (props.Sex != 0)
                     {
