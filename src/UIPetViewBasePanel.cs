@@ -87,6 +87,8 @@ public class UIPetViewBasePanel : MonoBehaviour
         {
             // reset
             this.NameLabel.text = string.Empty;
+            this.LayerNameLabel.text = string.Empty;
+            this.DefaultDesc.text = string.Empty;
             this.ShowAttribute(null);
             for (int i = 0; i < this.skills.Length; i++)
             {
@@ -95,6 +97,10 @@ public class UIPetViewBasePanel : MonoBehaviour
             // prop
             this.qiHaiPropsCell.SetData(null);
             this.qiHaiSlider.value = 0;
+            this.qiHaiLabel.text = string.Empty;
+            this.qiHaiTipsCell.gameObject.SetActive(false);
+            this.RecoveryBtn.gameObject.SetActive(false);
+            this.LearnBtn.gameObject.SetActive(false);
         }
     }
 
