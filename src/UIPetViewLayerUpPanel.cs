@@ -20,6 +20,8 @@ public class UIPetViewLayerUpPanel : MonoBehaviour
     
     private PetData petData;
     private bool needAnim;
+    private int lastRank;
+    private int lastLayer;
 
     void Awake()
     {
@@ -48,11 +50,14 @@ public class UIPetViewLayerUpPanel : MonoBehaviour
                 this.needAnim = true;
             }
         }
-        else if (this.petData != null && this.petData == data)
+        else if (this.petData != null && this.petData == data && data.Layer > 0 &&
+            (data.Rank != this.lastRank || data.Layer != this.lastLayer))
         {
             this.PlayerLayerUpAnimation(data);
         }
         this.petData = data;
+        this.lastRank = data != null ? (int)data.Rank : 0;
+        this.lastLayer = data != null ? data.Layer : 0;
         if (data != null)
         {
             // name
