@@ -49,6 +49,7 @@ public class UIPetViewLvUpPanel : MonoBehaviour
             this.LvUpLimitLabel.text = string.Empty;
             this.YinLiangLabel.text = string.Empty;
             this.XiuWeiLabel.text = string.Empty;
+            this.LvUpBtn.interactable = false;
         }
     }
 
