@@ -65,6 +65,10 @@ public class UIResourcePointStateViewCtr : UIBaseViewCtr
     private void Update()
     {
         seconds -= Time.unscaledDeltaTime;
+        if (seconds < 0)
+        {
+            seconds = 0;
+        }
         TimeSpan ts = new TimeSpan(0, 0, (int)seconds);
         SliderLabel.text = GameUtils.ToTimeStr(ts);
         Slider.value = 1 - (float)seconds / prodect.Time;
