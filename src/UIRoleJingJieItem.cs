@@ -23,8 +23,8 @@ public class UIRoleJingJieItem : MonoBehaviour
         { 
             level = lev.NeedLingWu;
         }
-        expSlider.value = data.Exp / level;
-        expLabel.text = string.Format("{0}/{1}", data.Exp, level);
+        expSlider.value = level > 0 ? data.Exp / level : 1f;
+        expLabel.text = level > 0 ? string.Format("{0}/{1}", data.Exp, level) : data.Exp.ToString();
     }
 
     private string GetGestPhaseName(ZhaoShiTag type)
