@@ -58,7 +58,7 @@ public class UITowerInfoPanel : MonoBehaviour
     {
         get
         {
-            if(_refreshTimeStamp == -1)
+            if(_refreshTimeStamp == -1 || _refreshTimeStamp <= Singleton<GameMainManager>.instance.gameInfo.Timestamp)
             {
                 long time = Singleton<GameMainManager>.instance.gameInfo.Timestamp;
                 var date = GameUtils.TimestampToDateTime(time);
