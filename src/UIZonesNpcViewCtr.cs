@@ -276,7 +276,6 @@ public class UIZonesNpcViewCtr :UIBaseViewCtr {
         }
         else if(storyID > 0)
         {
-            GameMainManager.instance.GameModel.FinishDialogQuest(npc.ID, dialogID);
             GameMainManager.instance.storyManager.StartStory(storyID, () =>
             {
                 GameMainManager.instance.GameModel.FinishDialogQuest(npc.ID, dialogID);
