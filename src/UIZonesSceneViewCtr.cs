@@ -64,9 +64,10 @@ public class UIZonesSceneViewCtr : UIBaseViewCtr
 		UpDatePlaceList();
 
 		// 如果有场所地点则默认选择第一个场所
-		if (this.placeList.Count > 0)
+		List<UIZonesPlaceItem> activePlaceItems = this.PlacePool.getActiveTargets<UIZonesPlaceItem>();
+		if (activePlaceItems.Count > 0)
 		{
-			SelectPlace(this.placeList[0].ID);
+			SelectPlace(activePlaceItems[0].Data.ID);
 		}
 		else
 		{
