@@ -49,7 +49,7 @@ public class WorshipEffect : MonoBehaviour {
             // Moves to a fixed local Y of -203, whatever height Reset left the chest at.
             var BackTweener = BaoXiang.transform.DOLocalMoveY(-203, 0.5f);
             var zhendong = BaoXiang.transform.DOShakeRotation(0.8f, 45, 10, 60);
-            var tiao = BaoXiang.transform.DOLocalJump(BaoXiang.transform.localPosition, 20, 1, 0.3f);
+            var tiao = BaoXiang.transform.DOLocalJump(new Vector3(BaoXiang.transform.localPosition.x, -203, BaoXiang.transform.localPosition.z), 20, 1, 0.3f);
 
             // Good timing: 0.8 + 1 + 0.5 + 0.8 + 0.3 + 0.5 = 3.9 seconds before OnComplete.
             s.Append(LaZhuTweener).Append(LightTweener).AppendCallback(()=> {
@@ -78,7 +78,7 @@ public class WorshipEffect : MonoBehaviour {
             var BackTweener = BaoXiang.transform.DOLocalMoveY(-203, 0.5f);
             // Same shake length and strength as the good path, with vibrato 20 instead of 10.
             var zhendong = BaoXiang.transform.DOShakeRotation(0.8f, 45, 20, 60);
-            var tiao = BaoXiang.transform.DOLocalJump(BaoXiang.transform.localPosition, 20, 1, 0.3f);
+            var tiao = BaoXiang.transform.DOLocalJump(new Vector3(BaoXiang.transform.localPosition.x, -203, BaoXiang.transform.localPosition.z), 20, 1, 0.3f);
 
             // The normal path skips both fades and turns the light on at once: 0.5 + 0.8 + 0.3 +
             // 0.5 = 2.1 seconds.
