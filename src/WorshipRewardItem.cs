@@ -22,12 +22,13 @@ public class WorshipRewardItem : MonoBehaviour {
     public UnityAction RotateTweenComplateHandler;
 
     /// <summary>
-    /// Set by PlayTween; while true, taps on the back are ignored. OnEnable clears it.
+    /// Set by PlayTween and by a tap on the back; while true, taps on the back are ignored. OnEnable clears it.
     /// </summary>
     private bool auto;
     private void Awake() {
         UIEvents.Listen(Back.gameObject).onClick = (go) => {
             if (!auto) {
+                auto = true;
                 tween();
             }
         };
