@@ -197,7 +197,7 @@ namespace cfg
                 if (!is_complate)
                 {
                     QuestData quest = info.QuestInfo.GetQuest(quests[0]);
-                    msg = string.Format("完成任务[{0}]", RichTextUtil.AddColor(quest.Name, "#06FF00"));
+                    msg = string.Format("完成任务[{0}]", RichTextUtil.AddColor(quest != null ? quest.Name : quests[0].ToString(), "#06FF00"));
                     return false;
                 }
             }
