@@ -199,7 +199,10 @@ namespace cfg {
                 }
             }
             ExploreZoneLevDefine res = null;
-            exploreZonesLevList[type].TryGetValue(lev, out res);
+            if (exploreZonesLevList.ContainsKey(type))
+            {
+                exploreZonesLevList[type].TryGetValue(lev, out res);
+            }
             return res;
         }
 
