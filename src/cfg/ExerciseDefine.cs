@@ -92,6 +92,7 @@ namespace cfg
 	    foreach (var s in strs)
 	    {
 		var vals = s.Split(new char[] { '{', ',', '}' }, StringSplitOptions.RemoveEmptyEntries);
+		if (vals.Length == 0) continue;
 		rank.Add(new List<int> { int.Parse(vals[0]), int.Parse(vals[1]) }); // 这个 就是二维数组
 	    }
 
@@ -111,6 +112,7 @@ namespace cfg
 	    foreach (var s in strs)
 	    {
 		var vals = s.Split(new char[] { '{', ',', '}' }, StringSplitOptions.RemoveEmptyEntries);
+		if (vals.Length == 0) continue;
 
 		PropTag tag = (PropTag)int.Parse(vals[0]);
 		int value = int.Parse(vals[1]);
