@@ -157,6 +157,9 @@ namespace cfg
             ret.NeiJin = l.NeiJin + r.NeiJin;
             ret.GenGu = l.GenGu + r.GenGu;
             ret.ShenFa = l.ShenFa + r.ShenFa;
+            ret.Contribution = l.Contribution + r.Contribution;
+            ret.LearnGest = l.LearnGest != 0 ? l.LearnGest : r.LearnGest;
+            ret.LearnExercise = l.LearnExercise != 0 ? l.LearnExercise : r.LearnExercise;
             ret.Items = l.Items + "," + r.Items;
             ret.Equips = l.Equips + "," + r.Equips;
             return ret;
