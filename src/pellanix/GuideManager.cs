@@ -10,6 +10,7 @@ using cfg;
 using pellanix.events;
 using pellanix.ui;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 namespace pellanix
@@ -132,17 +133,17 @@ namespace pellanix
             if (!string.IsNullOrEmpty(def.Offset))
             {
                 var strs = def.Offset.Split(',');
-                Offset = new Vector2(float.Parse(strs[0]), float.Parse(strs[1]));
+                Offset = new Vector2(float.Parse(strs[0], CultureInfo.InvariantCulture), float.Parse(strs[1], CultureInfo.InvariantCulture));
             }
             if (!string.IsNullOrEmpty(def.Size))
             {
                 var strs = def.Size.Split(',');
-                Size = new Vector2(float.Parse(strs[0]), float.Parse(strs[1]));
+                Size = new Vector2(float.Parse(strs[0], CultureInfo.InvariantCulture), float.Parse(strs[1], CultureInfo.InvariantCulture));
             }
             if (!string.IsNullOrEmpty(def.DialogPos))
             {
                 var strs = def.DialogPos.Split(',');
-                DialogPos = new Vector2(float.Parse(strs[0]), float.Parse(strs[1]));
+                DialogPos = new Vector2(float.Parse(strs[0], CultureInfo.InvariantCulture), float.Parse(strs[1], CultureInfo.InvariantCulture));
             }
             OpenUI = (UISettings.UIViewID)def.OpenUI;
             if (!string.IsNullOrEmpty(def.OpenUIParam))
