@@ -52,7 +52,7 @@ namespace pellanix.assets
                     }
                     else if (type == typeof(string) || type == typeof(TextAsset))
                     {
-                        obj = www.downloadHandler.text;
+                        obj = type == typeof(TextAsset) ? (object)new TextAsset(www.downloadHandler.text) : www.downloadHandler.text;
                     }
                     else
                     {
