@@ -42,6 +42,7 @@ namespace pellanix.assets
         class LoadData
         {
             public string Path { get; set; }
+            public Type ResType { get; set; }
 
             Action loadHandle;
             Delegate callBackHandle;
@@ -70,7 +71,7 @@ namespace pellanix.assets
 
             public void OnCallBack<T>(T res)
             {
-                (callBackHandle as Action<T>)(res);
+                (callBackHandle as Action<T>)?.Invoke(res);
             }
         }
         #endregion
@@ -128,11 +129,11 @@ namespace pellanix.assets
                 return;
             }
 
-            // Only jobs still waiting are merged. Once a job is dequeued, a new request for its
+            // Only jobs still waiting for the same result type are merged. Once a job is dequeued, a new request for its
             // path queues another load, and AddCache keeps the first stored result.
             foreach (var item in loadQueue)
             {
-                if (item.Path == resUrl)
+                if (item.Path == resUrl && item.ResType == typeof(T))
                 {
                     item.AddCallBackHandle<T>(callback);
                     return;
@@ -140,6 +141,7 @@ namespace pellanix.assets
             }
 
             LoadData loadData = new LoadData(resUrl);
+            loadData.ResType = typeof(T);
             loadData.AddCallBackHandle<T>(callback);
             // The load is deferred: the coroutine starts only when Update dequeues this job.
             loadData.SetLoadHandle(() =>
