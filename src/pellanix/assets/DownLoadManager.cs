@@ -54,7 +54,12 @@ namespace pellanix.assets
             queue.Enqueue(() =>
             {
                 // The bytes go to the caller; nothing is written to disk.
-                StartCoroutine(Load(url, onComplate, loadingTag));
+                isLoading = true;
+                StartCoroutine(Load(url, (ret, bytes) =>
+                {
+                    onComplate?.Invoke(ret, bytes);
+                    isLoading = false;
+                }, loadingTag));
             });
         }
 
