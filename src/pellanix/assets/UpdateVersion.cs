@@ -133,7 +133,6 @@ namespace pellanix.assets
         private void InstallApp()
         {
             Singleton<pellanix.platform.PlatformTools>.instance.Install(appSavePath);
-            Singleton<pellanix.platform.PlatformTools>.instance.Install(appSavePath);
         }
 
         private void UpdateAssets()
