@@ -55,7 +55,7 @@ namespace pellanix.debug
 
         private void OnLogMessage(string condition, string stackTrace, LogType type)
         {
-            if (type == LogType.Warning || type == LogType.Exception)
+            if (type == LogType.Warning)
             {
                 return;
             }
@@ -111,6 +111,7 @@ namespace pellanix.debug
             }
             stream.Seek(0, SeekOrigin.End);    
             writer = new StreamWriter(stream, Encoding.UTF8);
+            writer.AutoFlush = true;
         }
 
         private void Write(string log)
