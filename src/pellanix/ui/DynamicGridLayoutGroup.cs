@@ -202,6 +202,7 @@ namespace pellanix.ui
 
             if (data == null)
             {
+                itemList = null;
                 return;
             }
 
