@@ -39,6 +39,7 @@ namespace pellanix.ui
 
         private Color[] mBuffer;
         private Texture2D mTexture;
+        private Sprite mSprite;
 
         /// <summary>
         /// Buffer pixels per image unit; at 0.2, a 500 × 300 image gets a 100 × 60 buffer.
@@ -53,6 +54,12 @@ namespace pellanix.ui
         private void Start()
         {
             CreateBuffer();
+        }
+
+        private void OnDestroy()
+        {
+            if (mSprite != null) Destroy(mSprite);
+            if (mTexture != null) Destroy(mTexture);
         }
 
         public void AddRevealer(IRevealer r)
@@ -182,7 +189,9 @@ namespace pellanix.ui
         private void SetSprite()
         {
             // Every Rendering call makes a new sprite, pivoted at its lower-left corner.
-            img.sprite = Sprite.Create(mTexture, new Rect(0, 0, width, height), Vector2.zero);
+            if (mSprite != null) Destroy(mSprite);
+            mSprite = Sprite.Create(mTexture, new Rect(0, 0, width, height), Vector2.zero);
+            img.sprite = mSprite;
         }
     }
 }
