@@ -61,6 +61,14 @@ public class BattleTests
         Assert.All(first.Skip(end + 1).SkipLast(1), f => Assert.StartsWith("UpdateBuff", f));
         scene.gameObject.SetActive(true); // as PlayBattle shows it after each run; BattleManager finds only an active scene
         Assert.Equal(first, Run(false, 7));
+
+        // A hero whose first gest stands on its second layer (the Gest rows hold one layer passive) fights as well.
+        var data = Data(true);
+        data.FriendsList[0].GestList[0] = new Gest(1, 10000, 1, 2, 1);
+        BattleManager.instance.SetOriginData(data);
+        BattleManager.instance.BattleRun(data, 1, 0, 7);
+        BattleRenderFrameManager.GetInstance().BattleProcessEnd();
+        Assert.True(BattleManager.instance.TotalBattleTime < 180000, "one side falls before time runs out");
     }
 
     [Fact]
