@@ -236,6 +236,13 @@ public class BattleJobTests
         net.GS2CTowerChallengeMgResponse(new Pb.GS2CTowerChallengeMg { MaxPassedFloor = 10, CurFloor = 1 }.ToByteArray());
         EngineHost.Command("click UITowerView/pool/target3/btn");
         Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"气血不足\"")));
+
+        // A lost fight shows the loss's four advice buttons.
+        GameMainManager.instance.GoToBattle(data);
+        net.GS2CStartBattleMsgResponse(new Pb.GS2CStartBattleMsg { BattleID = 2, RandSeed = 7 }.ToByteArray());
+        net.GS2CVeritifyBattleRetMsgResponse(new Pb.GS2CVeritifyBattleRetMsg { BattleID = 2, AtkerWin = false }.ToByteArray());
+        EngineHost.Run(2f);
+        Assert.Contains("LosePanel\n", EngineHost.Dump());
     }
 
     // Arena: info (20130) and the ranks above (20128) fill the screen; a challenge's reply (20137) starts the battle with the
