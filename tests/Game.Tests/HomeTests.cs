@@ -212,6 +212,8 @@ public class HomeTests
         EngineHost.Run(1f);
         Assert.Contains("text \"床\"", Call("call UIWorkshopViewCtr.OnSelectedFurniture true"));
         Call("call UIWorkshopViewCtr.OnExpandClassify UIWorkshopView/scrollView/Viewport/Content/classifyTemplate0");
+        // The open first group's entry counts in the content's height: header 40, spacing 10, entry 100.
+        Assert.Equal(150f, ((RectTransform)EngineHost.FindPath("UIWorkshopView/scrollView/Viewport/Content").transform).sizeDelta.y);
         Assert.Contains("nameText \"木床\"", Call("toggle UIWorkshopView/scrollView/Viewport/Content/classifyTemplate0/itemTemplate0"));
         Call("call UIWorkshopViewCtr.OnSelectedEquip true"); // the bed's pooled toggle is set off for the weapons
         Call("call UIWorkshopViewCtr.OnExpandClassify UIWorkshopView/scrollView/Viewport/Content/classifyTemplate0");
