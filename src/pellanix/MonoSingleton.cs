@@ -29,7 +29,9 @@ namespace pellanix {
         }
 
         public virtual void OnDestroy() {
-            _instance = null;
+            if (_instance == this as T) {
+                _instance = null;
+            }
         }
     }
 }
