@@ -77,9 +77,9 @@ public class BaseScrollView : MonoBehaviour
     public void SetData(IList datas)
     {
         // The pool is reset before the null check, so the reset runs even when null is passed, and
-        // the old itemDatas list stays.
+        // the old itemDatas list is dropped.
         itemPool.resetAllTarget();
-        if (datas == null) return;
+        if (datas == null) { itemDatas = null; return; }
         displayRect.x = 0;
         displayRect.y = 0;
         //设置item的位置
