@@ -32,6 +32,8 @@ public class WorldTests
         Assert.Contains("nameText \"tester\"", screen);
         Assert.Contains("NameLabel \"江州\"", screen);
         Assert.DoesNotContain("云州", screen); // seen from level 10
+        // No quest is accepted yet: the tracker's quest list is empty, and its content has no height rather than a negative one.
+        Assert.Equal(0f, EngineHost.FindPath("UIZonesTrackView/QuestScrollView").GetComponent<UnityEngine.UI.ScrollRect>().content.sizeDelta.y);
 
         // The mistake: 江州 is entered from level 5; the tip says so and the world map stays.
         var world = EngineHost.FindPath("UIZonesWorldView").GetComponent<UIZonesWorldViewCtr>();
