@@ -215,6 +215,7 @@ public class SystemTests
         EngineHost.Reset();
         var tools = new GameObject("GameStarter").AddComponent<pellanix.debug.DebugTools>();
         Debug.LogError("背包数据缺失");
+        Debug.LogException(new InvalidOperationException("存档读取失败"));
         Debug.LogWarning("a warning is left out");
         EngineHost.Frame();
         Assert.DoesNotContain("[GUI Button Back]", EngineHost.Dump());
@@ -223,12 +224,14 @@ public class SystemTests
         string screen = EngineHost.Dump();
         Assert.Contains("[GUI Button Back]", screen);
         Assert.Contains("Error 背包数据缺失", screen);
+        Assert.Contains("存档读取失败", screen);
         Assert.DoesNotContain("a warning", screen);
         EngineHost.Command("gui Back");
         EngineHost.Run(0.1f);
         Assert.DoesNotContain("[GUI Button Back]", EngineHost.Dump());
         EngineHost.RunConsole(new StringReader(""), TextWriter.Null); // the host ends, as on quit: the scene's objects are destroyed
         Assert.Contains("Error 背包数据缺失", File.ReadAllText(FilePathTools.tmpPath + "/log.txt"));
+        Assert.Contains("存档读取失败", File.ReadAllText(FilePathTools.tmpPath + "/log.txt"));
     }
 
     [Fact]
