@@ -49,7 +49,8 @@ public class UINoticeViewCtr : UIBaseViewCtr
 
         MonoSingleton<HttpProxy>.instance.SendGetRequest<List<NoticeData>>(GameSetting.NoticeUrl, (ret, res) =>
         {
-            UpdateUI(res);
+            if (ret && res != null)
+                UpdateUI(res);
         });
     }
 
