@@ -568,7 +568,7 @@ public class RoleUI : IBaseView
         titleName.sprite = LoadMgr.GetInstance().GetSprite("font_shuxing");
         backBtn.onClick.AddListener(delegate ()
         {
-            UIMgr.GetInstance().HideView<EquipmentUI>();
+            UIMgr.GetInstance().HideView<RoleUI>();
             pellanix.Singleton<GameMainManager>.instance.uiManager.OpenWindow(pellanix.ui.UISettings.UIViewID.UIMainView);
         });
         sxBtn.onClick.AddListener(delegate ()
