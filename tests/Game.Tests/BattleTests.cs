@@ -338,6 +338,7 @@ public class BattleJobTests
             for (int round = 0; round < 3; round++) // each round the ball just before the enemy's wins
             {
                 Assert.True(EngineHost.RunUntil(() => ready.blocksRaycasts));
+                if (round == 1) { EngineHost.Run(1.5f); Assert.True(ready.blocksRaycasts); } // 1.5 s of its 5 s: the first round's countdown ends nothing
                 plate.OnClick((Array.IndexOf(plate.ballSprites, plate.ball.sprite) + 3) % 4);
             }
             Assert.True(EngineHost.RunUntil(() => sent != null));
