@@ -91,6 +91,13 @@ public class RoleTests
         string screen = EngineHost.Dump();
         Assert.Contains("力道:  </color><color=#875032ff>68<", screen); // 25, 3 washed, 2 a level for 20 levels (the Hero row's LiDaoIncr)
         Assert.Contains("xisuiCountLabel \"洗髓次数: 1/1\"", screen);
+
+        // The old role sheet's HeroInfo (NetDataMgr's copy): 10 of the Hero row each, 力道 washed once (HeroXiSui row 1: +3), then 内劲 (row 2).
+        NetDataMgr.getInstance().setMsgData(MsgDef.GS2CHeroListMsg_ID, new Pb.GS2CHeroListMsg { HeroList = { new Pb.HeroInfoMsg { ID = 101, TypeID = 1, Lev = 1, LiDaoXiSuiCount = 1 } } });
+        HeroInfo hero = HeroMgr.getInstance().GetHero(1);
+        Assert.Equal((13, 10), (hero.LiDao, hero.NeiJing));
+        NetDataMgr.getInstance().setMsgData(MsgDef.GS2CReqPlayerXiSuiRetMsg_ID, new Pb.GS2CReqPlayerXiSuiRetMsg { HeroID = 101, XiSuiType = 10003, XiSuiCount = 1 });
+        Assert.Equal((13, 13), (hero.LiDao, hero.NeiJing));
     }
 
     [Fact]
