@@ -47,6 +47,7 @@ public class EquipmentTests
         net.GS2CEquipUpLevRetMsg(new Pb.GS2CEquipUpLevRetMsg { EquipPos = 1, EquipLev = 2 }.ToByteArray());
         EngineHost.Run(0.5f);
         Assert.Contains("NameText \"青锋剑  +2\"", EngineHost.Dump());
+        Assert.DoesNotContain("_text \"500/100\"", EngineHost.Dump()); // no row past +2: no cost left from +1's
 
         Assert.Equal("已强化到最大等级", TestGame.TipOf(() => view.OnClickStrengthenBtn()));
     }
