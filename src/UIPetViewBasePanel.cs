@@ -39,7 +39,7 @@ public class UIPetViewBasePanel : MonoBehaviour
             }
             this.ShowAttribute(attributeTotal);
             // desc
-            this.DefaultDesc.text = data.defaultSkill.Desc;
+            this.DefaultDesc.text = data.defaultSkill != null ? data.defaultSkill.Desc : string.Empty;
             // skills
             for (int i = 0; i < this.skills.Length; i++)
             {
