@@ -63,7 +63,7 @@ public class UIContestTargetViewCtr : UIBaseViewCtr {
             typeText.text = string.Format("类型：{0}", "内功");
             costText.text = string.Empty;
             descText.text = pet.Desc;
-            skillDescText.text = pet.defaultSkill.Desc;
+            skillDescText.text = pet.defaultSkill != null ? pet.defaultSkill.Desc : string.Empty;
         }
 
         var winRewardInfo = GameMainManager.instance.config.GetRewardByID(data.WinRewardID);
