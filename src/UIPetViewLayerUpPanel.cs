@@ -101,6 +101,7 @@ public class UIPetViewLayerUpPanel : MonoBehaviour
             this.LvUpLimitLabel.text = string.Empty;
             this.costItem.gameObject.SetActive(false);
             this.costMiJi.gameObject.SetActive(false);
+            this.LayerUpBtn.interactable = false;
         }
     }
 
