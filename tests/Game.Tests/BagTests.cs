@@ -46,6 +46,9 @@ public class BagTests
         screen = EngineHost.Dump();
         Assert.Contains("_nameText \"<color=#00EBFF>精铁</color>\"", screen);
         Assert.Equal(2, GameMainManager.instance.userData.GetItemByTypeID(Piece).Count);
+        bag.OnClickActionBtn(); // two pieces left: fewer than one combine
+        EngineHost.Run(0.5f);
+        Assert.Equal("物品数量错误", TestGame.TipOf(() => EngineHost.FindPath("UIItemConfirmView").GetComponent<UIItemConfirmViewCtr>().OnClickComposeAllItemBtn()));
 
         Assert.Equal("物品不可丢弃", TestGame.TipOf(() =>
         {
