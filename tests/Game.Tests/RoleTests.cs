@@ -71,6 +71,13 @@ public class RoleTests
         string screen = EngineHost.Dump();
         Assert.Contains("nameLabel \"刀法2级\"", screen);
         Assert.Contains("nextNameLabel \"刀法3级\"", screen);
+        Assert.Contains("curentAttrLabelList0", screen);
+        // 刀法 at level 3, its last row: no next level, so no attribute row is left showing.
+        net.GS2CUpGestPhaseLevRetMsg(new Pb.GS2CUpGestPhaseLevRetMsg { HeroID = 101, GestType = 1, GestPhaseLev = 3, GestPhaseExp = 0 }.ToByteArray());
+        EngineHost.Run(0.1f);
+        screen = EngineHost.Dump();
+        Assert.Contains("nameLabel \"刀法3级\"", screen);
+        Assert.DoesNotContain("curentAttrLabelList0", screen);
     }
 
     [Fact]
