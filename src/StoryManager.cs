@@ -39,6 +39,8 @@ public class StoryManager : pellanix.MonoSingleton<StoryManager>
     }
     public void StartStory(int id, BattleBaseData battleData)
     {
+        if (showing)
+            return;
         this.battleData = battleData;
         StartStory(id);
     }
