@@ -175,6 +175,8 @@ public class WorldTests
         Assert.True(net.GS2CBuyNpcShopItemMsgResponse(new Pb.GS2CBuyNpcShopItemMsg { NpcShopID = 1, Count = 2 }.ToByteArray()));
         EngineHost.Run(0.5f);
         Assert.Contains("_text \"1\"", EngineHost.Dump());
+        EngineHost.Command("call CounterControler.OnClickAdd"); // one left: the counter goes no higher
+        Assert.Contains("numText \"1\"", EngineHost.Dump());
     }
     [Fact]
     public void GiftsRaiseAnNpcsFavourWhoseEventAndLevelGiftAreTaken()
