@@ -1,7 +1,7 @@
 #!/usr/bin/env python3
 """Writes the binary tabtoy config (read by tabtoy.DataReader / cfg.DataConfig.Deserialize) from DataConfig.json.
 Usage: export.py OUT [JSON] [SRC_CFG_DIR]. Table tags and field tags are taken from the reader's own code in
-src/cfg (DataConfig.4.cs: tables; DataConfig.5/.6/.7.cs: fields), so JSON keys are the C# names."""
+src/cfg (DataConfig.Deserialize.cs: tables; DataConfig.Deserialize*To*.cs: fields), so JSON keys are the C# names."""
 import json, os, re, struct, sys
 
 here = os.path.dirname(os.path.abspath(__file__))
@@ -12,10 +12,11 @@ read = lambda name: open(os.path.join(cfg_dir, name), encoding="utf-8-sig").read
 
 # table name -> (record tag, row class)
 tables = {m[1]: (int(m[0]), m[2]) for m in
-          re.findall(r"case (\d+):\s*ins\.(\w+)\.Add \(reader\.ReadStruct<(\w+)>", read("DataConfig.4.cs"))}
+          re.findall(r"case (\d+):\s*ins\.(\w+)\.Add \(reader\.ReadStruct<(\w+)>", read("DataConfig.Deserialize.cs"))}
 # row class -> field name -> (tag, read method)
 fields = {}
-for name in ("DataConfig.5.cs", "DataConfig.6.cs", "DataConfig.7.cs"):
+for name in ("DataConfig.DeserializeActorsToPassiveTemplates.cs", "DataConfig.DeserializeSkillTemplatesToTalent.cs",
+             "DataConfig.DeserializeTalentPointToIntroduction.cs"):
     for body in re.split(r"public static void Deserialize\(", read(name))[1:]:
         cls = re.match(r"(\w+) ins", body)[1]
         fields[cls] = {f: (eval(tag), kind) for tag, f, kind in
