@@ -147,8 +147,8 @@ public class NetDataMgr {
 	private int sortPackage(Pb.ItemInfoMsg m1,Pb.ItemInfoMsg m2){
 		cfg.ItemDefine ItemCfgData1 = cfg.DataConfigInst.Cfg.GetItemByID (m1.TypeID, null);
 		cfg.ItemDefine ItemCfgData2 = cfg.DataConfigInst.Cfg.GetItemByID (m2.TypeID, null);
-		long value1 = (long)ItemCfgData1.Qua*1000000000L +  (long)m1.ID*10000000L +m1.Count;
-		long value2 = (long)ItemCfgData2.Qua*1000000000L +  (long)m2.ID*10000000L +m2.Count;
+		long value1 = ItemCfgData1.Qua*1000000000L +  m1.ID*10000000L +m1.Count;
+		long value2 = ItemCfgData2.Qua*1000000000L +  m2.ID*10000000L +m2.Count;
 		if (value1 > value2) {
 			return -1;
 		}
