@@ -117,8 +117,9 @@ public class StoryManager : pellanix.MonoSingleton<StoryManager>
         GameMainManager.instance.uiManager.RestoreWindows();
         if (onComplate != null)
         {
-            onComplate();
+            System.Action callback = onComplate;
             onComplate = null;
+            callback();
         }
     }
 
