@@ -48,7 +48,7 @@ namespace cfg
                 descLvBaseList = new List<float>();
                 string[] stringArry = DescLvBaseData.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                 foreach(string str in stringArry)
-                    descLvBaseList.Add(float.Parse(str));
+                    descLvBaseList.Add(float.Parse(str, System.Globalization.CultureInfo.InvariantCulture));
             }
             return descLvBaseList;
         }
@@ -60,7 +60,7 @@ namespace cfg
                 descLvGrowList = new List<float>();
                 string[] stringArry = DescLvGrowData.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (string str in stringArry)
-                    descLvGrowList.Add(float.Parse(str));
+                    descLvGrowList.Add(float.Parse(str, System.Globalization.CultureInfo.InvariantCulture));
             }
             return descLvGrowList;
         }
