@@ -174,7 +174,7 @@ public class GuideManager : pellanix.MonoSingleton<GuideManager>
                         break;
                     case GuideStepType.Delay:
                         {
-                            step = new DelayStep(tp, Convert.ToSingle(stepArgs[i][1]));
+                            step = new DelayStep(tp, Convert.ToSingle(stepArgs[i][1], System.Globalization.CultureInfo.InvariantCulture));
                         }
                         break;
                     case GuideStepType.SetDone:
