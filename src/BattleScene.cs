@@ -292,7 +292,6 @@ public class BattleScene : MonoBehaviour
             if (playQueue[i].FrameTick <= curTick)
             {
                 list.Add(playQueue[i]);
-                break;
             }
             else
             {

@@ -144,7 +144,11 @@ public class BattleTests
             Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"-13\""), 1f, 0.1f));
 
             // The fall plays its effect, then BattleEnd sends the result (20064); with no connection the send just fails.
+            int endTick = BattleRenderFrameManager.GetInstance().BattleFrameQueue().Last().FrameTick;
             Assert.True(EngineHost.RunUntil(() => sent, 60f, 0.5f));
+            // Frames due on the same tick all play on it, so the end comes on its own tick (10 ms a tick) and not later.
+            var playTime = typeof(BattleScene).GetField("tempCD", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            Assert.InRange((int)playTime.GetValue(UnityEngine.Object.FindObjectOfType<BattleScene>()) - endTick, 0, 9);
             Assert.Equal(1, bm.WinWave);
             Assert.Empty(thrown);
         }
