@@ -45,7 +45,7 @@ public class MailManager : Singleton<MailManager>
         List<int> ret = new List<int>();
         foreach(var kvPair in _mails)
         {
-            if (kvPair.Value.AppendixList.Count > 0)
+            if (kvPair.Value.State != 3 && (kvPair.Value.AppendixList.Count > 0 || kvPair.Value.Diamond > 0 || kvPair.Value.Sliver > 0))
             {
                 ret.Add(kvPair.Key);
             }

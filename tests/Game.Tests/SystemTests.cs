@@ -26,7 +26,8 @@ public class SystemTests
         var net = LoggedIn("prefabs/ui/uimailview", "prefabs/ui/uitipsview", "prefabs/ui/uialertview", "spriteatlas/icon_items");
         var mail = new Pb.GS2CMailMsg.Types.MailInfo { ID = 105, Title = "欢迎", Content = "欢迎来到江湖。", Sliver = 100, State = 1 };
         mail.AppendixList.Add(new Pb.GS2CMailMsg.Types.MailAppendix { ItemType = 100011, Count = 2, ItemCategory = 1 });
-        Assert.True(net.GS2CMailMsgResponse(new Pb.GS2CMailMsg { InfoList = { mail } }.ToByteArray()));
+        var silverOnly = new Pb.GS2CMailMsg.Types.MailInfo { ID = 106, Title = "俸禄", Sliver = 50, State = 1 };
+        Assert.True(net.GS2CMailMsgResponse(new Pb.GS2CMailMsg { InfoList = { mail, silverOnly } }.ToByteArray()));
         GameMainManager.instance.uiManager.OpenWindow(UISettings.UIViewID.UIMailView);
         EngineHost.Run(0.1f);
         Assert.Contains("Title \"欢迎\"", EngineHost.Dump());
@@ -41,6 +42,8 @@ public class SystemTests
         EngineHost.Run(0.1f);
         Assert.Equal(3, MailManager.GetInstance().QueryMailInfo(105).State);
         Assert.Contains("RemoveBtn [Button]", EngineHost.Dump());
+        // Claim-all takes a mail that carries silver alone, and not the one already taken.
+        Assert.Contains("\"MailIDList\": [ 106 ]", TestGame.Sends(() => EngineHost.Command("click UIMailView/GetAllBtn")));
 
         // Deleting a mail the server no longer has: its tip shows and the mail stays.
         net.GS2CDelMailRetMsgResponse(new Pb.GS2CDelMailRetMsg { MailID = 105, ErrorCode = 2386 }.ToByteArray());
