@@ -243,7 +243,7 @@ public class RedDotTools
     /// </summary>
     public static bool HasRedDotInQiYu()
     {
-        HomeLandData.Adventure adventureData = pellanix.Singleton<GameMainManager>.instance.gameInfo.HomeLandInfo.GetBuilding(HomeBuildingType.TrainingRoom) as HomeLandData.Adventure;
+        HomeLandData.Adventure adventureData = pellanix.Singleton<GameMainManager>.instance.gameInfo.HomeLandInfo.GetBuilding(HomeBuildingType.QiYu) as HomeLandData.Adventure;
         if (adventureData != null && adventureData.CountDown.ItemState == CountDownItem.State.Complate)
         {
             return true;

@@ -158,6 +158,7 @@ public class HomeTests
         string screen = EngineHost.Dump();
         Assert.Contains("timeText \"已完成\"", screen);
         Assert.Contains(">>2 山中采得<color=#47E55A>灵草 x1</color>", screen);
+        Assert.True(RedDotTools.HasRedDotInQiYu()); // the finished adventure's red dot
         screen = Call("call UIAdventureLogViewCtr.OnClickBagBtn");
         Assert.Contains("_text \"6\"", screen);
         Assert.Contains("_text \"80\"", screen);
