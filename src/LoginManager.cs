@@ -118,7 +118,7 @@ public class LoginManager : Singleton<LoginManager>
             LocalDatasManager.Clear();
         }
 
-        LocalDatasManager.Account = new AccountData { account = account, password = password };
+        LocalDatasManager.Account = new AccountData { account = account };
 
 
 

@@ -75,6 +75,9 @@ public class StartTests
 
         LogInAndPickTheServer("test", "test");
         Assert.True(TestGame.Until(() => TextAt("UIMainView/nameText") == "李青云"), EngineHost.Dump());
+        // The account is kept for the next start, its password is not.
+        Assert.Equal("test", LocalDatasManager.Account.account);
+        Assert.Null(LocalDatasManager.Account.password);
         Assert.True(UIManager.Instance.WindowIsOpen(UISettings.UIViewID.UIZonesWorldView));
     }
 
