@@ -111,4 +111,22 @@ public class StartTests
         Assert.True(TestGame.Until(() => TextAt("UIMainView/nameText") == name), EngineHost.Dump());
         Assert.True(UIManager.Instance.WindowIsOpen(UISettings.UIViewID.UIZonesWorldView));
     }
+
+    // An app older than the server's asks for the new one; the stand-in has no app to download, so the failed download offers it again.
+    [Fact]
+    public void AnOldAppIsAskedToUpdateAndAFailedDownloadOffersItAgain()
+    {
+        EngineHost.Reset();
+        Assert.False(Server.Value.HasExited);
+        Application.version = "0.9.0";
+        try
+        {
+            GameHost.Start(TestGame.Root, Path.Combine(AppContext.BaseDirectory, "assets"));
+            Assert.True(TestGame.Until(() => TextAt("UIGameUpdateView/alertText")?.Contains("app版本过低") == true), EngineHost.Dump());
+            EngineHost.Command("call UIGameUpdateViewCtr.OnClickAlertBtn");
+            Assert.True(TestGame.Until(() => TextAt("UIGameUpdateView/alertText") != null && !TextAt("UIGameUpdateView/alertText").Contains("app版本过低")), EngineHost.Dump());
+            Assert.Equal("下载文件校验失败，重新下载", TextAt("UIGameUpdateView/alertText"));
+        }
+        finally { Application.version = "1.0.0"; }
+    }
 }

@@ -93,7 +93,7 @@ namespace pellanix.assets
             appSavePath = FilePathTools.localRootPath + "/" + APP_NAME;
             MonoSingleton<DownLoadManager>.instance.DownLoad(appUrl, appSavePath, (ret) =>
             {
-                if (VerifyApp(appSavePath))
+                if (ret && VerifyApp(appSavePath))
                 {
                     OnNeedInstall();
                 }
