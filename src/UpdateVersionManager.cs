@@ -7,6 +7,7 @@ public class UpdateVersionManager : Singleton<UpdateVersionManager>
 {
     VersionData versionData;
     UpdateVersion updateVersion;
+    NeedUpdateHandle onNeedUpdate;
 
     public UpdateVersionManager()
     {
@@ -17,6 +18,7 @@ public class UpdateVersionManager : Singleton<UpdateVersionManager>
     {
         updateVersion.onComplate += onComplate;
         updateVersion.onNeedUpdate += onNeedUpdate;
+        this.onNeedUpdate = onNeedUpdate;
 
 
 
@@ -32,13 +34,19 @@ public class UpdateVersionManager : Singleton<UpdateVersionManager>
         MonoSingleton<HttpProxy>.instance.SendGetRequest<LookUpData>(url, (ret, res) =>
         {
             if (res == null)
+            {
+                onNeedUpdate("版本检查失败，请检查网络后重试", UpdateVersionData);
                 return;
+            }
 
             string timeSpan = res.URL;
             MonoSingleton<HttpProxy>.instance.SendGetRequest<NetVersion>(timeSpan, (vret,vres) =>
             {
                 if (vres == null)
+                {
+                    onNeedUpdate("版本检查失败，请检查网络后重试", UpdateVersionData);
                     return;
+                }
 
                 versionData = new VersionData()
                 {
