@@ -37,7 +37,7 @@ public class ZhaoShiTriggerBuff : Buff
                     curTarget = exePlayer;
                 } else
                 {
-                    curTarget = BattleManager.instance.QueryOppEntity(BattleEntityType.Opp)[0];
+                    curTarget = BattleManager.instance.QueryOppEntity(exePlayer.BEType)[0];
                 }
                 curTarget.BuffSys.AddBuff(exePlayer, buffID);
             }

@@ -95,6 +95,37 @@ public class BattleTests
         Assert.Equal(cd - 500, skill.Tempcd);
     }
 
+    // A Buffs row that answers its holder's move (ZhaoShiTriggerBuff: move tag, target 2 = the other side, buff) stuns the holder's opponent.
+    [Fact]
+    public void AMoveTriggeredBuffStunsTheHoldersOpponent()
+    {
+        EngineHost.Reset();
+        var bm = BattleManager.instance;
+        bm.SetOriginData(Data(true));
+        bm.SetBattleMode(true);
+        BattleRenderFrameManager.GetInstance().InitMode(true);
+        BattleRecordManager.GetInstance().InitRecord();
+        typeof(BattleManager).GetMethod("initBattle", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(bm, new object[] { bm.OriginBattleBaseData, 1, 0, 7 });
+        BattleEntity self = bm.QueryOppEntity(BattleEntityType.Opp)[0], opp = bm.QueryOppEntity(BattleEntityType.Self)[0];
+        RuntimeSkill skill = self.GestSys.CurSkill();
+        var row = new cfg.BuffsDefine { ID = 4000099, BuffTag = (int)BuffTag.ZhaoShiTriggerBuff, Duration = 10000, Args = { (int)skill.SK.ZhaoshiTag, (int)TarType.Oppsite, StunBuffID } };
+        var byID = (Dictionary<int, cfg.BuffsDefine>)typeof(cfg.DataConfig).GetField("_BuffsByID", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(GameMainManager.instance.config);
+        byID[row.ID] = row;
+        try
+        {
+            self.BuffSys.AddBuff(self, row.ID);
+            bm.UseSkill(self, skill);
+            Assert.True(BattleManager.CheckEntityDizziness(opp));
+            Assert.False(BattleManager.CheckEntityDizziness(self));
+        }
+        finally
+        {
+            self.BuffSys.BattleProcessEnd();
+            opp.BuffSys.BattleProcessEnd();
+            byID.Remove(row.ID);
+        }
+    }
+
     // The Battle scene as a prefab text: both panels' skill and exercise slots; each HudSlider sits on a Slider with a "num" label;
     // the monster's effect layer fades (CanvasGroup).
     static readonly string Prefab = "root BattleScene\nmonsterPanel/EffCompt CanvasGroup\nchild TimeBar/BattleTime Text\n" + string.Concat(new[] { "heroPanel", "monsterPanel" }.Select(p =>
