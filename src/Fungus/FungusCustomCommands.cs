@@ -313,8 +313,8 @@ namespace Fungus
             var matches = regex.Matches(conv);
 
             Dictionary<string, CharacterItem> result = new Dictionary<string, CharacterItem>();
-            // Starts with no name. It changes only when a new name is added, so it is the speaker
-            // used when a line's parameters name no one.
+            // Starts with no name. It changes with each line that names a speaker, so it is the
+            // last speaker, used when a line's parameters name no one.
             CharacterItem currentCharacter = new CharacterItem();
             for (int i = 0; i < matches.Count; i++)
             {
@@ -333,8 +333,8 @@ namespace Fungus
                 {
                     sayParams = Split(sayParamsStr);
                     // Example: with "Sam: hi", "Ann: yo", "Sam: ok" and then "happy: hm", where
-                    // happy is a portrait file, the last line falls back to Ann, the last
-                    // character added. It does not fall back to Sam, who spoke just before.
+                    // happy is a portrait file, the last line falls back to Sam, who spoke just
+                    // before, as the conversation plays it.
                     var characterItem = CreateCharacterItem(sayParams, currentCharacter);
                     if (string.IsNullOrEmpty(characterItem.Name))
                     {
@@ -347,6 +347,7 @@ namespace Fungus
                     }
                     else
                     {
+                        currentCharacter = characterItem;
                         // CreateCharacterItem adds at most one portrait, so only that one is
                         // merged, and only if the same string is not listed yet.
                         if (characterItem.Portraits.Count > 0)

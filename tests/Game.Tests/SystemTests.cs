@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Google.Protobuf;
 using pellanix.ui;
 using UnityEngine;
@@ -134,6 +135,10 @@ public class SystemTests
         // 1603 handed in, its dialog's choice not made: the dialog that login plays again.
         net.GS2CQuestInfoMsgResponse(new Pb.GS2CQuestInfoMsg { FinishedQuestIDList = { 1601, 1603 } }.ToByteArray());
         Assert.Equal(101, GameMainManager.instance.gameInfo.DialogInfo.GetUnSelectedDialog().id);
+        // A line that gives only a portrait (hero_1, a file in the roles folder) is its last speaker's, as the conversation plays it.
+        var cast = new Fungus.CustomConversationManager().ParseCharacter("Sam: hi\nAnn: yo\nSam: ok\nhero_1: hm");
+        Assert.Equal(new[] { "hero_1" }, cast.Single(c => c.Name == "Sam").Portraits);
+        Assert.Empty(cast.Single(c => c.Name == "Ann").Portraits);
         var sent = new System.Collections.Generic.List<string>();
         Application.LogCallback onLog = (text, trace, type) => { if (text.Contains("send msg:")) sent.Add(text); };
         Application.logMessageReceived += onLog;
