@@ -70,6 +70,7 @@ public class PackageItem : MonoBehaviour
                 iconBG.sprite = Singleton<LoadMgr>.GetInstance().GetSprite("frame_zhuanbeilan");
                 break;
         }
+        icon.sprite = Singleton<LoadMgr>.GetInstance().GetSprite(item.Icon);
 
         if (item.IsPack == 1)
         {
