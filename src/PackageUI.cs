@@ -98,6 +98,7 @@ public class PackageUI : IBaseView
                 dialogCount.text = currentItem.getMsg().Count + "";
             }
             dialotName.text = itemDefine.Name;
+            dialogIcon.sprite = Singleton<LoadMgr>.GetInstance().GetSprite(itemDefine.Icon);
             currentSubView = node;
         }
         else
@@ -188,6 +189,7 @@ public class PackageUI : IBaseView
         if (itemDefine != null)
         {
             currentView = node;
+            useIcon.sprite = composeIcon.sprite = Singleton<LoadMgr>.GetInstance().GetSprite(itemDefine.Icon);
         }
         else
         {
@@ -468,6 +470,9 @@ public class PackageUI : IBaseView
             setNode(E_NODE_VIEW.E_NODE_VIEW_NONE);
             return;
         }
+        setNode(itemDefine.ComposeID > 0 ? E_NODE_VIEW.E_NODE_VIEW_HC
+            : (PropsType)itemDefine.Type == PropsType.MiJi && itemDefine.RewardID > 0 ? E_NODE_VIEW.E_NODE_VIEW_XX
+            : itemDefine.IsCanUse != 0 ? E_NODE_VIEW.E_NODE_VIEW_SY : E_NODE_VIEW.E_NODE_VIEW_DQ);
     }
 
     public void refreshPackageList(int type = 0)
