@@ -114,7 +114,7 @@ public class NetworkTests
         Assert.Equal((int)MsgDef.C2ASLoginMsg_ID, sentId);
         Assert.Equal(new Pb.C2ASLoginMsg { AccountName = "player1", Password = "secret" }, sent);
         Assert.Equal("player1", LocalDatasManager.Account.account);
-        Assert.Equal("secret", LocalDatasManager.Account.password);
+        Assert.Null(LocalDatasManager.Account.password); // the account is kept for the next start, its password is not
 
         net.CloseSocket();
         await gate.Served.WaitAsync(TimeSpan.FromSeconds(3));

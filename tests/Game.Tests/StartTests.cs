@@ -75,9 +75,6 @@ public class StartTests
 
         LogInAndPickTheServer("test", "test");
         Assert.True(TestGame.Until(() => TextAt("UIMainView/nameText") == "李青云"), EngineHost.Dump());
-        // The account is kept for the next start, its password is not.
-        Assert.Equal("test", LocalDatasManager.Account.account);
-        Assert.Null(LocalDatasManager.Account.password);
         Assert.True(UIManager.Instance.WindowIsOpen(UISettings.UIViewID.UIZonesWorldView));
     }
 
@@ -118,6 +115,9 @@ public class StartTests
     {
         EngineHost.Reset();
         Assert.False(Server.Value.HasExited);
+        // The update check reads the app's version when it is made: a fresh one for this version, and again for the tests after.
+        var check = typeof(pellanix.Singleton<UpdateVersionManager>).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+        check.SetValue(null, null);
         Application.version = "0.9.0";
         try
         {
@@ -127,6 +127,6 @@ public class StartTests
             Assert.True(TestGame.Until(() => TextAt("UIGameUpdateView/alertText") != null && !TextAt("UIGameUpdateView/alertText").Contains("app版本过低")), EngineHost.Dump());
             Assert.Equal("下载文件校验失败，重新下载", TextAt("UIGameUpdateView/alertText"));
         }
-        finally { Application.version = "1.0.0"; }
+        finally { Application.version = "1.0.0"; check.SetValue(null, null); }
     }
 }

@@ -263,8 +263,9 @@ public class SystemTests
         try
         {
             login.ConnectAccountServer();
+            LocalDatasManager.Account = null;
             login.LoginAccountServer("test", "test");
-            Assert.True(TestGame.Until(() => LocalDatasManager.Account.account == "test" && LocalDatasManager.Account.password == "test"));
+            Assert.True(TestGame.Until(() => LocalDatasManager.Account?.account == "test"));
             login.ConnectGameServer(login.GetServerInfo().gameList[0]);
             login.LoginGameServer();
             Assert.True(TestGame.Until(() => loggedIn == 1));
