@@ -241,6 +241,11 @@ public class BattleScene : MonoBehaviour
                                 break;
                         }
                     }
+                    // A frame that pauses the play (a fall, the next opponent) holds back the frames after it.
+                    if (bPause)
+                    {
+                        frames.RemoveRange(i + 1, frames.Count - i - 1);
+                    }
                 }
 
                 if (!myEntity.PauseGestCD && !bPause)

@@ -174,12 +174,15 @@ public class BattleTests
             Assert.Contains("受到<color=#FF0000>13</color>伤害", screen);
             Assert.True(EngineHost.RunUntil(() => EngineHost.Dump().Contains("\"-13\""), 1f, 0.1f));
 
-            // The fall plays its effect, then BattleEnd sends the result (20064); with no connection the send just fails.
+            // The fall plays its effect (the bandit's panel fades out), then BattleEnd sends the result (20064); with no connection the send just fails.
             int endTick = BattleRenderFrameManager.GetInstance().BattleFrameQueue().Last().FrameTick;
-            Assert.True(EngineHost.RunUntil(() => sent, 60f, 0.5f));
-            // Frames due on the same tick all play on it, so the end comes on its own tick (10 ms a tick) and not later.
+            var bandit = EngineHost.FindPath("BattleScene/monsterPanel/EffCompt").GetComponent<CanvasGroup>();
+            float banditAtTheEnd = -1;
+            Assert.True(EngineHost.RunUntil(() => { if (sent) banditAtTheEnd = bandit.alpha; return sent; }, 60f, 0.1f));
+            Assert.Equal(0f, banditAtTheEnd);
+            // Frames due on the same tick all play on it, so the end comes a tick (10 ms, the fall's pause) after the last frame's time, not later.
             var playTime = typeof(BattleScene).GetField("tempCD", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-            Assert.InRange((int)playTime.GetValue(UnityEngine.Object.FindObjectOfType<BattleScene>()) - endTick, 0, 9);
+            Assert.InRange((int)playTime.GetValue(UnityEngine.Object.FindObjectOfType<BattleScene>()) - endTick, 0, 10);
             Assert.Equal(1, bm.WinWave);
             Assert.Empty(thrown);
         }
